@@ -1,0 +1,38 @@
+using System;
+
+namespace MireRex.Library.Spread.Helpers.Load
+{
+    /// <summary>
+    /// Holds one package relationship's ID and target location while loading. Dispose only sets
+    /// IsDisposed; calling it again does nothing.
+    /// </summary>
+    internal class Relationship
+    {
+        private string _id = null;
+        private bool _isDisposed = false;
+        private string _loacation = null;
+
+        internal string ID
+        {
+            get { return _id; }
+            set { _id = value; }
+        }
+        internal bool IsDisposed
+        {
+            get { return _isDisposed; }
+        }
+        internal string Loacation
+        {
+            get { return _loacation; }
+            set { _loacation = value; }
+        }
+        internal void Dispose()
+        {
+            if (!_isDisposed)
+            {
+                GC.ReRegisterForFinalize(this);
+                this._isDisposed = true;
+            }
+        }
+    }
+}

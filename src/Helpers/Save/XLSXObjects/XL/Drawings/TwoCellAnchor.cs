@@ -1,0 +1,194 @@
+using System.Linq;
+using System.Xml.Serialization;
+using System;
+
+namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Drawings {
+    /// <summary>
+    ///TwoCellAnchor - Class.
+    ///</summary>
+    [XmlRoot("twoCellAnchor", Namespace="http://schemas.openxmlformats.org/drawingml/2006/spreadsheetDrawing", IsNullable=false)]
+    public class TwoCellAnchor : IDisposable {
+        
+        private bool _isDisposed = false;
+        
+        /// <summary>
+        ///editAs - XmlAttribute
+        ///</summary>
+        private string _editAs = "oneCell";
+        
+        /// <summary>
+        ///from - XmlElement
+        ///</summary>
+        private DrawingCellLocation _from = null;
+        
+        /// <summary>
+        ///to - XmlElement
+        ///</summary>
+        private DrawingCellLocation _to = null;
+        
+        /// <summary>
+        ///pic - XmlElement
+        ///</summary>
+        private Pic _pic = null;
+        
+        /// <summary>
+        ///clientData - XmlElement
+        ///</summary>
+        private string _clientData = "";
+        
+        /// <summary>
+        ///TwoCellAnchor - Constructor
+        ///</summary>
+        public TwoCellAnchor() {
+            // From, To and Pic start non-null so that Equals and Dispose can reach into them
+            // without null checks on a newly built anchor.
+            _from = new DrawingCellLocation();
+            _to = new DrawingCellLocation();
+            _pic = new Pic();
+        }
+        
+        /// <summary>
+        ///editAs - Getter / Setter
+        ///</summary>
+        [XmlAttribute("editAs")]
+        public string EditAs {
+            get { return _editAs; }
+            set { _editAs = value; }
+        }
+        
+        /// <summary>
+        ///from - Getter / Setter
+        ///</summary>
+        [XmlElement("from", Namespace="http://schemas.openxmlformats.org/drawingml/2006/spreadsheetDrawing")]
+        public DrawingCellLocation From {
+            get { return _from; }
+            set { _from = value; }
+        }
+        
+        /// <summary>
+        ///to - Getter / Setter
+        ///</summary>
+        [XmlElement("to", Namespace="http://schemas.openxmlformats.org/drawingml/2006/spreadsheetDrawing")]
+        public DrawingCellLocation To {
+            get { return _to; }
+            set { _to = value; }
+        }
+        
+        /// <summary>
+        ///pic - Getter / Setter
+        ///</summary>
+        [XmlElement("pic", Namespace="http://schemas.openxmlformats.org/drawingml/2006/spreadsheetDrawing")]
+        public Pic Pic {
+            get { return _pic; }
+            set { _pic = value; }
+        }
+        
+        /// <summary>
+        ///clientData - Getter / Setter
+        ///</summary>
+        [XmlElement("clientData", Namespace="http://schemas.openxmlformats.org/drawingml/2006/spreadsheetDrawing")]
+        public string ClientData {
+            get { return _clientData; }
+            set { _clientData = value; }
+        }
+        
+        /// <summary>
+        ///IsDisposed - Getter / Setter
+        ///</summary>
+        [XmlIgnore]
+        public bool IsDisposed {
+            get { return _isDisposed; }
+        }
+
+        /// <summary>
+        ///Equals - Method
+        ///</summary>
+        internal bool Equals(TwoCellAnchor OtherTwoCellAnchor) {
+            // Compares both corners' cells and offsets, the picture id, the picture name and the
+            // embed reference. EditAs and ClientData are not compared.
+            bool Equals = true;
+            try {
+                // Each check only clears the flag while it is still true, so a later check can
+                // never set it back to true.
+                if (_from.Coll != OtherTwoCellAnchor.From.Coll && Equals){
+                    Equals = false;
+                }
+                if (_from.CollOff != OtherTwoCellAnchor.From.CollOff && Equals){
+                    Equals = false;
+                }
+                if (_from.Row != OtherTwoCellAnchor.From.Row && Equals){
+                    Equals = false;
+                }
+                if (_from.RowOff != OtherTwoCellAnchor.From.RowOff && Equals){
+                    Equals = false;
+                }
+                if (_to.Coll != OtherTwoCellAnchor.To.Coll && Equals){
+                    Equals = false;
+                }
+                if (_to.CollOff != OtherTwoCellAnchor.To.CollOff && Equals){
+                    Equals = false;
+                }
+                if (_to.Row != OtherTwoCellAnchor.To.Row && Equals){
+                    Equals = false;
+                }
+                if (_to.RowOff != OtherTwoCellAnchor.To.RowOff && Equals){
+                    Equals = false;
+                }
+                if (_pic.NvPicPr.CNvPr.Id != OtherTwoCellAnchor.Pic.NvPicPr.CNvPr.Id && Equals){
+                    Equals = false;
+                }
+                // Names count as equal when both are null or both hold the same text. One null and
+                // one set counts as different.
+                if(_pic.NvPicPr.CNvPr.Name != null && Equals){
+                    if(OtherTwoCellAnchor.Pic.NvPicPr.CNvPr.Name != null && Equals){
+                        if(_pic.NvPicPr.CNvPr.Name != OtherTwoCellAnchor.Pic.NvPicPr.CNvPr.Name && Equals){
+                            Equals = false;
+                        }
+                    } else {
+                        Equals = false;
+                    }
+                } else {
+                    if (OtherTwoCellAnchor.Pic.NvPicPr.CNvPr.Name != null && Equals){
+                        Equals = false;
+                    }
+                }
+                // The embed reference follows the same null rule as the name.
+                if(_pic.BlipFill.Blip.Embed != null && Equals){
+                    if(OtherTwoCellAnchor.Pic.BlipFill.Blip.Embed != null && Equals){
+                        if(_pic.BlipFill.Blip.Embed != OtherTwoCellAnchor.Pic.BlipFill.Blip.Embed && Equals){
+                            Equals = false;
+                        }
+                    } else {
+                        Equals = false;
+                    }
+                } else {
+                    if (OtherTwoCellAnchor.Pic.BlipFill.Blip.Embed != null && Equals){
+                        Equals = false;
+                    }
+                }
+            } catch(Exception e) {
+                Equals = false;
+                throw e;
+            }
+            
+            return Equals;
+        }
+
+
+        /// <summary>
+        ///Dispose - Method
+        ///</summary>
+        public void Dispose() {
+            if(!_isDisposed) {
+                // Only From and To are disposed here. Pic is not.
+                _from.Dispose();
+                _to.Dispose();
+                
+                GC.ReRegisterForFinalize(this);
+
+                // With the flag set, later calls to Dispose do nothing.
+                _isDisposed = true;
+            }
+        }
+    }
+}
