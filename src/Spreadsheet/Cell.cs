@@ -38,7 +38,7 @@ namespace MireRex.Library.Spread.Spreadsheet
         /// </summary>
         public Cell()
         {
-            // The four slots are read by casting CellBorders to int, so that enum's Bottom, Left,
+            // The four slots are read by casting CellBorderLocation to int, so that enum's Bottom, Left,
             // Right and Top values must fall between 0 and 3. Every slot is filled, because
             // Dispose and GetAllColors read all four without null checks.
             this._borders = new CellBorder[4];
@@ -63,12 +63,12 @@ namespace MireRex.Library.Spread.Spreadsheet
         {
             get
             {
-                return this._borders[(int)CellBorders.Bottom];
+                return this._borders[(int)CellBorderLocation.Bottom];
             }
 
             set
             {
-                this._borders[(int)CellBorders.Bottom] = value;
+                this._borders[(int)CellBorderLocation.Bottom] = value;
             }
         }
 
@@ -80,12 +80,12 @@ namespace MireRex.Library.Spread.Spreadsheet
         {
             get
             {
-                return this._borders[(int)CellBorders.Left];
+                return this._borders[(int)CellBorderLocation.Left];
             }
 
             set
             {
-                this._borders[(int)CellBorders.Left] = value;
+                this._borders[(int)CellBorderLocation.Left] = value;
             }
         }
 
@@ -97,12 +97,12 @@ namespace MireRex.Library.Spread.Spreadsheet
         {
             get
             {
-                return this._borders[(int)CellBorders.Right];
+                return this._borders[(int)CellBorderLocation.Right];
             }
 
             set
             {
-                this._borders[(int)CellBorders.Right] = value;
+                this._borders[(int)CellBorderLocation.Right] = value;
             }
         }
 
@@ -114,12 +114,12 @@ namespace MireRex.Library.Spread.Spreadsheet
         {
             get
             {
-                return this._borders[(int)CellBorders.Top];
+                return this._borders[(int)CellBorderLocation.Top];
             }
 
             set
             {
-                this._borders[(int)CellBorders.Top] = value;
+                this._borders[(int)CellBorderLocation.Top] = value;
             }
         }
 

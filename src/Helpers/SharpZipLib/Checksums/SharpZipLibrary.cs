@@ -3,6 +3,10 @@ using MireRex.Library.Spread.Helpers.SharpZipLib.Checksums;
 using System.IO;
 using MireRex.Library.Spread.Helpers.SharpZipLib.Zip.Compression;
 using MireRex.Library.Spread.Helpers.SharpZipLib.Core;
+using ProgressEventArgs = ICSharpCode.SharpZipLib.Core.ProgressEventArgs;
+using ScanFailureEventArgs = ICSharpCode.SharpZipLib.Core.ScanFailureEventArgs;
+using TestStatus = ICSharpCode.SharpZipLib.Zip.TestStatus;
+using ZipEntry = ICSharpCode.SharpZipLib.Zip.ZipEntry;
 
 namespace MireRex.Library.Spread.Helpers.SharpZipLib.Checksums
 {

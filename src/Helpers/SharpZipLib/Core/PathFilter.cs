@@ -1,4 +1,5 @@
 using System;
+using NameFilter = ICSharpCode.SharpZipLib.Core.NameFilter;
 
 namespace MireRex.Library.Spread.Helpers.SharpZipLib.Core {
     internal class PathFilter : IScanFilter {
@@ -13,7 +14,7 @@ namespace MireRex.Library.Spread.Helpers.SharpZipLib.Core {
         internal void Dispose() {
             if(!_isDisposed) {
                 if (nameFilter_ != null) {
-                    nameFilter_.Dispose();
+                    nameFilter_ = null;
                 }
                 GC.ReRegisterForFinalize(this);
                 _isDisposed = true;

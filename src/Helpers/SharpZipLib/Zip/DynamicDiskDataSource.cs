@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using ZipEntry = ICSharpCode.SharpZipLib.Zip.ZipEntry;
 
 namespace MireRex.Library.Spread.Helpers.SharpZipLib.Zip
 {
