@@ -188,8 +188,9 @@ def main():
     if len(sys.argv) != 3:
         sys.exit("usage: sqlserver.py PORT SEED.sql")
     port, seed = int(sys.argv[1]), sys.argv[2]
+    database = Database(seed)
     server = Server(("127.0.0.1", port), Handler)
-    server.database = Database(seed)
+    server.database = database
     print("listening on 127.0.0.1:%d" % port, flush=True)
     try:
         server.serve_forever()

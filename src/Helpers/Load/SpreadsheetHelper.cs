@@ -297,7 +297,7 @@ namespace MireRex.Library.Spread.Helpers.Load {
 
                                             if (Styles.StyleItems[styleID].ApplyBorder) {
                                                 if (Styles.Borders.Count > Styles.StyleItems[styleID].BorderID) {
-                                                    Spreadsheet.Rows[currentPos.Value.Y].Cells[currentPos.Value.X].Borders = (SheetBorders)Styles.Borders[Styles.StyleItems[styleID].BorderID];
+                                                    Spreadsheet.Rows[currentPos.Value.Y].Cells[currentPos.Value.X].Borders = Styles.Borders[Styles.StyleItems[styleID].BorderID];
                                                 }
                                             }
 

@@ -5,7 +5,6 @@ using System.IO;
 
 using MireRex.Library.Spread.Spreadsheet;
 using MireRex.Library.Spread.Helpers.Compression;
-using MireRex.Library.Spread.Helpers.Save.StaticSavers;
 using MireRex.Library.Spread.Helpers.Save.XLSXObjects;
 using CttObjects = MireRex.Library.Spread.Helpers.Save.XLSXObjects.ContentTypes;
 using DAppObjects = MireRex.Library.Spread.Helpers.Save.XLSXObjects.DocProps.App;
