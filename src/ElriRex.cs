@@ -374,10 +374,11 @@ PT-BR: Os IDs das planilhas devem ser igual ou menor que {0}.",
                     __temporaryTwo = Spreadsheets[SecondSpreadsheetID];
                     Spreadsheets[FirstSpreadsheetID] = __temporaryTwo;
                     Spreadsheets[SecondSpreadsheetID] = __temporary;
-                    // After the swap each sheet's ID is set to its new index. This keeps the
-                    // ID-as-position rule that the name overload depends on.
-                    Spreadsheets[FirstSpreadsheetID].ID = FirstSpreadsheetID;
-                    Spreadsheets[SecondSpreadsheetID].ID = SecondSpreadsheetID;
+                    // After the swap each sheet's ID is set to its new position, counted from 1
+                    // as sheet IDs are. This keeps the ID-as-position rule that the name overload
+                    // depends on.
+                    Spreadsheets[FirstSpreadsheetID].ID = FirstSpreadsheetID + 1;
+                    Spreadsheets[SecondSpreadsheetID].ID = SecondSpreadsheetID + 1;
                 }
             }
             catch (Exception ex)
@@ -419,11 +420,11 @@ PT-BR: O segundo nome da planilha não existe.");
                 }
                 if (__execute == true)
                 {
-                    // The ID of the found sheet is passed on as a collection index. This only
-                    // picks the right sheets while each sheet's ID equals its position in
-                    // Spreadsheets.
-                    ChangeSpreadhsheetPosisiton(Spreadsheets.Find(item => item.Name == FirstSpreadsheetName).ID,
-                                                Spreadsheets.Find(item => item.Name == SecondSpreadsheetName).ID);
+                    // The ID of the found sheet, counted from 1, is passed on as a collection
+                    // index. This only picks the right sheets while each sheet's ID follows its
+                    // position in Spreadsheets.
+                    ChangeSpreadhsheetPosisiton(Spreadsheets.Find(item => item.Name == FirstSpreadsheetName).ID - 1,
+                                                Spreadsheets.Find(item => item.Name == SecondSpreadsheetName).ID - 1);
                 }
             }
             catch (Exception ex)

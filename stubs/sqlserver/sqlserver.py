@@ -21,6 +21,8 @@ PACKET_SIZE = 4096
 
 # DONE status bits
 DONE_MORE, DONE_ERROR, DONE_COUNT, DONE_ATTN = 0x01, 0x02, 0x10, 0x20
+# DONE CurCmd: the client counts RecordsAffected only for non-SELECT statements
+CMD_SELECT, CMD_OTHER = 0xC1, 0x00
 
 NVARCHAR = 0xE7
 COLLATION = bytes([0x09, 0x04, 0xD0, 0x00, 0x34])  # Latin1_General_CI_AS
@@ -36,13 +38,13 @@ def us_varchar(text):
     return struct.pack("<H", len(text)) + text.encode("utf-16-le")
 
 
-def done(status, rowcount=0):
-    return b"\xFD" + struct.pack("<HHQ", status, 0xC1, rowcount)
+def done(status, rowcount=0, command=0):
+    return b"\xFD" + struct.pack("<HHQ", status, command, rowcount)
 
 
 def loginack():
     body = (bytes([1]) + bytes([0x74, 0x00, 0x00, 0x04])
-            + b_varchar("sqlite stand-in") + bytes([1, 0, 0, 0]))
+            + b_varchar("sqlite stand-in") + bytes([16, 0, 0, 0]))
     return b"\xAD" + struct.pack("<H", len(body)) + body
 
 
@@ -52,24 +54,36 @@ def error(message, number=50000):
     return b"\xAA" + struct.pack("<H", len(body)) + body
 
 
-def colmetadata(names):
+def colmetadata(names, long_columns):
+    """Every column is NVARCHAR(4000), or NVARCHAR(MAX) when one of its values is longer."""
     out = b"\x81" + struct.pack("<H", len(names))
-    for name in names:
-        out += struct.pack("<IHBH", 0, 0x0001, NVARCHAR, 8000) + COLLATION + b_varchar(name)
+    for i, name in enumerate(names):
+        max_length = 0xFFFF if i in long_columns else 8000
+        out += struct.pack("<IHBH", 0, 0x0001, NVARCHAR, max_length) + COLLATION + b_varchar(name)
     return out
 
 
-def row(values):
+def row(values, long_columns):
+    """A ROW token; NVARCHAR(MAX) values go as one PLP chunk."""
     out = b"\xD1"
-    for value in values:
-        if value is None:
+    for i, value in enumerate(values):
+        data = None if value is None else value.encode("utf-16-le")
+        if i in long_columns:
+            if data is None:
+                out += b"\xFF" * 8
+            else:
+                out += struct.pack("<QI", len(data), len(data)) + data + b"\x00" * 4
+        elif data is None:
             out += b"\xFF\xFF"
         else:
-            data = str(value).encode("utf-16-le")
-            if len(data) > 8000:
-                raise ValueError("value longer than 4000 characters")
             out += struct.pack("<H", len(data)) + data
     return out
+
+
+def result_set(names, rows):
+    rows = [[None if v is None else str(v) for v in r] for r in rows]
+    long_columns = {i for r in rows for i, v in enumerate(r) if v is not None and len(v) > 4000}
+    return colmetadata(names, long_columns) + b"".join(row(r, long_columns) for r in rows)
 
 
 def split_statements(sql):
@@ -104,22 +118,21 @@ class Database:
                     if cursor.description is not None:
                         names = [d[0] for d in cursor.description]
                         rows = cursor.fetchall()
-                        body = colmetadata(names) + b"".join(row(r) for r in rows)
-                        tokens.append((body, DONE_COUNT, len(rows)))
+                        tokens.append((result_set(names, rows), DONE_COUNT, CMD_SELECT, len(rows)))
                     elif cursor.rowcount >= 0:
-                        tokens.append((b"", DONE_COUNT, cursor.rowcount))
+                        tokens.append((b"", DONE_COUNT, CMD_OTHER, cursor.rowcount))
                     else:
-                        tokens.append((b"", 0, 0))
-                except (sqlite3.Error, ValueError) as e:
-                    tokens.append((error(str(e)), DONE_ERROR, 0))
+                        tokens.append((b"", 0, CMD_OTHER, 0))
+                except sqlite3.Error as e:
+                    tokens.append((error(str(e)), DONE_ERROR, CMD_OTHER, 0))
                     break
         if not tokens:
-            tokens.append((b"", 0, 0))
+            tokens.append((b"", 0, CMD_OTHER, 0))
         out = b""
-        for i, (body, status, count) in enumerate(tokens):
+        for i, (body, status, command, count) in enumerate(tokens):
             if i < len(tokens) - 1:
                 status |= DONE_MORE
-            out += body + done(status, count)
+            out += body + done(status, count, command)
         return out
 
 
