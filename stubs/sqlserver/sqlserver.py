@@ -8,6 +8,8 @@ from a .sql file at start; rows come back as NVARCHAR result sets holding
 whatever SQLite computed.  Standard library only.
 
 Usage: python3 stubs/sqlserver/sqlserver.py PORT SEED.sql
+Prints "listening on 127.0.0.1:PORT" once ready (PORT 0 picks a free port);
+runs until killed.
 """
 import socketserver
 import sqlite3
@@ -82,7 +84,8 @@ def row(values, long_columns):
 
 def result_set(names, rows):
     rows = [[None if v is None else str(v) for v in r] for r in rows]
-    long_columns = {i for r in rows for i, v in enumerate(r) if v is not None and len(v) > 4000}
+    long_columns = {i for r in rows for i, v in enumerate(r)
+                    if v is not None and len(v.encode("utf-16-le")) > 8000}
     return colmetadata(names, long_columns) + b"".join(row(r, long_columns) for r in rows)
 
 
@@ -204,7 +207,8 @@ def main():
     database = Database(seed)
     server = Server(("127.0.0.1", port), Handler)
     server.database = database
-    print("listening on 127.0.0.1:%d" % port, flush=True)
+    # Port 0 lets the system pick a free port; the line below names the real one.
+    print("listening on 127.0.0.1:%d" % server.server_address[1], flush=True)
     try:
         server.serve_forever()
     except KeyboardInterrupt:

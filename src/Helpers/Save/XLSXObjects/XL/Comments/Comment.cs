@@ -2,7 +2,6 @@ using System;
 using System.Xml.Serialization;
 using MireRex.Library.Spread.Spreadsheet;
 using MireRex.Library.Spread.Helpers.Save.XLSXObjects;
-using MireRex.Library.Spread.Helpers.Zip;
 namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Comments
 {
 	/// <summary>

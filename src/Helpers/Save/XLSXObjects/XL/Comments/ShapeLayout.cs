@@ -133,4 +133,81 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Comments
 
         #endregion // IDisposable Implementation
     }
+
+    /// <summary>
+    /// The o:shapelayout element of a VML drawing: v:ext="edit" and the o:idmap that names the
+    /// block of shape ids the drawing uses.
+    /// </summary>
+    public class ShapeLayout : IDisposable
+    {
+        bool _isDisposed = false;
+        String _ext = "edit";
+        ShapeLayoutIDMap _idmap = null;
+
+        /// <summary>
+        /// The idmap is created here so callers can set Idmap.Data directly, and Dispose calls it
+        /// without a null check.
+        /// </summary>
+        public ShapeLayout()
+        {
+            this._idmap = new ShapeLayoutIDMap();
+        }
+
+        #region Public Properties
+
+        [XmlAttribute("ext", Namespace = elroTix.MireRex.Spread.XLSXObjects.XLSXSchemas.XLSXAVMLSchema)]
+        public String Ext
+        {
+            get
+            {
+                return this._ext;
+            }
+            set
+            {
+                this._ext = value;
+            }
+        }
+
+        [XmlElement("idmap", Namespace = elroTix.MireRex.Spread.XLSXObjects.XLSXSchemas.OfficeVml)]
+        public ShapeLayoutIDMap Idmap
+        {
+            get
+            {
+                return this._idmap;
+            }
+            set
+            {
+                this._idmap = value;
+            }
+        }
+
+        #endregion // Public Properties
+
+        #region Static Public Properties
+
+        [XmlIgnore]
+        public bool IsDisposed
+        {
+            get
+            {
+                return this._isDisposed;
+            }
+        }
+
+        #endregion // Static Public Properties
+
+        #region IDisposable Implementation
+
+        public void Dispose()
+        {
+            if (!this._isDisposed)
+            {
+                this._idmap.Dispose();
+                GC.ReRegisterForFinalize(this);
+                this._isDisposed = true;
+            }
+        }
+
+        #endregion // IDisposable Implementation
+    }
 }
