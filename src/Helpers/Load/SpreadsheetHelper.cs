@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Xml;
 using System.Xml.Linq;
 using System.Drawing;
 using MireRex.Library.Spread.Spreadsheet;
@@ -255,6 +256,9 @@ namespace MireRex.Library.Spread.Helpers.Load {
                         foreach (XElement dataItem in xele.Elements()) {
                             if (dataItem.Name.LocalName == "row") {
                                 var rowHeight = dataItem.Attribute("ht");
+                                if (dataItem.Attribute("hidden") != null) {
+                                    Spreadsheet.Rows[Convert.ToInt32(dataItem.Attribute("r").Value) - 1].IsHidden = XmlConvert.ToBoolean(dataItem.Attribute("hidden").Value);
+                                }
                                 foreach (XElement iEle in dataItem.Elements()) {
                                     if (iEle.Name.LocalName == "c") {                                       
                                         currentPos = Cell.ParseCellPosition(iEle.Attribute("r").Value);
@@ -398,6 +402,9 @@ namespace MireRex.Library.Spread.Helpers.Load {
                     ci = new CultureInfo("en-US");
                     foreach (XElement Col in Cols) {
                         Spreadsheet.SetColumnWidth(Convert.ToInt32(Col.Attribute("min").Value) - 1, Convert.ToDecimal(Col.Attribute("width").Value, ci));
+                        if (Col.Attribute("hidden") != null) {
+                            Spreadsheet.SetColumnHidden(Convert.ToInt32(Col.Attribute("min").Value) - 1, XmlConvert.ToBoolean(Col.Attribute("hidden").Value));
+                        }
                     }
                 }
             } catch (Exception) { }

@@ -899,7 +899,7 @@ namespace MireRex.Library.Spread.Helpers.Load.Style
                     _bottom = Convert.ToDouble(gradientBottom.Value.Trim());
                 }
 
-                if (_type == "worksheetPath")
+                if (_type == "path")
                 {
                     // These checks run in order and a later match overrides an earlier one,
                     // although only one layout can match. All edges at 0 means the gradient starts

@@ -923,7 +923,7 @@ namespace MireRex.Library.Spread.Helpers.Load.Style
                 {
                     GradientBottomAttributeValue = Convert.ToDouble(gradientBottom.Value.Trim(), new CultureInfo("en-US"));
                 }
-                if (GradientTypeAttributeValue == "worksheetPath")
+                if (GradientTypeAttributeValue == "path")
                 {
                     // The rules test disjoint value sets, so at most one rule applies. Equal edges
                     // at 0.5 mean the gradient spreads from the centre. Equal edges at 0 or 1 pick

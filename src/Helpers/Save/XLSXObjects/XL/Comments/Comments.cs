@@ -74,11 +74,13 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Comments
 					// no author or reference set.
 					if (authorIndex == -1)
 					{
-						authorIndex = _authors.Author.FindIndex(item => item == Cmt.Author);
+						// A comment without an author is listed under an empty name, since a null
+						// entry would not be written and would shift the indices after it.
+						authorIndex = _authors.Author.FindIndex(item => item == (Cmt.Author ?? ""));
 
 						if (authorIndex == -1)
 						{
-							_authors.Author.Add(Cmt.Author);
+							_authors.Author.Add(Cmt.Author ?? "");
 							// New authors are appended, so indices already given to other comments
 							// stay valid.
 							authorIndex = _authors.Author.Count - 1;

@@ -466,7 +466,8 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Worksheets
                     Cols.Col.Add(new WorksheetCol()
                     {
                         ColumnID = c + 1,
-                        Width = Spreadsheet.ColumnWidth[c]
+                        Width = Spreadsheet.ColumnWidth[c],
+                        Hidden = Spreadsheet.GetColumnHidden(c)
                     });
                 }
                 #endregion
@@ -516,6 +517,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Worksheets
                         SheetData.Row[SheetData.Row.Count - 1].StartSpan = Spreadsheet.Rows[r].Cells[0].ColumnID + 1;
                         SheetData.Row[SheetData.Row.Count - 1].EndSpan = Spreadsheet.Rows[r].Cells[Spreadsheet.Rows[r].Cells.Count - 1].ColumnID + 1;
                         SheetData.Row[SheetData.Row.Count - 1].Height = Spreadsheet.Rows[r].Height;
+                        SheetData.Row[SheetData.Row.Count - 1].Hidden = Spreadsheet.Rows[r].IsHidden;
 
                         for (int c = 0; c < Spreadsheet.Rows[r].Cells.Count; c++)
                         {
@@ -544,10 +546,9 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Worksheets
                                 {
                                     SheetData.Row[SheetData.Row.Count - 1].Cell[SheetData.Row[SheetData.Row.Count - 1].Cell.Count - 1].ValueType = " ";
                                     // The format uses the en-US culture so the decimal separator
-                                    // is a point whatever the machine culture. The pattern keeps
-                                    // at most two decimals and writes zero as an empty string,
-                                    // e.g. 3.14159 becomes "3.14" and 0 becomes "".
-                                    SheetData.Row[SheetData.Row.Count - 1].Cell[SheetData.Row[SheetData.Row.Count - 1].Cell.Count - 1].Value = string.Format(System.Globalization.CultureInfo.CreateSpecificCulture("en-US"), "{0:#.##}", Spreadsheet.Rows[r].Cells[c].Value);
+                                    // is a point whatever the machine culture. The value keeps
+                                    // all its digits, e.g. 3.14159 stays "3.14159" and 0 is "0".
+                                    SheetData.Row[SheetData.Row.Count - 1].Cell[SheetData.Row[SheetData.Row.Count - 1].Cell.Count - 1].Value = string.Format(System.Globalization.CultureInfo.CreateSpecificCulture("en-US"), "{0}", Spreadsheet.Rows[r].Cells[c].Value);
                                 }
 
                                 #region Conditional Formula Formatting

@@ -11,6 +11,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Worksheets {
 		private int _columnID = 0;
 		private decimal _width = 0;
 		private short _customWidth = 1;
+		private bool _hidden = false;
 		#endregion
 
 		#region  Serializable Properties
@@ -67,6 +68,28 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Worksheets {
 		public short CustomWidth {
 			get {
 				return _customWidth;
+			}
+			set {
+			}
+		}
+
+		/// <summary>
+		/// Written only when true.
+		/// </summary>
+		[XmlAttribute("hidden")]
+		public bool Hidden {
+			get {
+				return _hidden;
+			}
+			set {
+				_hidden = value;
+			}
+		}
+
+		[XmlIgnore]
+		public bool HiddenSpecified {
+			get {
+				return _hidden;
 			}
 			set {
 			}

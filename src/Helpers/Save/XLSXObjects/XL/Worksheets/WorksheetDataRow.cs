@@ -14,6 +14,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Worksheets {
 		private int _endSpan = 0;
 		private decimal _dyDescent = 0.25m;
 		private decimal _height = 15.75m;
+		private bool _hidden = false;
 		private List<WorksheetDataCell>_cell = null;
 		#endregion
 
@@ -81,6 +82,28 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Worksheets {
 			}
 			set {
 				_height = value;
+			}
+		}
+
+		/// <summary>
+		/// Written only when true.
+		/// </summary>
+		[XmlAttribute("hidden")]
+		public bool Hidden {
+			get {
+				return _hidden;
+			}
+			set {
+				_hidden = value;
+			}
+		}
+
+		[XmlIgnore]
+		public bool HiddenSpecified {
+			get {
+				return _hidden;
+			}
+			set {
 			}
 		}
 

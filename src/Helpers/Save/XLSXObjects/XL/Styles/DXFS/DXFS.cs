@@ -442,7 +442,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.DXFS
                 retVal.GradientFill.Stop[1].Color.Color = Color2;
                 retVal.GradientFill.Stop[1].Position = 1.0;
                 retVal.GradientFill.TypeSpecified = true;
-                retVal.GradientFill.Type = "worksheetPath";
+                retVal.GradientFill.Type = "path";
                 retVal.GradientFill.LeftSpecified = true;
                 retVal.GradientFill.Left = 0.50;
                 retVal.GradientFill.RightSpecified = true;
@@ -486,7 +486,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.DXFS
                 retVal.GradientFill.Stop[1].Color.Color = Color2;
                 retVal.GradientFill.Stop[1].Position = 1.0;
                 retVal.GradientFill.TypeSpecified = true;
-                retVal.GradientFill.Type = "worksheetPath";
+                retVal.GradientFill.Type = "path";
                 retVal.GradientFill.TopSpecified = true;
                 retVal.GradientFill.Top = 1.0;
                 retVal.GradientFill.BottomSpecified = true;
@@ -524,7 +524,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.DXFS
                 retVal.GradientFill.Stop[1].Color.Color = Color2;
                 retVal.GradientFill.Stop[1].Position = 1.0;
                 retVal.GradientFill.TypeSpecified = true;
-                retVal.GradientFill.Type = "worksheetPath";
+                retVal.GradientFill.Type = "path";
                 retVal.GradientFill.LeftSpecified = true;
                 retVal.GradientFill.Left = 1.0;
                 retVal.GradientFill.RightSpecified = true;
@@ -567,7 +567,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.DXFS
                 retVal.GradientFill.Stop[1].Color.Color = Color2;
                 retVal.GradientFill.Stop[1].Position = 1.0;
                 retVal.GradientFill.TypeSpecified = true;
-                retVal.GradientFill.Type = "worksheetPath";
+                retVal.GradientFill.Type = "path";
                 retVal.GradientFill.DegreeSpecified = false;
                 retVal.GradientFill.TopSpecified = false;
                 retVal.GradientFill.BottomSpecified = false;
@@ -603,7 +603,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.DXFS
                 retVal.GradientFill.Stop[1].Color.Color = Color2;
                 retVal.GradientFill.Stop[1].Position = 1.0;
                 retVal.GradientFill.TypeSpecified = true;
-                retVal.GradientFill.Type = "worksheetPath";
+                retVal.GradientFill.Type = "path";
                 retVal.GradientFill.LeftSpecified = true;
                 retVal.GradientFill.Left = 1.0;
                 retVal.GradientFill.RightSpecified = true;

@@ -372,7 +372,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.Fills
                 returnValue.GradientFill.Stop[1].Position = 1;
 
                 returnValue.GradientFill.TypeSpecified = true;
-                returnValue.GradientFill.Type = "worksheetPath";
+                returnValue.GradientFill.Type = "path";
 
                 returnValue.GradientFill.LeftSpecified = true;
                 returnValue.GradientFill.Left = 0.5;
@@ -427,7 +427,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.Fills
                 returnValue.GradientFill.Stop[1].Position = 1;
 
                 returnValue.GradientFill.TypeSpecified = true;
-                returnValue.GradientFill.Type = "worksheetPath";
+                returnValue.GradientFill.Type = "path";
 
                 returnValue.GradientFill.TopSpecified = true;
                 returnValue.GradientFill.Top = 1;
@@ -481,7 +481,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.Fills
                 returnValue.GradientFill.Stop[1].Position = 1;
 
                 returnValue.GradientFill.TypeSpecified = true;
-                returnValue.GradientFill.Type = "worksheetPath";
+                returnValue.GradientFill.Type = "path";
 
                 returnValue.GradientFill.LeftSpecified = true;
                 returnValue.GradientFill.Left = 1;
@@ -536,7 +536,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.Fills
                 returnValue.GradientFill.Stop[1].Position = 1;
 
                 returnValue.GradientFill.TypeSpecified = true;
-                returnValue.GradientFill.Type = "worksheetPath";
+                returnValue.GradientFill.Type = "path";
 
                 returnValue.GradientFill.DegreeSpecified = false;
                 returnValue.GradientFill.TopSpecified = false;
@@ -587,7 +587,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.Fills
                 returnValue.GradientFill.Stop[1].Position = 1;
 
                 returnValue.GradientFill.TypeSpecified = true;
-                returnValue.GradientFill.Type = "worksheetPath";
+                returnValue.GradientFill.Type = "path";
 
                 returnValue.GradientFill.LeftSpecified = true;
                 returnValue.GradientFill.Left = 1;
