@@ -35,7 +35,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.ExtLst
         /// without its own default-namespace declaration. The stored node must be a non-null
         /// element, because the stripping reads its Attributes collection.
         /// </summary>
-        [XmlElement("ext")]
+        [XmlAnyElement("ext", Namespace = "http://schemas.openxmlformats.org/spreadsheetml/2006/main")]
         public XmlNode EXT
         {
             get
