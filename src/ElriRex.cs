@@ -374,11 +374,8 @@ PT-BR: Os IDs das planilhas devem ser igual ou menor que {0}.",
                     __temporaryTwo = Spreadsheets[SecondSpreadsheetID];
                     Spreadsheets[FirstSpreadsheetID] = __temporaryTwo;
                     Spreadsheets[SecondSpreadsheetID] = __temporary;
-                    // After the swap each sheet's ID is set to its new position, counted from 1
-                    // as sheet IDs are. This keeps the ID-as-position rule that the name overload
-                    // depends on.
-                    Spreadsheets[FirstSpreadsheetID].ID = FirstSpreadsheetID + 1;
-                    Spreadsheets[SecondSpreadsheetID].ID = SecondSpreadsheetID + 1;
+                    // Each sheet keeps its ID, as it does when sorted: the saved package pairs
+                    // the ID with the sheet's own part names, so renumbering would mix them up.
                 }
             }
             catch (Exception ex)
@@ -420,11 +417,9 @@ PT-BR: O segundo nome da planilha não existe.");
                 }
                 if (__execute == true)
                 {
-                    // The ID of the found sheet, counted from 1, is passed on as a collection
-                    // index. This only picks the right sheets while each sheet's ID follows its
-                    // position in Spreadsheets.
-                    ChangeSpreadhsheetPosisiton(Spreadsheets.Find(item => item.Name == FirstSpreadsheetName).ID - 1,
-                                                Spreadsheets.Find(item => item.Name == SecondSpreadsheetName).ID - 1);
+                    // The position of each found sheet is passed on as a collection index.
+                    ChangeSpreadhsheetPosisiton(Spreadsheets.FindIndex(item => item.Name == FirstSpreadsheetName),
+                                                Spreadsheets.FindIndex(item => item.Name == SecondSpreadsheetName));
                 }
             }
             catch (Exception ex)

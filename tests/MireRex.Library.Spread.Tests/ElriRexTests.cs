@@ -37,13 +37,24 @@ namespace MireRex.Library.Spread.Tests
         {
             ElriRex book = new ElriRex();
             book.AddSpreadsheets(2);
+            foreach (Sheet sheet in book.Spreadsheets)
+            {
+                sheet.SetCellValue(0, 0, "in " + sheet.Name);
+            }
             book.ChangeSpreadhsheetPosisiton(0, 2);
             Assert.Equal(new[] { "Sheet3", "Sheet2", "Sheet1" }, Names(book));
             book.ChangeSpreadhsheetPosisiton("Sheet2", "Sheet3");
             Assert.Equal(new[] { "Sheet2", "Sheet3", "Sheet1" }, Names(book));
             book.ChangeSpreadhsheetPosisiton("Sheet1", "Sheet2");
             Assert.Equal(new[] { "Sheet1", "Sheet3", "Sheet2" }, Names(book));
-            Assert.Equal(new[] { 1, 2, 3 }, book.Spreadsheets.Select(item => item.ID).ToArray());
+            book.SetActiveSpreadsheet("Sheet3");
+            string file = TemporaryFile();
+            book.Save(file);
+            ElriRex loaded = new ElriRex();
+            loaded.Load(file);
+            Assert.Equal(new[] { "Sheet1", "Sheet3", "Sheet2" }, Names(loaded));
+            Assert.All(loaded.Spreadsheets, sheet => Assert.Equal("in " + sheet.Name, sheet.Rows[0].Cells[0].Value));
+            Assert.Equal(1, loaded.ActiveSpreadsheetID);
 
             Assert.Throws<Exception>(() => book.ChangeSpreadhsheetPosisiton(1, 1));
             Assert.Throws<Exception>(() => book.ChangeSpreadhsheetPosisiton(-1, 1));

@@ -991,9 +991,9 @@ namespace MireRex.Library.Spread.Helpers.Save
                     File.WriteAllText(Path.Combine(_wshtRelsDirectory, string.Format("{0}.xml.rels", Spread.Spreadsheets[i].SaveName)), _rels.ToString());
                     _rels.Dispose();
                     _worksheet = new XLWshtObjects.Worksheet();
-                    // A sheet is marked active when ActiveSpreadsheetID equals its ID minus one,
-                    // so ActiveSpreadsheetID is zero-based while sheet IDs start at 1.
-                    _worksheet.Parse(Spread.Spreadsheets[i], (Spread.ActiveSpreadsheetID == Spread.Spreadsheets[i].ID - 1));
+                    // A sheet is marked active when ActiveSpreadsheetID, a zero-based position,
+                    // equals its position, as the workbook's active tab is.
+                    _worksheet.Parse(Spread.Spreadsheets[i], (Spread.ActiveSpreadsheetID == i));
                     File.WriteAllText(Path.Combine(_wshtDirectory, string.Format("{0}.xml", Spread.Spreadsheets[i].SaveName)), _worksheet.ToString());
                     _worksheet.Dispose();
                 }
