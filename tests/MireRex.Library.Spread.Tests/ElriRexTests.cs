@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using MireRex.Library.Spread.Spreadsheet;
 using Xunit;
@@ -158,6 +159,33 @@ namespace MireRex.Library.Spread.Tests
             Assert.Equal(CellValueType.Numeric, loaded.Spreadsheets[1].Rows[1].Cells[1].ValueType);
             Assert.Equal(12.5, Convert.ToDouble(loaded.Spreadsheets[1].Rows[1].Cells[1].Value));
             Assert.Equal("third", loaded.Spreadsheets[2].Rows[0].Cells[0].Value);
+        }
+
+        [Fact]
+        public void LoadReadsTabSelectedWrittenAsABoolean()
+        {
+            ElriRex book = new ElriRex();
+            book.AddSpreadsheet();
+            book.SetActiveSpreadsheet(1);
+            string file = TemporaryFile();
+            book.Save(file);
+            using (ZipArchive package = ZipFile.Open(file, ZipArchiveMode.Update))
+            {
+                foreach (ZipArchiveEntry entry in package.Entries.Where(item => item.FullName.StartsWith("xl/worksheets/sheet")).ToList())
+                {
+                    string xml;
+                    using (StreamReader reader = new StreamReader(entry.Open())) { xml = reader.ReadToEnd(); }
+                    entry.Delete();
+                    using (StreamWriter writer = new StreamWriter(package.CreateEntry(entry.FullName).Open()))
+                    {
+                        writer.Write(xml.Replace("tabSelected=\"1\"", "tabSelected=\"true\"").Replace("tabSelected=\"0\"", "tabSelected=\"false\""));
+                    }
+                }
+            }
+
+            ElriRex loaded = new ElriRex();
+            loaded.Load(file);
+            Assert.Equal(1, loaded.ActiveSpreadsheetID);
         }
 
         [Fact]

@@ -573,7 +573,7 @@ namespace MireRex.Library.Spread.Helpers.Load {
                         if (SSview != null) {
                             AttSelect = SSview.Attribute("tabSelected");
                             if (AttSelect != null) {
-                                if (Convert.ToInt32(AttSelect.Value) == 1) {
+                                if (XmlConvert.ToBoolean(AttSelect.Value)) {
                                     Spread.ActiveSpreadsheetID = SpreadsheetID;
                                 }
                             }
