@@ -409,7 +409,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles
 
         // Guarded by _isDisposed, so a second call does nothing. TableStyles is not disposed in
         // this list.
-        GC.ReRegisterForFinalize(this);
+        GC.SuppressFinalize(this);
         this._isDisposed = true;
       }
     }

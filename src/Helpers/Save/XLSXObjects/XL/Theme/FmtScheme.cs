@@ -138,7 +138,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Theme
                 _effectStyleLst.Dispose();
                 _bgFillStyleLst.Dispose();
 
-                GC.ReRegisterForFinalize(this);
+                GC.SuppressFinalize(this);
 
                 _isDisposed = true;
             }

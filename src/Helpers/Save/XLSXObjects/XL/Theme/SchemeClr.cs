@@ -150,6 +150,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Theme
             {
                 _tint.Dispose();
                 _satMod.Dispose();
+                _shade.Dispose();
 
                 GC.ReRegisterForFinalize(this);
 

@@ -110,7 +110,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Theme
                     _themeElements.Dispose();
                 }
 
-                GC.ReRegisterForFinalize(this);
+                GC.SuppressFinalize(this);
 
                 _isDisposed = true;
             }

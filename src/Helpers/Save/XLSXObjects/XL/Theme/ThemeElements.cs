@@ -140,7 +140,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Theme
                 {
                     this._fmtScheme.Dispose();
                 }
-                GC.ReRegisterForFinalize(this);
+                GC.SuppressFinalize(this);
                 this._isDisposed = true;
             }
         }
@@ -291,7 +291,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Theme
         #endregion // Private
     }
 
-    [XmlRoot("clrScheme", Namespace = elroTix.MireRex.Spread.XLSXObjects.XLSXSchemas.XLSXAMainSchema, IsNullable = false)]
+    [XmlRoot("scene3d", Namespace = elroTix.MireRex.Spread.XLSXObjects.XLSXSchemas.XLSXAMainSchema, IsNullable = false)]
     public class Scene3d : IDisposable
     {
         #region Private Constants
@@ -387,7 +387,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Theme
             {
                 this._camera.Dispose();
                 this._lightRig.Dispose();
-                GC.ReRegisterForFinalize(this);
+                GC.SuppressFinalize(this);
                 this._isDisposed = true;
             }
         }

@@ -244,7 +244,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.Borders
                     }
                 }
 
-                GC.ReRegisterForFinalize(this);
+                GC.SuppressFinalize(this);
                 _isDisposed = true;
             }
         }
@@ -788,7 +788,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.Borders
                     _diagonal.Dispose();
                 }
 
-                GC.ReRegisterForFinalize(this);
+                GC.SuppressFinalize(this);
                 _isDisposed = true;
             }
         }

@@ -92,7 +92,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.CellStyleXfs
             if (!_isDisposed)
             {
 
-                GC.ReRegisterForFinalize(this);
+                GC.SuppressFinalize(this);
 
                 _isDisposed = true;
             }

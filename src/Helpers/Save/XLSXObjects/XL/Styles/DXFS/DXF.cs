@@ -343,7 +343,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.DXFS
         {
             if (!_isDisposed)
             {
-                GC.ReRegisterForFinalize(this);
+                GC.SuppressFinalize(this);
 
                 _isDisposed = true;
             }// if

@@ -64,7 +64,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.NumFmts {
 					if(!(string.IsNullOrEmpty(OtherNumFmt.FormatCode)) && lcRet) {
 						lcRet = false;
 						} else {
-						if((this._formatCode != OtherNumFmt.FormatCode) && lcRet) {
+						if(((this._formatCode ?? string.Empty) != (OtherNumFmt.FormatCode ?? string.Empty)) && lcRet) {
 							lcRet = false;
 						}
 					}
@@ -82,7 +82,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.NumFmts {
 		/// </summary>
 		public void Dispose() {
 			if (!_isDisposed) {
-				GC.ReRegisterForFinalize(this);
+				GC.SuppressFinalize(this);
 				_isDisposed = true;
 			}
 		}
