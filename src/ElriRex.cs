@@ -450,7 +450,7 @@ PT-BR: O segundo nome da planilha não existe.");
                         item.Dispose();
                     }
                 }
-                GC.ReRegisterForFinalize(this);
+                GC.SuppressFinalize(this);
                 _isDisposed = true;
             }
         }
@@ -506,7 +506,7 @@ PT-BR: O segundo nome da planilha não existe.");
                     // When the DataSet has more tables than there are sheets, the sheet count is
                     // raised before filling, so the indexed fill below finds a sheet for each
                     // table.
-                    AddSpreadsheets(Data.Tables.Count - 1);
+                    AddSpreadsheets(Data.Tables.Count - _spreadsheets.Count);
                 }
                 // Tables are mapped to sheets by position: table N fills sheet N.
                 for (int __index = 0; __index < Data.Tables.Count; __index++)
@@ -650,12 +650,18 @@ PT-BR: Não existe planilha com o nome {0}.",
                 __loader = new XLSXLoader(_temporaryPath);
                 __loader.Load(this,
                               FileName);
-                // The loader is disposed only when loading succeeds.
-                __loader.Dispose();
             }
             catch (Exception ex)
             {
                 throw ex;
+            }
+            finally
+            {
+                // The loader is disposed whether loading succeeds or fails.
+                if (__loader != null)
+                {
+                    __loader.Dispose();
+                }
             }
         }
 
@@ -672,11 +678,17 @@ PT-BR: Não existe planilha com o nome {0}.",
                 __saver = new XLSXSaver(_temporaryPath);
                 __saver.Save(this,
                              FileName);
-                __saver.Dispose();
             }
             catch (Exception ex)
             {
                 throw ex;
+            }
+            finally
+            {
+                if (__saver != null)
+                {
+                    __saver.Dispose();
+                }
             }
         }
 

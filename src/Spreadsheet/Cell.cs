@@ -654,7 +654,7 @@ namespace MireRex.Library.Spread.Spreadsheet
                     this._interior.Dispose();
                 }
 
-                GC.ReRegisterForFinalize(this);
+                GC.SuppressFinalize(this);
                 this._isDisposed = true;
             }
         }
@@ -1064,20 +1064,20 @@ namespace MireRex.Library.Spread.Spreadsheet
                             start_out = ParseCellPosition(start);
                             end_out = ParseCellPosition(end);
 
-                            // A later piece replaces StartPosition when its start has a smaller X
-                            // or a smaller Y. It replaces EndPosition by the same test applied to
-                            // its end.
+                            // A later piece lowers StartPosition where its start has a smaller X
+                            // or a smaller Y, and raises EndPosition where its end has a larger X
+                            // or a larger Y, so the outputs bound every piece.
                             if (StartPosition != null && EndPosition != null)
                             {
                                 // Verify the start and end interval.
                                 if (start_out.Value.X < StartPosition.Value.X || start_out.Value.Y < StartPosition.Value.Y)
                                 {
-                                    StartPosition = start_out;
+                                    StartPosition = new Point(Math.Min(start_out.Value.X, StartPosition.Value.X), Math.Min(start_out.Value.Y, StartPosition.Value.Y));
                                 }
 
-                                if (end_out.Value.X < EndPosition.Value.X || end_out.Value.Y < EndPosition.Value.Y)
+                                if (end_out.Value.X > EndPosition.Value.X || end_out.Value.Y > EndPosition.Value.Y)
                                 {
-                                    EndPosition = end_out;
+                                    EndPosition = new Point(Math.Max(end_out.Value.X, EndPosition.Value.X), Math.Max(end_out.Value.Y, EndPosition.Value.Y));
                                 }
                             }
                             else
@@ -1167,7 +1167,7 @@ namespace MireRex.Library.Spread.Spreadsheet
 
                         if (get_char_exp1 > 26)
                         {
-                            get_char_exp2 = Math.Truncate(get_char_exp1 / 26);
+                            get_char_exp2 = Math.Truncate((get_char_exp1 - 1) / 26);
                         }
 
                         if (get_char_exp2 > 26)
@@ -1192,7 +1192,7 @@ namespace MireRex.Library.Spread.Spreadsheet
 
                         if (get_char_exp1 > 26)
                         {
-                            get_char_exp2 = Math.Truncate(get_char_exp1 / 26);
+                            get_char_exp2 = Math.Truncate((get_char_exp1 - 1) / 26);
                         }
 
                         if (get_char_exp2 > 26)

@@ -119,6 +119,11 @@ namespace MireRex.Library.Spread.Spreadsheet
                 {
                     throw e;
                 }
+                finally
+                {
+                    // The families are copies made for this lookup, so each one is released.
+                    l.ForEach(item => item.Dispose());
+                }
             }
         }
 

@@ -198,7 +198,7 @@ namespace MireRex.Library.Spread.Spreadsheet {
 				if (_interior!= null) {
 					_interior.Dispose();
 					}
-				GC.ReRegisterForFinalize(this);
+				GC.SuppressFinalize(this);
 				_isDisposed = true;
 			}
 		}

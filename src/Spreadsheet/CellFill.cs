@@ -165,7 +165,7 @@ namespace MireRex.Library.Spread.Spreadsheet
 		{
 			if(!_isDisposed)
 			{
-				GC.ReRegisterForFinalize(this);
+				GC.SuppressFinalize(this);
 				_isDisposed = true;
 			}
 		}

@@ -199,7 +199,7 @@ namespace MireRex.Library.Spread.Spreadsheet
                         cell.Dispose();
                     }
                 }
-                GC.ReRegisterForFinalize(this);
+                GC.SuppressFinalize(this);
                 // Set only after the cells are disposed, so a second call does nothing.
                 _isDisposed = true;
             }

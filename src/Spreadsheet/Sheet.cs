@@ -488,17 +488,17 @@ namespace MireRex.Library.Spread.Spreadsheet
                 }
                 if (_Continue)
                 {
-                    // ID and the default name both come from the count before the add. With two
-                    // images present, the new one gets ID 3 and, when no name is given, "Picture
-                    // 3".
+                    // ID and the default name both come from the highest ID before the add. With
+                    // images 1 and 2 present, the new one gets ID 3 and, when no name is given,
+                    // "Picture 3".
                     this.Images.Add(new SheetImage()
                     {
-                        ID = (this.Images.Count + 1),
+                        ID = (this.Images.Select(item => item.ID).DefaultIfEmpty(0).Max() + 1),
                         Data = FileData,
                         EndColumnPosition = EndColumnID,
                         EndRowPosition = EndRowID,
                         Imagetype = ImageType,
-                        Name = (Name == null) ? String.Format("Picture {0}", (this.Images.Count + 1)) : Name,
+                        Name = (Name == null) ? String.Format("Picture {0}", (this.Images.Select(item => item.ID).DefaultIfEmpty(0).Max() + 1)) : Name,
                         StartColumnPosition = StartColumnID,
                         StartRowPosition = StartRowID
                     });
@@ -1039,8 +1039,8 @@ namespace MireRex.Library.Spread.Spreadsheet
             }
         }
         /// <summary>
-        /// ID is the image's stored ID, not its position in the list. IDs come from the count at
-        /// add time, so after a removal they no longer match list positions.
+        /// ID is the image's stored ID, not its position in the list. IDs come from the highest
+        /// ID at add time, so after a removal they no longer match list positions.
         /// </summary>
         public void RemoveImageAt(int ID)
         {
@@ -1261,7 +1261,7 @@ namespace MireRex.Library.Spread.Spreadsheet
                         _I1 = System.Math.Truncate(_I4 / 26);
                         if (_I1 > 26)
                         {
-                            _I2 = System.Math.Truncate(_I1 / 26);
+                            _I2 = System.Math.Truncate((_I1 - 1) / 26);
                         }
                         if (_I2 > 26)
                         {
@@ -1279,7 +1279,7 @@ namespace MireRex.Library.Spread.Spreadsheet
                         _I1 = System.Math.Truncate(((_I4 - 26) / 26));
                         if (_I1 > 26)
                         {
-                            _I2 = System.Math.Truncate(_I1 / 26);
+                            _I2 = System.Math.Truncate((_I1 - 1) / 26);
                         }
                         if (_I2 > 26)
                         {

@@ -212,7 +212,7 @@ namespace MireRex.Library.Spread.Spreadsheet
 			{
 				_data = null;
 				_name = null;
-				GC.ReRegisterForFinalize(this);
+				GC.SuppressFinalize(this);
 				_isDisposed = true;
 			}
 		}

@@ -66,7 +66,7 @@ namespace MireRex.Library.Spread.Spreadsheet
         {
             if (!_isDisposed)
             {
-                GC.ReRegisterForFinalize(this);
+                GC.SuppressFinalize(this);
 
                 _isDisposed = true;
             }
@@ -106,9 +106,9 @@ namespace MireRex.Library.Spread.Spreadsheet
                         if (remindWholeNumber > 26)
                         {
                             // The higher places are only filled past 26 at the place below. For
-                            // 703: 703/26 gives 27, then 27/26 gives 1, so the letters are 1,
+                            // 703: 703/26 gives 27, then (27-1)/26 gives 1, so the letters are 1,
                             // 27-26 and 703-702, which makes "AAA".
-                            remindWholeNumberAccumulated = Math.Truncate(remindWholeNumber / 26);
+                            remindWholeNumberAccumulated = Math.Truncate((remindWholeNumber - 1) / 26);
                         }
                         if (remindWholeNumberAccumulated > 26)
                         {
@@ -127,7 +127,7 @@ namespace MireRex.Library.Spread.Spreadsheet
 
                         if (remindWholeNumber > 26)
                         {
-                            remindWholeNumberAccumulated = Math.Truncate(remindWholeNumber / 26);
+                            remindWholeNumberAccumulated = Math.Truncate((remindWholeNumber - 1) / 26);
                         }
                         if (remindWholeNumberAccumulated > 26)
                         {

@@ -113,6 +113,20 @@ namespace MireRex.Library.Spread.Tests
         }
 
         [Fact]
+        public void DataSetFillAddsOnlyTheMissingSheets()
+        {
+            DataSet data = new DataSet();
+            for (int index = 0; index < 3; index++)
+            {
+                data.Tables.Add().Columns.Add("Column" + index);
+            }
+            ElriRex book = new ElriRex();
+            book.AddSpreadsheet();
+            book.Fill(data);
+            Assert.Equal(3, book.Spreadsheets.Count);
+        }
+
+        [Fact]
         public void EveryExportGivesTheSamePackage()
         {
             ElriRex book = new ElriRex();

@@ -1,6 +1,9 @@
 using System;
 using System.Data;
 using System.Drawing;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
 using MireRex.Library.Spread.Spreadsheet;
 using Xunit;
 
@@ -127,6 +130,72 @@ namespace MireRex.Library.Spread.Tests
             Assert.Single(sheet.Images);
             Assert.Equal("Logo", sheet.Images[0].Name);
             Assert.Throws<Exception>(() => sheet.RemoveImageAt("Other"));
+        }
+
+        [Fact]
+        public void ImageAddedAfterARemovalGetsAnUnusedIdAndName()
+        {
+            Sheet sheet = NewSheet(5, 5);
+            byte[] data = new byte[] { 1, 2, 3 };
+            for (int index = 0; index < 3; index++)
+            {
+                sheet.AddImage(data, SheetImageTypes.PNG, index, index, index + 1, index + 1);
+            }
+            sheet.RemoveImageAt(1);
+            sheet.AddImage(data, SheetImageTypes.PNG, 3, 3, 4, 4);
+            sheet.RemoveImageAt("Picture 3");
+            Assert.Equal(new[] { 2, 4 }, sheet.Images.Select(item => item.ID).ToArray());
+            Assert.Equal(new[] { "Picture 2", "Picture 4" }, sheet.Images.Select(item => item.Name).ToArray());
+        }
+
+        [Fact]
+        public void ThreeLetterColumnsWithZInTheMiddleKeepTheirNames()
+        {
+            ElriRex book = new ElriRex();
+            Sheet sheet = book.Spreadsheets[0];
+            sheet.Columns = 1378;
+            sheet.AddRow();
+            sheet.SetCellValue(0, 1352, "AZA");
+            sheet.SetCellValue(0, 1377, "AZZ");
+            sheet.MergeCells(1352, 1377, 1);
+            DataTable table = sheet.ToDataTable();
+            Assert.Equal(new[] { "AZA", "AZZ" }, new[] { table.Columns[1352].ColumnName, table.Columns[1377].ColumnName });
+
+            string file = ElriRexTests.TemporaryFile();
+            book.Save(file);
+            ElriRex loaded = new ElriRex();
+            loaded.Load(file);
+            Sheet back = loaded.Spreadsheets[0];
+            Assert.Equal(new object[] { "AZA", "AZZ" }, new[] { back.Rows[0].Cells[1352].Value, back.Rows[0].Cells[1377].Value });
+            back.UnMergeCells(1352, 1377, 1);
+        }
+
+        [Fact]
+        public void ValidationOnSeveralRangesCoversTheirWholeArea()
+        {
+            ElriRex book = new ElriRex();
+            Sheet sheet = book.Spreadsheets[0];
+            sheet.Columns = 3;
+            sheet.AddRows(3);
+            sheet.Rows[3].Cells[2].AddToValidationList("A1");
+            string file = ElriRexTests.TemporaryFile();
+            book.Save(file);
+            using (ZipArchive package = ZipFile.Open(file, ZipArchiveMode.Update))
+            {
+                ZipArchiveEntry entry = package.GetEntry("xl/worksheets/sheet1.xml");
+                string xml;
+                using (StreamReader reader = new StreamReader(entry.Open())) { xml = reader.ReadToEnd(); }
+                entry.Delete();
+                using (StreamWriter writer = new StreamWriter(package.CreateEntry(entry.FullName).Open()))
+                {
+                    writer.Write(xml.Replace("sqref=\"C4\"", "sqref=\"B1:B2 A3:C4\""));
+                }
+            }
+
+            ElriRex loaded = new ElriRex();
+            loaded.Load(file);
+            Sheet back = loaded.Spreadsheets[0];
+            Assert.True(back.Rows[0].Cells[0].HasValidationList && back.Rows[3].Cells[2].HasValidationList);
         }
 
         [Fact]

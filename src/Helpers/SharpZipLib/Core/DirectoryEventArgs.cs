@@ -36,7 +36,7 @@ namespace MireRex.Library.Spread.Helpers.SharpZipLib.Core
         {
             if (!this._isDisposed)
             {
-                GC.ReRegisterForFinalize(this);
+                GC.SuppressFinalize(this);
                 this._isDisposed = true;
             }
         }
