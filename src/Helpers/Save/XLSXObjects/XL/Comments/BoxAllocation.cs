@@ -226,7 +226,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Comments
 						// ">".
 						iThree = Value.IndexOf("\" ", iOne + 1);
 						iFour = Value.IndexOf("\">", iOne + 1);
-						if(iThree < iFour)
+						if(iThree > -1 && (iThree < iFour || iFour == -1))
 						{
 							iTwo = iThree;
 						}
@@ -240,7 +240,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Comments
 							Value = Value.Substring(0, iTwo) + "'" + Value.Substring(iTwo + 1);
 						}
 					}
-					ix = Value.IndexOf(" style=\"", ix);
+					ix = Value.IndexOf(" style=\"", ix + 1);
 				}
 			}
 			catch(Exception e)

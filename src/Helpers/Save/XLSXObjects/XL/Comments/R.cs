@@ -62,11 +62,11 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Comments
 			bool b = true;
 			try
 			{
-				if(_rpr.Equals(OtherR.RPr) && b)
+				if(!_rpr.Equals(OtherR.RPr) && b)
 				{
 					b = false;
 				}
-				if(_text.Equals(OtherR.Text) && b)
+				if(!_text.Equals(OtherR.Text) && b)
 				{
 					b = false;
 				}

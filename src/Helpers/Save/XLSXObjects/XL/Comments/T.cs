@@ -57,14 +57,14 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Comments {
         ///Equals - Method
         ///</summary>
         internal bool Equals(T OtherT) {
-            // Calls Equals on this instance's own strings, so a null Value on this side throws
-            // instead of returning false.
+            // Value is compared with string.Equals, so a Value never set is equal only to another
+            // Value never set.
             bool Equals = true;
             try {
                 if (_space.Equals(OtherT.Space) != true && Equals){
                     Equals = false;
                 }
-                if (_value.Equals(OtherT.Value) != true && Equals){
+                if (string.Equals(_value, OtherT.Value) != true && Equals){
                     Equals = false;
                 }
             } catch(Exception e) {

@@ -47,7 +47,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Comments
 			{
 				for(int iPosition = 0; iPosition < OtherText.R.Count && b; iPosition++)
 				{
-					if(_r.Exists(item => item.Equals(OtherText.R[iPosition])))
+					if(!_r.Exists(item => item.Equals(OtherText.R[iPosition])))
 					{
 						b = false;
 					}
@@ -78,7 +78,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Comments
 						}
 					}
 				}
-				GC.ReRegisterForFinalize(this);
+				GC.SuppressFinalize(this);
 				_isDisposed = true;
 			}
 		}

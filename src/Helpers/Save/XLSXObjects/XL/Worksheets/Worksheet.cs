@@ -371,9 +371,8 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Worksheets
                 }
                 #endregion
 
-                // ReRegisterForFinalize puts the object back on the finalization queue rather than
-                // taking it off.
-                GC.ReRegisterForFinalize(this);
+                // SuppressFinalize takes the object off the finalization queue.
+                GC.SuppressFinalize(this);
 
                 _isDisposed = true;
             }
@@ -672,20 +671,22 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Worksheets
                     _currentRowID = CurrentRowID;
                     _currentCellID = CurrentCellID;
 
-                    // Scans every row down to the end of the sheet, from the start column to the
-                    // right. Within a row the scan stops at the first cell without matching rules,
-                    // but rows below are still scanned, so the end is the last matching cell found
-                    // in any row.
-                    while (_currentRowID < Spreadsheet.Rows.Count)
+                    // The start row sets the block's width: from the start column to the right it
+                    // stops at the first cell without matching rules or already in a block. A row
+                    // below joins only when it matches across that whole width, and the first row
+                    // that does not ends the block, so the range holds only cells with these rules.
+                    while (_currentRowID < Spreadsheet.Rows.Count && _breakOut == false)
                     {
-                        while (_currentCellID < Spreadsheet.Rows[_currentRowID].Cells.Count && _breakOut == false)
+                        while (_currentCellID < Spreadsheet.Rows[_currentRowID].Cells.Count && _breakOut == false && (_currentRowID == CurrentRowID || _currentCellID <= _matchingCellID))
                         {
-                            if (Spreadsheet.Rows[_currentRowID].Cells[_currentCellID].HasConditionalFormulaFormatting)
+                            if (Spreadsheet.Rows[_currentRowID].Cells[_currentCellID].HasConditionalFormulaFormatting && !_mappedConditionalFormulaFormating.Exists(item => item.IsBetween(_currentRowID, _currentCellID)))
                             {
                                 if (Spreadsheet.Rows[_currentRowID].Cells[_currentCellID].ConditionalFormulaFormattingEquals(Spreadsheet.Rows[CurrentRowID].Cells[CurrentCellID].ConditionalFormulaFormating))
                                 {
-                                    _matchingRowID = _currentRowID;
-                                    _matchingCellID = _currentCellID;
+                                    if (_currentRowID == CurrentRowID)
+                                    {
+                                        _matchingCellID = _currentCellID;
+                                    }
                                 }
                                 else
                                 {
@@ -699,9 +700,19 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Worksheets
 
                             _currentCellID++;
                         }
-                        // Each new row restarts at the starting column and clears the stop flag.
+                        // The start row always joins; a row below joins when its scan passed the
+                        // block's last column without a stop, and otherwise ends the block.
+                        if (_currentRowID == CurrentRowID || (_breakOut == false && _currentCellID > _matchingCellID))
+                        {
+                            _matchingRowID = _currentRowID;
+                            _breakOut = false;
+                        }
+                        else
+                        {
+                            _breakOut = true;
+                        }
+                        // Each new row restarts at the starting column.
                         _currentCellID = CurrentCellID;
-                        _breakOut = false;
                         _currentRowID++;
                     }
 
