@@ -173,11 +173,11 @@ namespace MireRex.Library.Spread.Helpers.Save
                         "PT-BR: O Nome do Arquivo não pode ser Nulo ou Vazio.");
                 }
 
-                // Only a file target is checked for the extension. The check is case sensitive, so
-                // ".XLSX" is rejected.
+                // Only a file target is checked for the extension. The check ignores case, so
+                // ".XLSX" is accepted.
                 if (!string.IsNullOrEmpty(FullFileName) && _proceed != false && !ToBytes)
                 {
-                    if (!FullFileName.EndsWith(".xlsx"))
+                    if (!FullFileName.EndsWith(".xlsx", StringComparison.OrdinalIgnoreCase))
                     {
                         _proceed = false;
                         throw new Exception(
@@ -374,9 +374,9 @@ namespace MireRex.Library.Spread.Helpers.Save
                 _contentTypes.Override.Add(new CttObjects.Override() { PartName = "/xl/theme/theme1.xml", ContentType = "application/vnd.openxmlformats-officedocument.theme+xml" });
                 _contentTypes.Override.Add(new CttObjects.Override() { PartName = "/xl/styles.xml", ContentType = "application/vnd.openxmlformats-officedocument.spreadsheetml.styles+xml" });
 
-                // This override depends on HasDefinedStrings rather than on whether
-                // sharedStrings.xml was actually written.
-                if (Spread.HasDefinedStrings)
+                // This override is added by the same rule GenerateSharedStrings writes
+                // sharedStrings.xml by: some text cell holds more than white space.
+                if (Spread.Spreadsheets.Exists(sheet => sheet.Rows.Exists(row => row.Cells.Exists(cell => cell.ValueType == CellValueType.Text && !string.IsNullOrEmpty(cell.Value.ToString().Trim())))))
                 {
                     _contentTypes.Override.Add(new CttObjects.Override() { PartName = "/xl/sharedStrings.xml", ContentType = "application/vnd.openxmlformats-officedocument.spreadsheetml.sharedStrings+xml" });
                 }

@@ -58,7 +58,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.ContentTypes {
         ///</summary>
         public void Dispose() {
             if(!_isDisposed) {
-                GC.ReRegisterForFinalize(this);
+                GC.SuppressFinalize(this);
                 _isDisposed = true;
             }
         }

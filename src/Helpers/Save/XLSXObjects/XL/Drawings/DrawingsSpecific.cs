@@ -243,6 +243,9 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Drawings
 		{
 			if (!_isDisposed)
 			{
+				_blip.Dispose();
+				_stretch.Dispose();
+
 				GC.ReRegisterForFinalize(this);
 				_isDisposed = true;
 			}

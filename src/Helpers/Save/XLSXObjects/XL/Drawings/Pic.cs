@@ -117,8 +117,8 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Drawings
         #region IDisposable Implementation
 
         /// <summary>
-        /// nvPicPr and blipFill are disposed without null checks, so the NvPicPr and BlipFill
-        /// properties should not be set to null. The flag makes repeated calls do nothing.
+        /// nvPicPr, blipFill and spPr are disposed without null checks, so the NvPicPr, BlipFill
+        /// and SpPr properties should not be set to null. The flag makes repeated calls do nothing.
         /// </summary>
         public void Dispose()
         {
@@ -126,6 +126,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Drawings
             {
                 this._nvPicPr.Dispose();
                 this._blipFill.Dispose();               
+                this._spPr.Dispose();
                 GC.ReRegisterForFinalize(this);
                 this._isDisposed = true;
             }

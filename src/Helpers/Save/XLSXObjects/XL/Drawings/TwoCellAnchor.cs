@@ -180,9 +180,9 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Drawings {
         ///</summary>
         public void Dispose() {
             if(!_isDisposed) {
-                // Only From and To are disposed here. Pic is not.
                 _from.Dispose();
                 _to.Dispose();
+                _pic.Dispose();
                 
                 GC.ReRegisterForFinalize(this);
 

@@ -43,7 +43,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Workbook
                     _workbookView.Dispose();
                 }
                 // Disposing twice does nothing, because the flag is set only once.
-                GC.ReRegisterForFinalize(this);
+                GC.SuppressFinalize(this);
                 _isDisposed = true;
             }
         }

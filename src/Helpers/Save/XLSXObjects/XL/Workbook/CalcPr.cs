@@ -38,7 +38,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Workbook {
 		/// </summary>
 		public void Dispose() {
 			if (!_isDisposed) {
-				GC.ReRegisterForFinalize(this);
+				GC.SuppressFinalize(this);
 				_isDisposed = true;
 			}
 		}

@@ -52,7 +52,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Workbook
         {
             if (!_isDisposed)
             {
-                GC.ReRegisterForFinalize(this);
+                GC.SuppressFinalize(this);
                 _isDisposed = true;
             }
         }
