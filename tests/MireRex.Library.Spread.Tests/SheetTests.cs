@@ -158,6 +158,7 @@ namespace MireRex.Library.Spread.Tests
             sheet.SetCellValue(0, 1352, "AZA");
             sheet.SetCellValue(0, 1377, "AZZ");
             sheet.MergeCells(1352, 1377, 1);
+            sheet.Rows[0].Cells[1352].ConditionalFormulaFormating.Add(new CellConditionalFormulaFormatting { Formula = "AZA1>0", Bold = true });
             DataTable table = sheet.ToDataTable();
             Assert.Equal(new[] { "AZA", "AZZ" }, new[] { table.Columns[1352].ColumnName, table.Columns[1377].ColumnName });
 
@@ -167,6 +168,7 @@ namespace MireRex.Library.Spread.Tests
             loaded.Load(file);
             Sheet back = loaded.Spreadsheets[0];
             Assert.Equal(new object[] { "AZA", "AZZ" }, new[] { back.Rows[0].Cells[1352].Value, back.Rows[0].Cells[1377].Value });
+            Assert.True(back.Rows[0].Cells[1352].HasConditionalFormulaFormatting);
             back.UnMergeCells(1352, 1377, 1);
         }
 

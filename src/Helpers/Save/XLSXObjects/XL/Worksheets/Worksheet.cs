@@ -1090,7 +1090,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Worksheets
 
                             if (_d1 > 26)
                             {
-                                _d2 = Math.Truncate(_d1 / 26);
+                                _d2 = Math.Truncate((_d1 - 1) / 26);
                             }
 
                             if (_d2 > 26)
@@ -1112,7 +1112,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Worksheets
 
                             if (_d1 > 26)
                             {
-                                _d2 = Math.Truncate(_d1 / 26);
+                                _d2 = Math.Truncate((_d1 - 1) / 26);
                             }
 
                             if (_d2 > 26)
