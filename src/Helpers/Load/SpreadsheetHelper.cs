@@ -274,7 +274,7 @@ namespace MireRex.Library.Spread.Helpers.Load {
                                         }
                                         atr = iEle.Attribute("t");
                                         if (atr != null) {
-                                            if (atr.Value == "s") {
+                                            if (atr.Value == "s" || atr.Value == "str" || atr.Value == "inlineStr") {
                                                 currentValueType = Library.Spread.Spreadsheet.CellValueType.Text;
                                             } else {
                                                 currentValueType = Library.Spread.Spreadsheet.CellValueType.Numeric;
@@ -284,11 +284,15 @@ namespace MireRex.Library.Spread.Helpers.Load {
                                         if (iEle.HasElements) {
                                             if (currentValueType == Library.Spread.Spreadsheet.CellValueType.Numeric) {
                                                 try {
-                                                    Spreadsheet.Rows[currentPos.Value.Y].Cells[currentPos.Value.X].Value = Convert.ToDecimal(iEle.Elements().ToArray()[0].Value, ci);
+                                                    Spreadsheet.Rows[currentPos.Value.Y].Cells[currentPos.Value.X].Value = Convert.ToDecimal(iEle.Elements().ToList().Find(item => item.Name.LocalName == "v").Value, ci);
                                                 } catch (Exception) { }
                                             } else {
                                                 try {
-                                                    Spreadsheet.Rows[currentPos.Value.Y].Cells[currentPos.Value.X].Value = SharedStrings[Convert.ToInt32(iEle.Elements().ToArray()[0].Value)];
+                                                    if (atr.Value == "s") {
+                                                        Spreadsheet.Rows[currentPos.Value.Y].Cells[currentPos.Value.X].Value = SharedStrings[Convert.ToInt32(iEle.Elements().ToArray()[0].Value)];
+                                                    } else {
+                                                        Spreadsheet.Rows[currentPos.Value.Y].Cells[currentPos.Value.X].Value = iEle.Elements().ToList().Find(item => item.Name.LocalName == (atr.Value == "str" ? "v" : "is")).Value;
+                                                    }
                                                 } catch (Exception) { }
                                             }
                                         }
@@ -401,9 +405,11 @@ namespace MireRex.Library.Spread.Helpers.Load {
                 if (Cols != null) {
                     ci = new CultureInfo("en-US");
                     foreach (XElement Col in Cols) {
-                        Spreadsheet.SetColumnWidth(Convert.ToInt32(Col.Attribute("min").Value) - 1, Convert.ToDecimal(Col.Attribute("width").Value, ci));
-                        if (Col.Attribute("hidden") != null) {
-                            Spreadsheet.SetColumnHidden(Convert.ToInt32(Col.Attribute("min").Value) - 1, XmlConvert.ToBoolean(Col.Attribute("hidden").Value));
+                        for (Int32 colID = Convert.ToInt32(Col.Attribute("min").Value) - 1; colID < Convert.ToInt32(Col.Attribute("max").Value); colID++) { //A col element spans the columns min to max
+                            Spreadsheet.SetColumnWidth(colID, Convert.ToDecimal(Col.Attribute("width").Value, ci));
+                            if (Col.Attribute("hidden") != null) {
+                                Spreadsheet.SetColumnHidden(colID, XmlConvert.ToBoolean(Col.Attribute("hidden").Value));
+                            }
                         }
                     }
                 }
@@ -467,7 +473,7 @@ namespace MireRex.Library.Spread.Helpers.Load {
                                                             fu = true;
                                                         }
                                                         if (rs.Exists(item => item.Name.LocalName == "sz")) {
-                                                            fs = Convert.ToInt32(rs.Find(item => item.Name.LocalName == "sz").Attribute("val").Value);
+                                                            fs = Convert.ToInt32(Convert.ToDecimal(rs.Find(item => item.Name.LocalName == "sz").Attribute("val").Value, new CultureInfo("en-US"))); //A fractional size such as 10.5 is rounded
                                                         }
                                                         if (rs.Exists(item => item.Name.LocalName == "rFont")) {
                                                             ff = rs.Find(item => item.Name.LocalName == "rFont").Attribute("val").Value;
@@ -604,6 +610,10 @@ namespace MireRex.Library.Spread.Helpers.Load {
                     if (dimensionRef != null) {
                         break;
                     }
+                }
+                if (dimensionRef == null) { //The dimension element is optional; without it the widest cell and the last cell give the size
+                    List<String> cellRefs = XSpreadsheet.Descendants().Where(item => item.Name.LocalName == "c").Select(item => item.Attribute("r").Value).ToList();
+                    dimensionRef = cellRefs.Count == 0 ? "A1" : cellRefs.OrderBy(item => Cell.ParseCellPosition(item).Value.X).Last() + ":" + cellRefs.Last();
                 }
                 if (dimensionRef.Contains(":")) {
                     firstPos = Cell.ParseCellPosition(dimensionRef.Substring(0, dimensionRef.IndexOf(":")));
@@ -830,13 +840,13 @@ namespace MireRex.Library.Spread.Helpers.Load {
                     Decimal? ColorTINT = Decimal.Parse(tint.Value, NumberStyles.Any);
                     colorIndex = _colorConstants.FindIndex(item => item.ThemeColorID == Convert.ToInt32(theme.Value) && item.TINT == ColorTINT);
                     if (colorIndex < 0) {
-                        colorIndex = _colorConstants.FindIndex(item => item.ThemeColorID == Convert.ToInt32(theme.Value) && (item.TINT >= ColorTINT || item.TINT <= ColorTINT));
+                        colorIndex = _colorConstants.FindIndex(item => item.ThemeColorID == Convert.ToInt32(theme.Value) && item.TINT != null && Math.Abs(item.TINT.Value - ColorTINT.Value) == _colorConstants.Where(other => other.ThemeColorID == item.ThemeColorID && other.TINT != null).Min(other => Math.Abs(other.TINT.Value - ColorTINT.Value))); //The nearest tint of the theme
                     }
                     if (colorIndex < 0) {
                         colorIndex = _colorConstants.FindIndex(item => item.ThemeColorID == Convert.ToInt32(theme.Value));
                     }
                     rColor = this._colorConstants[colorIndex].Color;
-                } else if (theme != null) {
+                } else if (theme != null && this._colorConstants.Exists(item => item.ThemeColorID == Convert.ToInt32(theme.Value) && item.TINT == null)) { //A theme without a row here (such as 10 or 11) gives black
                     rColor = this._colorConstants.Find(item => item.ThemeColorID == Convert.ToInt32(theme.Value) && item.TINT == null).Color;
                 } else {
                     rColor = Color.FromArgb(0, 0, 0);
@@ -899,16 +909,16 @@ namespace MireRex.Library.Spread.Helpers.Load {
                 _colorConstants.Add(new StyleColorConstants() { TINT = Decimal.Parse("0.39997558519241921", NumberStyles.Any), ThemeColorID = 8, Color = Color.FromArgb(146, 205, 220) });
                 _colorConstants.Add(new StyleColorConstants() { TINT = Decimal.Parse("-0.249977111117893", NumberStyles.Any), ThemeColorID = 8, Color = Color.FromArgb(49, 134, 155) });
                 _colorConstants.Add(new StyleColorConstants() { TINT = Decimal.Parse("-0.499984740745262", NumberStyles.Any), ThemeColorID = 8, Color = Color.FromArgb(33, 89, 103) });
-                _colorConstants.Add(new StyleColorConstants() { TINT = Decimal.Parse("-0.249977111117893", NumberStyles.Any), ThemeColorID = 9, Color = Color.FromArgb(253, 233, 217) });
+                _colorConstants.Add(new StyleColorConstants() { TINT = Decimal.Parse("0.79998168889431442", NumberStyles.Any), ThemeColorID = 9, Color = Color.FromArgb(253, 233, 217) });
                 _colorConstants.Add(new StyleColorConstants() { TINT = Decimal.Parse("0.59999389629810485", NumberStyles.Any), ThemeColorID = 9, Color = Color.FromArgb(252, 213, 180) });
-                _colorConstants.Add(new StyleColorConstants() { TINT = Decimal.Parse("0.79998168889431442", NumberStyles.Any), ThemeColorID = 9, Color = Color.FromArgb(250, 191, 143) });
-                _colorConstants.Add(new StyleColorConstants() { TINT = Decimal.Parse("0.39997558519241921", NumberStyles.Any), ThemeColorID = 9, Color = Color.FromArgb(226, 107, 10) });
+                _colorConstants.Add(new StyleColorConstants() { TINT = Decimal.Parse("0.39997558519241921", NumberStyles.Any), ThemeColorID = 9, Color = Color.FromArgb(250, 191, 143) });
+                _colorConstants.Add(new StyleColorConstants() { TINT = Decimal.Parse("-0.249977111117893", NumberStyles.Any), ThemeColorID = 9, Color = Color.FromArgb(226, 107, 10) });
                 _colorConstants.Add(new StyleColorConstants() { TINT = Decimal.Parse("-0.499984740745262", NumberStyles.Any), ThemeColorID = 9, Color = Color.FromArgb(151, 71, 6) });
-                _colorConstants.Add(new StyleColorConstants() { TINT = Decimal.Parse("-0.499984740745262", NumberStyles.Any), ThemeColorID = 7, Color = Color.FromArgb(228, 223, 236) });
-                _colorConstants.Add(new StyleColorConstants() { TINT = Decimal.Parse("0.79998168889431442", NumberStyles.Any), ThemeColorID = 7, Color = Color.FromArgb(204, 192, 218) });
-                _colorConstants.Add(new StyleColorConstants() { TINT = Decimal.Parse("0.59999389629810485", NumberStyles.Any), ThemeColorID = 7, Color = Color.FromArgb(177, 160, 199) });
+                _colorConstants.Add(new StyleColorConstants() { TINT = Decimal.Parse("0.79998168889431442", NumberStyles.Any), ThemeColorID = 7, Color = Color.FromArgb(228, 223, 236) });
+                _colorConstants.Add(new StyleColorConstants() { TINT = Decimal.Parse("0.59999389629810485", NumberStyles.Any), ThemeColorID = 7, Color = Color.FromArgb(204, 192, 218) });
+                _colorConstants.Add(new StyleColorConstants() { TINT = Decimal.Parse("0.39997558519241921", NumberStyles.Any), ThemeColorID = 7, Color = Color.FromArgb(177, 160, 199) });
                 _colorConstants.Add(new StyleColorConstants() { TINT = Decimal.Parse("-0.249977111117893", NumberStyles.Any), ThemeColorID = 7, Color = Color.FromArgb(96, 73, 122) });
-                _colorConstants.Add(new StyleColorConstants() { TINT = Decimal.Parse("0.39997558519241921", NumberStyles.Any), ThemeColorID = 7, Color = Color.FromArgb(64, 49, 81) });
+                _colorConstants.Add(new StyleColorConstants() { TINT = Decimal.Parse("-0.499984740745262", NumberStyles.Any), ThemeColorID = 7, Color = Color.FromArgb(64, 49, 81) });
                 _colorConstants.Add(new StyleColorConstants() { TINT = Decimal.Parse("0.79998168889431442", NumberStyles.Any), ThemeColorID = 5, Color = Color.FromArgb(242, 220, 219) });
                 _colorConstants.Add(new StyleColorConstants() { TINT = Decimal.Parse("0.59999389629810485", NumberStyles.Any), ThemeColorID = 5, Color = Color.FromArgb(230, 184, 183) });
                 _colorConstants.Add(new StyleColorConstants() { TINT = Decimal.Parse("0.39997558519241921", NumberStyles.Any), ThemeColorID = 5, Color = Color.FromArgb(218, 150, 148) });

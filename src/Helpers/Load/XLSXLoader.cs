@@ -140,6 +140,8 @@ namespace MireRex.Library.Spread.Helpers.Load
             }
             catch (Exception ex)
             {
+                // A failed load removes its unpack folder too, ignoring a failure to delete it.
+                try { if( location != null ) { new DirectoryInfo( location ).Delete(true); } } catch (Exception) { }
                 throw ex;
             }
         }
@@ -180,9 +182,10 @@ namespace MireRex.Library.Spread.Helpers.Load
             }
         }
         /// <summary>
-        /// Each child of the shared-strings root adds the value of its own first child, so list
-        /// position matches the order in the file. For example, the third entry is at index 2. An
-        /// empty path gives an empty list rather than null.
+        /// Each child of the shared-strings root adds its text, joined from its plain text or all
+        /// its rich-text runs (phonetic runs left out), so list position matches the order in the
+        /// file. For example, the third entry is at index 2. An empty path gives an empty list
+        /// rather than null.
         /// </summary>
         private List<string>GetSharedStrings(string FileLocation)
         {
@@ -197,9 +200,7 @@ namespace MireRex.Library.Spread.Helpers.Load
                     if( xEle.HasElements ) {
                         foreach( XElement x in xEle.Elements() )
                         {
-                            // This throws if an entry has no child element, and the whole list is
-                            // then discarded.
-                            lisOut.Add( x.Elements().ToArray()[0].Value );
+                            lisOut.Add( string.Concat( x.Elements().Where( item => item.Name.LocalName != "rPh" ).Select( item => item.Value ) ) );
                         }
                     }
                 }
@@ -269,6 +270,8 @@ namespace MireRex.Library.Spread.Helpers.Load
             }
             catch (Exception)
             {
+                // The folder made for a copy that fails to copy or unpack is removed.
+                try { if( newPath != null ) { Directory.Delete( Path.GetDirectoryName( newPath ), true ); } } catch (Exception) { }
                 UnpackedLocation = null;
                 wasUncompressed = false;
             }

@@ -54,7 +54,7 @@ namespace MireRex.Library.Spread.Helpers.Load.Style {
         #region  Public Methods 
             internal void Dispose() {
                 if (!_isDisposed) {
-                    GC.ReRegisterForFinalize(this);
+                    GC.SuppressFinalize(this);
                     _isDisposed = true;
                 }
             }

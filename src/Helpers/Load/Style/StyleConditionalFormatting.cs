@@ -209,6 +209,7 @@ namespace MireRex.Library.Spread.Helpers.Load.Style
                 {
                     foreach (XElement ChildElement in formatElement.Elements())
                     {                        
+                        borderValue = -1;
                         switch (ChildElement.Name.LocalName)
                         {
                             case "left" : borderValue = 0;
@@ -533,10 +534,10 @@ namespace MireRex.Library.Spread.Helpers.Load.Style
                     {
                         if (ChildElement.Name.LocalName.ToLower() == "b")
                         {
-                            // A val attribute marks the flag as explicitly off, and a bare element
-                            // marks it on. In both cases the flag counts as specified.
+                            // A val attribute gives the flag's value, and a bare element marks it
+                            // on. In both cases the flag counts as specified.
                             if (ChildElement.Attribute("val") != null) {
-                                Bold = false;
+                                Bold = System.Xml.XmlConvert.ToBoolean(ChildElement.Attribute("val").Value);
                                 BoldSpecified = true;
                             }
                             else {
@@ -548,7 +549,7 @@ namespace MireRex.Library.Spread.Helpers.Load.Style
                         if (ChildElement.Name.LocalName.ToLower() == "i")
                         {
                             if (ChildElement.Attribute("val") != null) {
-                                Italic = false;
+                                Italic = System.Xml.XmlConvert.ToBoolean(ChildElement.Attribute("val").Value);
                                 ItalicSpecified = true;
                             }
                             else {
@@ -560,7 +561,7 @@ namespace MireRex.Library.Spread.Helpers.Load.Style
                         if (ChildElement.Name.LocalName.ToLower() == "strike")
                         {
                             if (ChildElement.Attribute("val") != null) {
-                                Strikethrough = false;
+                                Strikethrough = System.Xml.XmlConvert.ToBoolean(ChildElement.Attribute("val").Value);
                                 StrikethroughSpecified = true;
                             }
                             else {
@@ -688,17 +689,17 @@ namespace MireRex.Library.Spread.Helpers.Load.Style
                 _colorConstants.Add(new StyleColorConstants { TINT = Decimal.Parse("0.39997558519241921", System.Globalization.NumberStyles.Any), ThemeColorID = 8, Color = Color.FromArgb(146, 205, 220) });
                 _colorConstants.Add(new StyleColorConstants { TINT = Decimal.Parse("-0.249977111117893", System.Globalization.NumberStyles.Any), ThemeColorID = 8, Color = Color.FromArgb(049, 134, 155) });
                 _colorConstants.Add(new StyleColorConstants { TINT = Decimal.Parse("-0.499984740745262", System.Globalization.NumberStyles.Any), ThemeColorID = 8, Color = Color.FromArgb(033, 089, 103) });
-                _colorConstants.Add(new StyleColorConstants { TINT = Decimal.Parse("-0.249977111117893", System.Globalization.NumberStyles.Any), ThemeColorID = 9, Color = Color.FromArgb(253, 233, 217) });
+                _colorConstants.Add(new StyleColorConstants { TINT = Decimal.Parse("0.79998168889431442", System.Globalization.NumberStyles.Any), ThemeColorID = 9, Color = Color.FromArgb(253, 233, 217) });
                 _colorConstants.Add(new StyleColorConstants { TINT = Decimal.Parse("-0.25098422193060094", System.Globalization.NumberStyles.Any), ThemeColorID = 9, Color = Color.FromArgb(255, 113, 0) });
                 _colorConstants.Add(new StyleColorConstants { TINT = Decimal.Parse("0.59999389629810485", System.Globalization.NumberStyles.Any), ThemeColorID = 9, Color = Color.FromArgb(252, 213, 180) });
-                _colorConstants.Add(new StyleColorConstants { TINT = Decimal.Parse("0.79998168889431442", System.Globalization.NumberStyles.Any), ThemeColorID = 9, Color = Color.FromArgb(250, 191, 143) });
-                _colorConstants.Add(new StyleColorConstants { TINT = Decimal.Parse("0.39997558519241921", System.Globalization.NumberStyles.Any), ThemeColorID = 9, Color = Color.FromArgb(226, 107, 010) });
+                _colorConstants.Add(new StyleColorConstants { TINT = Decimal.Parse("0.39997558519241921", System.Globalization.NumberStyles.Any), ThemeColorID = 9, Color = Color.FromArgb(250, 191, 143) });
+                _colorConstants.Add(new StyleColorConstants { TINT = Decimal.Parse("-0.249977111117893", System.Globalization.NumberStyles.Any), ThemeColorID = 9, Color = Color.FromArgb(226, 107, 010) });
                 _colorConstants.Add(new StyleColorConstants { TINT = Decimal.Parse("-0.499984740745262", System.Globalization.NumberStyles.Any), ThemeColorID = 9, Color = Color.FromArgb(151, 071, 006) });
-                _colorConstants.Add(new StyleColorConstants { TINT = Decimal.Parse("-0.499984740745262", System.Globalization.NumberStyles.Any), ThemeColorID = 7, Color = Color.FromArgb(228, 223, 236) });
-                _colorConstants.Add(new StyleColorConstants { TINT = Decimal.Parse("0.79998168889431442", System.Globalization.NumberStyles.Any), ThemeColorID = 7, Color = Color.FromArgb(204, 192, 218) });
-                _colorConstants.Add(new StyleColorConstants { TINT = Decimal.Parse("0.59999389629810485", System.Globalization.NumberStyles.Any), ThemeColorID = 7, Color = Color.FromArgb(177, 160, 199) });
+                _colorConstants.Add(new StyleColorConstants { TINT = Decimal.Parse("0.79998168889431442", System.Globalization.NumberStyles.Any), ThemeColorID = 7, Color = Color.FromArgb(228, 223, 236) });
+                _colorConstants.Add(new StyleColorConstants { TINT = Decimal.Parse("0.59999389629810485", System.Globalization.NumberStyles.Any), ThemeColorID = 7, Color = Color.FromArgb(204, 192, 218) });
+                _colorConstants.Add(new StyleColorConstants { TINT = Decimal.Parse("0.39997558519241921", System.Globalization.NumberStyles.Any), ThemeColorID = 7, Color = Color.FromArgb(177, 160, 199) });
                 _colorConstants.Add(new StyleColorConstants { TINT = Decimal.Parse("-0.249977111117893", System.Globalization.NumberStyles.Any), ThemeColorID = 7, Color = Color.FromArgb(096, 073, 122) });
-                _colorConstants.Add(new StyleColorConstants { TINT = Decimal.Parse("0.39997558519241921", System.Globalization.NumberStyles.Any), ThemeColorID = 7, Color = Color.FromArgb(064, 049, 081) });
+                _colorConstants.Add(new StyleColorConstants { TINT = Decimal.Parse("-0.499984740745262", System.Globalization.NumberStyles.Any), ThemeColorID = 7, Color = Color.FromArgb(064, 049, 081) });
                 _colorConstants.Add(new StyleColorConstants { TINT = Decimal.Parse("0.79998168889431442", System.Globalization.NumberStyles.Any), ThemeColorID = 5, Color = Color.FromArgb(242, 220, 219) });
                 _colorConstants.Add(new StyleColorConstants { TINT = Decimal.Parse("0.59999389629810485", System.Globalization.NumberStyles.Any), ThemeColorID = 5, Color = Color.FromArgb(230, 184, 183) });
                 _colorConstants.Add(new StyleColorConstants { TINT = Decimal.Parse("0.39997558519241921", System.Globalization.NumberStyles.Any), ThemeColorID = 5, Color = Color.FromArgb(218, 150, 148) });
@@ -806,7 +807,8 @@ namespace MireRex.Library.Spread.Helpers.Load.Style
 
                         if (posicionEnConstantes < 0)
                         {
-                            posicionEnConstantes = _colorConstants.FindIndex(item => (item.ThemeColorID == Convert.ToInt32(theme.Value)) && (item.TINT >= ColorTINT || item.TINT <= ColorTINT));
+                            // Otherwise the theme's tinted row with the nearest tint is taken.
+                            posicionEnConstantes = _colorConstants.FindIndex(item => (item.ThemeColorID == Convert.ToInt32(theme.Value)) && (item.TINT != null) && (Math.Abs(item.TINT.Value - ColorTINT.Value) == _colorConstants.Where(other => (other.ThemeColorID == item.ThemeColorID) && (other.TINT != null)).Min(other => Math.Abs(other.TINT.Value - ColorTINT.Value))));
                         }
 
                         if (posicionEnConstantes < 0)
@@ -821,10 +823,11 @@ namespace MireRex.Library.Spread.Helpers.Load.Style
                     }
                     else
                     {
-                        if (theme != null)
+                        if (theme != null && _colorConstants.Exists(item => (item.ThemeColorID == Convert.ToInt32(theme.Value)) && (item.TINT == null)))
                         {
                             // Without a tint, only the base row (null tint) for the theme is
-                            // accepted.
+                            // accepted. A theme id with no base row here, such as 10 or 11, gives
+                            // black.
                             _return = _colorConstants.Find(item => (item.ThemeColorID == Convert.ToInt32(theme.Value)) && (item.TINT == null)).Color;
                         }
                         else

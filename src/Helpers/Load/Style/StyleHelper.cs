@@ -212,7 +212,7 @@ namespace MireRex.Library.Spread.Helpers.Load.Style
                     }
                 }
 
-                GC.ReRegisterForFinalize(this);
+                GC.SuppressFinalize(this);
 
                 _isDisposed = true;
             }
@@ -241,9 +241,8 @@ namespace MireRex.Library.Spread.Helpers.Load.Style
                 _colorConstants.Add(new StyleColorConstants() { TINT = null, ThemeColorID = 7, Color = Color.FromArgb(128, 100, 162) });
                 _colorConstants.Add(new StyleColorConstants() { TINT = null, ThemeColorID = 8, Color = Color.FromArgb(75, 172, 198) });
                 _colorConstants.Add(new StyleColorConstants() { TINT = null, ThemeColorID = 9, Color = Color.FromArgb(247, 150, 70) });
-                // A tinted row is matched by exact decimal equality with the file's tint
-                // attribute. The text here must therefore parse to the same decimal that the file
-                // carries, digit for digit.
+                // A tinted row is matched first by exact decimal equality with the file's tint
+                // attribute, and otherwise by the nearest tint of the same theme.
                 _colorConstants.Add(new StyleColorConstants() { TINT = decimal.Parse("-4.9989318521683403E-2", NumberStyles.Any), ThemeColorID = 0, Color = Color.FromArgb(242, 242, 242) });
                 _colorConstants.Add(new StyleColorConstants() { TINT = decimal.Parse("-0.14999847407452621", NumberStyles.Any), ThemeColorID = 0, Color = Color.FromArgb(217, 217, 217) });
                 _colorConstants.Add(new StyleColorConstants() { TINT = decimal.Parse("-0.249977111117893", NumberStyles.Any), ThemeColorID = 0, Color = Color.FromArgb(191, 191, 191) });
@@ -279,16 +278,16 @@ namespace MireRex.Library.Spread.Helpers.Load.Style
                 _colorConstants.Add(new StyleColorConstants() { TINT = decimal.Parse("0.39997558519241921", NumberStyles.Any), ThemeColorID = 8, Color = Color.FromArgb(146, 205, 220) });
                 _colorConstants.Add(new StyleColorConstants() { TINT = decimal.Parse("-0.249977111117893", NumberStyles.Any), ThemeColorID = 8, Color = Color.FromArgb(49, 134, 155) });
                 _colorConstants.Add(new StyleColorConstants() { TINT = decimal.Parse("-0.499984740745262", NumberStyles.Any), ThemeColorID = 8, Color = Color.FromArgb(33, 89, 103) });
-                _colorConstants.Add(new StyleColorConstants() { TINT = decimal.Parse("-0.249977111117893", NumberStyles.Any), ThemeColorID = 9, Color = Color.FromArgb(253, 233, 217) });
+                _colorConstants.Add(new StyleColorConstants() { TINT = decimal.Parse("0.79998168889431442", NumberStyles.Any), ThemeColorID = 9, Color = Color.FromArgb(253, 233, 217) });
                 _colorConstants.Add(new StyleColorConstants() { TINT = decimal.Parse("0.59999389629810485", NumberStyles.Any), ThemeColorID = 9, Color = Color.FromArgb(252, 213, 180) });
-                _colorConstants.Add(new StyleColorConstants() { TINT = decimal.Parse("0.79998168889431442", NumberStyles.Any), ThemeColorID = 9, Color = Color.FromArgb(250, 191, 143) });
-                _colorConstants.Add(new StyleColorConstants() { TINT = decimal.Parse("0.39997558519241921", NumberStyles.Any), ThemeColorID = 9, Color = Color.FromArgb(226, 107, 10) });
+                _colorConstants.Add(new StyleColorConstants() { TINT = decimal.Parse("0.39997558519241921", NumberStyles.Any), ThemeColorID = 9, Color = Color.FromArgb(250, 191, 143) });
+                _colorConstants.Add(new StyleColorConstants() { TINT = decimal.Parse("-0.249977111117893", NumberStyles.Any), ThemeColorID = 9, Color = Color.FromArgb(226, 107, 10) });
                 _colorConstants.Add(new StyleColorConstants() { TINT = decimal.Parse("-0.499984740745262", NumberStyles.Any), ThemeColorID = 9, Color = Color.FromArgb(151, 71, 6) });
-                _colorConstants.Add(new StyleColorConstants() { TINT = decimal.Parse("-0.499984740745262", NumberStyles.Any), ThemeColorID = 7, Color = Color.FromArgb(228, 223, 236) });
-                _colorConstants.Add(new StyleColorConstants() { TINT = decimal.Parse("0.79998168889431442", NumberStyles.Any), ThemeColorID = 7, Color = Color.FromArgb(204, 192, 218) });
-                _colorConstants.Add(new StyleColorConstants() { TINT = decimal.Parse("0.59999389629810485", NumberStyles.Any), ThemeColorID = 7, Color = Color.FromArgb(177, 160, 199) });
+                _colorConstants.Add(new StyleColorConstants() { TINT = decimal.Parse("0.79998168889431442", NumberStyles.Any), ThemeColorID = 7, Color = Color.FromArgb(228, 223, 236) });
+                _colorConstants.Add(new StyleColorConstants() { TINT = decimal.Parse("0.59999389629810485", NumberStyles.Any), ThemeColorID = 7, Color = Color.FromArgb(204, 192, 218) });
+                _colorConstants.Add(new StyleColorConstants() { TINT = decimal.Parse("0.39997558519241921", NumberStyles.Any), ThemeColorID = 7, Color = Color.FromArgb(177, 160, 199) });
                 _colorConstants.Add(new StyleColorConstants() { TINT = decimal.Parse("-0.249977111117893", NumberStyles.Any), ThemeColorID = 7, Color = Color.FromArgb(96, 73, 122) });
-                _colorConstants.Add(new StyleColorConstants() { TINT = decimal.Parse("0.39997558519241921", NumberStyles.Any), ThemeColorID = 7, Color = Color.FromArgb(64, 49, 81) });
+                _colorConstants.Add(new StyleColorConstants() { TINT = decimal.Parse("-0.499984740745262", NumberStyles.Any), ThemeColorID = 7, Color = Color.FromArgb(64, 49, 81) });
                 _colorConstants.Add(new StyleColorConstants() { TINT = decimal.Parse("0.79998168889431442", NumberStyles.Any), ThemeColorID = 5, Color = Color.FromArgb(242, 220, 219) });
                 _colorConstants.Add(new StyleColorConstants() { TINT = decimal.Parse("0.59999389629810485", NumberStyles.Any), ThemeColorID = 5, Color = Color.FromArgb(230, 184, 183) });
                 _colorConstants.Add(new StyleColorConstants() { TINT = decimal.Parse("0.39997558519241921", NumberStyles.Any), ThemeColorID = 5, Color = Color.FromArgb(218, 150, 148) });
@@ -381,9 +380,10 @@ namespace MireRex.Library.Spread.Helpers.Load.Style
                     ColorIndex = _colorConstants.FindIndex(delegate(StyleColorConstants item) { return item.ThemeColorID == Convert.ToInt32(theme.Value) && item.TINT == ColorTINT; });
                     if (ColorIndex < 0)
                     {
+                        // The second attempt takes the theme's tinted row whose tint is nearest.
                         ColorIndex = _colorConstants.FindIndex(delegate(StyleColorConstants item)
                         {
-                            return item.ThemeColorID == Convert.ToInt32(theme.Value) && (item.TINT >= ColorTINT || item.TINT <= ColorTINT);
+                            return item.ThemeColorID == Convert.ToInt32(theme.Value) && item.TINT != null && Math.Abs(item.TINT.Value - ColorTINT.Value) == _colorConstants.Where(delegate(StyleColorConstants other) { return other.ThemeColorID == item.ThemeColorID && other.TINT != null; }).Min(delegate(StyleColorConstants other) { return Math.Abs(other.TINT.Value - ColorTINT.Value); });
                         });
                     }
                     if (ColorIndex < 0)
@@ -461,9 +461,9 @@ namespace MireRex.Library.Spread.Helpers.Load.Style
                         XElement FontElement = element;
                         if (FontElement.Name.LocalName.ToLower() == "sz")
                         {
-                            // The size is converted to an integer, so a fractional size such as
-                            // "10.5" throws.
-                            _fonts[_fonts.Count - 1].Size = Convert.ToInt32(FontElement.Attribute("val").Value);
+                            // The size is rounded to a whole number, so a fractional size such as
+                            // "10.5" becomes 10 (halves go to the even number).
+                            _fonts[_fonts.Count - 1].Size = Convert.ToInt32(Convert.ToDecimal(FontElement.Attribute("val").Value, new CultureInfo("en-US")));
                         }
 
                         if (FontElement.Name.LocalName.ToLower() == "color")
