@@ -203,6 +203,18 @@ namespace MireRex.Library.Spread.Tests
         }
 
         [Fact]
+        public void AnUpperCaseExtensionIsSavedAndLoaded()
+        {
+            ElriRex book = new ElriRex();
+            book.Spreadsheets[0].SetCellValue(0, 0, "upper");
+            string file = TemporaryFile(".XLSX");
+            book.Save(file);
+            ElriRex loaded = new ElriRex();
+            loaded.Load(file);
+            Assert.Equal("upper", loaded.Spreadsheets[0].Rows[0].Cells[0].Value);
+        }
+
+        [Fact]
         public void LoadRefusesOtherNamesAndOtherFiles()
         {
             ElriRex book = new ElriRex();

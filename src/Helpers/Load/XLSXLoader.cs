@@ -87,9 +87,9 @@ namespace MireRex.Library.Spread.Helpers.Load
                     "\r\nPT-BR: O Nome do Arquivo não pode ser Nulo ou Vazio."
                                            );
                 }
-                // The comparison is case-sensitive, so a name ending in ".XLSX" is rejected. The
+                // The comparison ignores case, as the saver's does, so ".XLSX" is accepted. The
                 // message shows the text from the last dot onward, or nothing if there is no dot.
-                if( !( FullFileName.EndsWith( ".xlsx"  ) ) && currentStatus )
+                if( !( FullFileName.EndsWith( ".xlsx", StringComparison.OrdinalIgnoreCase ) ) && currentStatus )
                 {
                     currentStatus = false;
                     throw new Exception(
