@@ -15,7 +15,7 @@ namespace MireRex.Library.Spread.Tests
     /// </summary>
     public class LoaderTests
     {
-        private static ElriRex SavePatchAndLoad(ElriRex Book, string Part, Func<string, string> Patch)
+        internal static ElriRex SavePatchAndLoad(ElriRex Book, string Part, Func<string, string> Patch)
         {
             string file = ElriRexTests.TemporaryFile();
             Book.Save(file);

@@ -1,8 +1,6 @@
 using System;
 using System.Data;
 using System.Drawing;
-using System.IO;
-using System.IO.Compression;
 using System.Linq;
 using MireRex.Library.Spread.Spreadsheet;
 using Xunit;
@@ -180,23 +178,8 @@ namespace MireRex.Library.Spread.Tests
             sheet.Columns = 3;
             sheet.AddRows(3);
             sheet.Rows[3].Cells[2].AddToValidationList("A1");
-            string file = ElriRexTests.TemporaryFile();
-            book.Save(file);
-            using (ZipArchive package = ZipFile.Open(file, ZipArchiveMode.Update))
-            {
-                ZipArchiveEntry entry = package.GetEntry("xl/worksheets/sheet1.xml");
-                string xml;
-                using (StreamReader reader = new StreamReader(entry.Open())) { xml = reader.ReadToEnd(); }
-                entry.Delete();
-                using (StreamWriter writer = new StreamWriter(package.CreateEntry(entry.FullName).Open()))
-                {
-                    writer.Write(xml.Replace("sqref=\"C4\"", "sqref=\"B1:B2 A3:C4\""));
-                }
-            }
 
-            ElriRex loaded = new ElriRex();
-            loaded.Load(file);
-            Sheet back = loaded.Spreadsheets[0];
+            Sheet back = LoaderTests.SavePatchAndLoad(book, "xl/worksheets/sheet1.xml", xml => xml.Replace("sqref=\"C4\"", "sqref=\"B1:B2 A3:C4\"")).Spreadsheets[0];
             Assert.True(back.Rows[0].Cells[0].HasValidationList && back.Rows[3].Cells[2].HasValidationList);
         }
 
