@@ -265,7 +265,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles
       // -1 means none for that cell.
       int borderID = -1;
       int fillID = -1;
-      int fonttID = -1;
+      int fontID = -1;
       int numFmtId = -1;
       // Custom number format ids start at 180; AddNumFmt receives the current high mark and the
       // loop raises it to any larger id returned, e.g. 180 then 181.
@@ -284,7 +284,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles
             {
               borderID = this._borders.AddBorder(Spread.Spreadsheets[i].Rows[j].Cells[k].Borders);
               fillID = this._fills.AddFill(Spread.Spreadsheets[i].Rows[j].Cells[k].Interior);
-              fonttID = this._fonts.AddFont(Spread.Spreadsheets[i].Rows[j].Cells[k].Font);
+              fontID = this._fonts.AddFont(Spread.Spreadsheets[i].Rows[j].Cells[k].Font);
 
               // Cells with no format text keep numFmtId at -1.
               if (!string.IsNullOrEmpty(Spread.Spreadsheets[i].Rows[j].Cells[k].NumberFormat))
@@ -330,11 +330,11 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles
 
               // The cell's StyleID becomes the cellXfs index built from the four ids and the two
               // alignments.
-              Spread.Spreadsheets[i].Rows[j].Cells[k].StyleID = this._cellXfs.AddCellXfs(borderID, fillID, fonttID, numFmtId, Spread.Spreadsheets[i].Rows[j].Cells[k].HorizontalAlignment, Spread.Spreadsheets[i].Rows[j].Cells[k].VerticalAlignment);
+              Spread.Spreadsheets[i].Rows[j].Cells[k].StyleID = this._cellXfs.AddCellXfs(borderID, fillID, fontID, numFmtId, Spread.Spreadsheets[i].Rows[j].Cells[k].HorizontalAlignment, Spread.Spreadsheets[i].Rows[j].Cells[k].VerticalAlignment);
 
               borderID = -1;
               fillID = -1;
-              fonttID = -1;
+              fontID = -1;
               numFmtId = -1;
             }
           }
