@@ -283,19 +283,19 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.DXFS
                         retVal = ParseFillGradientDiagonalUpFill(Fill);
                         break;
                     case CellFillType.FromCenter:
-                        retVal = ParseFillGradingFromCenterFill(Fill);
+                        retVal = ParseFillGradientFromCenterFill(Fill);
                         break;
                     case CellFillType.FromConnerBottomLeft:
-                        retVal = ParseFillGradientFromConnerBottomLeftFill(Fill);
+                        retVal = ParseFillGradientFromCornerBottomLeftFill(Fill);
                         break;
                     case CellFillType.FromConnerBottomRight:
-                        retVal = ParseFillGradientFromConnerBottomRightFill(Fill);
+                        retVal = ParseFillGradientFromCornerBottomRightFill(Fill);
                         break;
                     case CellFillType.FromConnerTopLeft:
-                        retVal = ParseFillGradientFromConnerTopLeftFill(Fill);
+                        retVal = ParseFillGradientFromCornerTopLeftFill(Fill);
                         break;
                     case CellFillType.FromConnerTopRight:
-                        retVal = ParseFillGradientFromConnerTopRightFill(Fill);
+                        retVal = ParseFillGradientFromCornerTopRightFill(Fill);
                         break;
                     case CellFillType.Horizontal:
                         retVal = ParseFillGradientHorizontalFill(Fill);
@@ -334,7 +334,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.DXFS
                 // The background is set by palette index instead of RGB. Only the foreground
                 // carries the chosen decoration colour.
                 retVal.PatternFill.BgColor.Indexed = 65;
-                retVal.PatternFill.PatternType = ParseDecoraitonType(DecorationType);
+                retVal.PatternFill.PatternType = ParseDecorationType(DecorationType);
                 retVal.PatternFill.PatternTypeSpecified = true;
                 retVal.PatternFillSpecified = true;
             }
@@ -378,7 +378,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.DXFS
                     retVal.PatternFill.FgColor.Color = ForegroundColor;
                     retVal.PatternFill.BgColorSpecified = true;
                     retVal.PatternFill.BgColor.Color = BackgroundColor;
-                    retVal.PatternFill.PatternType = ParseDecoraitonType(DecorationType);
+                    retVal.PatternFill.PatternType = ParseDecorationType(DecorationType);
                     retVal.PatternFill.PatternTypeSpecified = true;
                 }
                 retVal.PatternFillSpecified = true;
@@ -419,7 +419,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.DXFS
         /// A path gradient with all four edges at 0.5, so the gradient spreads out from the centre
         /// of the cell.
         /// </summary>
-        private Fill ParseFillGradingFromCenterFill(CellFill Fill)
+        private Fill ParseFillGradientFromCenterFill(CellFill Fill)
         {
             Fills.Fill retVal = null;
 
@@ -463,7 +463,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.DXFS
         /// The corner variants differ only in which of Top, Bottom, Left and Right are set to 1.0.
         /// The edges that are not specified fall back to the reader's default.
         /// </summary>
-        private Fill ParseFillGradientFromConnerBottomLeftFill(CellFill Fill)
+        private Fill ParseFillGradientFromCornerBottomLeftFill(CellFill Fill)
         {
             Fills.Fill retVal = null;
 
@@ -501,7 +501,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.DXFS
             return retVal;
         }
 
-        private Fill ParseFillGradientFromConnerBottomRightFill(CellFill Fill)
+        private Fill ParseFillGradientFromCornerBottomRightFill(CellFill Fill)
         {
             Fills.Fill retVal = null;
 
@@ -544,7 +544,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.DXFS
         /// <summary>
         /// Top-left sets no edges at all and leaves every edge at its default.
         /// </summary>
-        private Fill ParseFillGradientFromConnerTopLeftFill(CellFill Fill)
+        private Fill ParseFillGradientFromCornerTopLeftFill(CellFill Fill)
         {
             Fills.Fill retVal = null;
 
@@ -580,7 +580,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.DXFS
             return retVal;
         }
 
-        private Fill ParseFillGradientFromConnerTopRightFill(CellFill Fill)
+        private Fill ParseFillGradientFromCornerTopRightFill(CellFill Fill)
         {
             Fills.Fill retVal = null;
 
@@ -706,7 +706,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.DXFS
         /// Converts a decoration to its pattern-type name. None and any value that is not listed
         /// give null.
         /// </summary>
-        private String ParseDecoraitonType(CellFillDecorationType DecorationType)
+        private String ParseDecorationType(CellFillDecorationType DecorationType)
         {
             String retVal = null;
 

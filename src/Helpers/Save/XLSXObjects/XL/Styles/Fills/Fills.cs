@@ -120,23 +120,23 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.Fills
                         break;
 
                     case CellFillType.FromCenter:
-                        currentFill = AddGradingFromCenterFill(fill);
+                        currentFill = AddGradientFromCenterFill(fill);
                         break;
 
                     case CellFillType.FromConnerBottomLeft:
-                        currentFill = AddGradientFromConnerBottomLeftFill(fill);
+                        currentFill = AddGradientFromCornerBottomLeftFill(fill);
                         break;
 
                     case CellFillType.FromConnerBottomRight:
-                        currentFill = AddGradientFromConnerBottomRightFill(fill);
+                        currentFill = AddGradientFromCornerBottomRightFill(fill);
                         break;
 
                     case CellFillType.FromConnerTopLeft:
-                        currentFill = AddGradientFromConnerTopLeftFill(fill);
+                        currentFill = AddGradientFromCornerTopLeftFill(fill);
                         break;
 
                     case CellFillType.FromConnerTopRight:
-                        currentFill = AddGradientFromConnerTopRightFill(fill);
+                        currentFill = AddGradientFromCornerTopRightFill(fill);
                         break;
 
                     case CellFillType.Horizontal:
@@ -217,7 +217,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.Fills
                 returnValue.PatternFill.BgColorSpecified = true;
                 returnValue.PatternFill.BgColor.Indexed = 65;
 
-                returnValue.PatternFill.PatternType = ParseDecoraitonType(DecorationType);
+                returnValue.PatternFill.PatternType = ParseDecorationType(DecorationType);
                 returnValue.PatternFill.PatternTypeSpecified = true;
 
                 returnValue.PatternFillSpecified = true;
@@ -274,7 +274,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.Fills
                     returnValue.PatternFill.BgColorSpecified = true;
                     returnValue.PatternFill.BgColor.Color = backColorOne;
 
-                    returnValue.PatternFill.PatternType = ParseDecoraitonType(DecorationType);
+                    returnValue.PatternFill.PatternType = ParseDecorationType(DecorationType);
                     returnValue.PatternFill.PatternTypeSpecified = true;
                 }
 
@@ -341,7 +341,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.Fills
         /// at 0.5, so BackColorOne at the centre fades out to BackColorTwo at the edges. The two
         /// stops are always at positions 0 and 1.
         /// </summary>
-        private Fill AddGradingFromCenterFill(CellFill Fill)
+        private Fill AddGradientFromCenterFill(CellFill Fill)
         {
             Fill returnValue;
 
@@ -396,7 +396,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.Fills
         /// Top and bottom are both 1 with left and right left out, so the path gradient starts from
         /// the bottom-left corner.
         /// </summary>
-        private Fill AddGradientFromConnerBottomLeftFill(CellFill Fill)
+        private Fill AddGradientFromCornerBottomLeftFill(CellFill Fill)
         {
             Fill returnValue;
 
@@ -450,7 +450,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.Fills
         /// <summary>
         /// Setting all four edges to 1 places the path gradient's start at the bottom-right corner.
         /// </summary>
-        private Fill AddGradientFromConnerBottomRightFill(CellFill Fill)
+        private Fill AddGradientFromCornerBottomRightFill(CellFill Fill)
         {
             Fill returnValue;
 
@@ -505,7 +505,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.Fills
         /// Every edge is left unset, so the path gradient starts from the top-left corner by
         /// default.
         /// </summary>
-        private Fill AddGradientFromConnerTopLeftFill(CellFill Fill)
+        private Fill AddGradientFromCornerTopLeftFill(CellFill Fill)
         {
             Fill returnValue;
 
@@ -556,7 +556,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.Fills
         /// Left and right at 1 with top and bottom unset start the path gradient from the top-right
         /// corner.
         /// </summary>
-        private Fill AddGradientFromConnerTopRightFill(CellFill Fill)
+        private Fill AddGradientFromCornerTopRightFill(CellFill Fill)
         {
             Fill returnValue;
 
@@ -730,7 +730,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.Fills
         /// not listed, returns null, which leaves the pattern type empty even though
         /// PatternTypeSpecified is set by the callers.
         /// </summary>
-        private string ParseDecoraitonType(CellFillDecorationType DecorationType)
+        private string ParseDecorationType(CellFillDecorationType DecorationType)
         {
             string returnValue;
 
