@@ -118,7 +118,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.Borders
                 // A side with style None gets both flags cleared. Its colour string is still
                 // filled, but Equals ignores it because Equals only compares the values of sides
                 // whose flags are set.
-                if (border[1].Style == CellBorderStyle.None)
+                if (border[(int)CellBorderLocation.Top].Style == CellBorderStyle.None)
                 {
                     TopSpecified = false;
                     TopColor = "FFFFFFFF";
@@ -130,12 +130,12 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.Borders
                     // each. For example, R 255, G 0, B 128 gives "FFFF0080". The alpha of the
                     // source colour is not used.
                     TopColor = "FF" +
-                        border[1].Color.R.ToString("X2") +
-                        border[1].Color.G.ToString("X2") +
-                        border[1].Color.B.ToString("X2");
+                        border[(int)CellBorderLocation.Top].Color.R.ToString("X2") +
+                        border[(int)CellBorderLocation.Top].Color.G.ToString("X2") +
+                        border[(int)CellBorderLocation.Top].Color.B.ToString("X2");
                 }
 
-                if (border[3].Style == CellBorderStyle.None)
+                if (border[(int)CellBorderLocation.Bottom].Style == CellBorderStyle.None)
                 {
                     BottomSpecified = false;
                     BottomColor = "FFFFFFFF";
@@ -144,12 +144,12 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.Borders
                 {
                     BottomSpecified = true;
                     BottomColor = "FF" +
-                        border[3].Color.R.ToString("X2") +
-                        border[3].Color.G.ToString("X2") +
-                        border[3].Color.B.ToString("X2");
+                        border[(int)CellBorderLocation.Bottom].Color.R.ToString("X2") +
+                        border[(int)CellBorderLocation.Bottom].Color.G.ToString("X2") +
+                        border[(int)CellBorderLocation.Bottom].Color.B.ToString("X2");
                 }
 
-                if (border[0].Style == CellBorderStyle.None)
+                if (border[(int)CellBorderLocation.Left].Style == CellBorderStyle.None)
                 {
                     LeftSpecified = false;
                     LeftColor = "FFFFFFFF";
@@ -158,12 +158,12 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.Borders
                 {
                     LeftSpecified = true;
                     LeftColor = "FF" +
-                        border[0].Color.R.ToString("X2") +
-                        border[0].Color.G.ToString("X2") +
-                        border[0].Color.B.ToString("X2");
+                        border[(int)CellBorderLocation.Left].Color.R.ToString("X2") +
+                        border[(int)CellBorderLocation.Left].Color.G.ToString("X2") +
+                        border[(int)CellBorderLocation.Left].Color.B.ToString("X2");
                 }
 
-                if (border[2].Style == CellBorderStyle.None)
+                if (border[(int)CellBorderLocation.Right].Style == CellBorderStyle.None)
                 {
                     RightSpecified = false;
                     RightColor = "FFFFFFFF";
@@ -172,17 +172,17 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.Borders
                 {
                     RightSpecified = true;
                     RightColor = "FF" +
-                        border[2].Color.R.ToString("X2") +
-                        border[2].Color.G.ToString("X2") +
-                        border[2].Color.B.ToString("X2");
+                        border[(int)CellBorderLocation.Right].Color.R.ToString("X2") +
+                        border[(int)CellBorderLocation.Right].Color.G.ToString("X2") +
+                        border[(int)CellBorderLocation.Right].Color.B.ToString("X2");
                 }
 
                 // ParseBorderStyle has no case for None, so a None side gets a null style next to
                 // StyleSpecified false.
-                TopStyle = ParseBorderStyle(border[1].Style);
-                BottomStyle = ParseBorderStyle(border[3].Style);
-                LeftStyle = ParseBorderStyle(border[0].Style);
-                RightStyle = ParseBorderStyle(border[2].Style);
+                TopStyle = ParseBorderStyle(border[(int)CellBorderLocation.Top].Style);
+                BottomStyle = ParseBorderStyle(border[(int)CellBorderLocation.Bottom].Style);
+                LeftStyle = ParseBorderStyle(border[(int)CellBorderLocation.Left].Style);
+                RightStyle = ParseBorderStyle(border[(int)CellBorderLocation.Right].Style);
 
                 newBorder = new Border();
                 newBorder.Top.ColorSpecified = TopSpecified;

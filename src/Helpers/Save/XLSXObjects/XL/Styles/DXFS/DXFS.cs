@@ -801,12 +801,12 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.DXFS
 
             try
             {
-                if (border[1].Style != CellBorderStyle.None)
+                if (border[(int)CellBorderLocation.Top].Style != CellBorderStyle.None)
                 {
                     TopUsed = true;
-                    BorderTopColor = ("FF" + border[1].Color.R.ToString("X2") +
-                                      border[1].Color.G.ToString("X2") +
-                                      border[1].Color.B.ToString("X2"));
+                    BorderTopColor = ("FF" + border[(int)CellBorderLocation.Top].Color.R.ToString("X2") +
+                                      border[(int)CellBorderLocation.Top].Color.G.ToString("X2") +
+                                      border[(int)CellBorderLocation.Top].Color.B.ToString("X2"));
                 }
                 else
                 {
@@ -816,12 +816,12 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.DXFS
                     BorderTopColor = "FFFFFFFF";
                 }
 
-                if (border[3].Style != CellBorderStyle.None)
+                if (border[(int)CellBorderLocation.Bottom].Style != CellBorderStyle.None)
                 {
                     BottomUsed = true;
-                    BorderBottomColor = ("FF" + border[3].Color.R.ToString("X2") +
-                                         border[3].Color.G.ToString("X2") +
-                                         border[3].Color.B.ToString("X2"));
+                    BorderBottomColor = ("FF" + border[(int)CellBorderLocation.Bottom].Color.R.ToString("X2") +
+                                         border[(int)CellBorderLocation.Bottom].Color.G.ToString("X2") +
+                                         border[(int)CellBorderLocation.Bottom].Color.B.ToString("X2"));
                 }
                 else
                 {
@@ -829,12 +829,12 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.DXFS
                     BorderBottomColor = "FFFFFFFF";
                 }
 
-                if (border[0].Style != CellBorderStyle.None)
+                if (border[(int)CellBorderLocation.Left].Style != CellBorderStyle.None)
                 {
                     LeftUsed = true;
-                    BorderLeftColor = ("FF" + border[0].Color.R.ToString("X2") +
-                                       border[0].Color.G.ToString("X2") +
-                                       border[0].Color.B.ToString("X2"));
+                    BorderLeftColor = ("FF" + border[(int)CellBorderLocation.Left].Color.R.ToString("X2") +
+                                       border[(int)CellBorderLocation.Left].Color.G.ToString("X2") +
+                                       border[(int)CellBorderLocation.Left].Color.B.ToString("X2"));
                 }
                 else
                 {
@@ -842,12 +842,12 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.DXFS
                     BorderLeftColor = "FFFFFFFF";
                 }
 
-                if (border[2].Style != CellBorderStyle.None)
+                if (border[(int)CellBorderLocation.Right].Style != CellBorderStyle.None)
                 {
                     RightUsed = true;
-                    BorderRightColor = ("FF" + border[2].Color.R.ToString("X2") +
-                                        border[2].Color.G.ToString("X2") +
-                                        border[2].Color.B.ToString("X2"));
+                    BorderRightColor = ("FF" + border[(int)CellBorderLocation.Right].Color.R.ToString("X2") +
+                                        border[(int)CellBorderLocation.Right].Color.G.ToString("X2") +
+                                        border[(int)CellBorderLocation.Right].Color.B.ToString("X2"));
                 }
                 else
                 {
@@ -855,10 +855,10 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.DXFS
                     BorderRightColor = "FFFFFFFF";
                 }
 
-                BorderTopStyle = ParseBorderStyle(border[1].Style);
-                BorderBottomStyle = ParseBorderStyle(border[3].Style);
-                BorderLeftStyle = ParseBorderStyle(border[0].Style);
-                BorderRightStyle = ParseBorderStyle(border[2].Style);
+                BorderTopStyle = ParseBorderStyle(border[(int)CellBorderLocation.Top].Style);
+                BorderBottomStyle = ParseBorderStyle(border[(int)CellBorderLocation.Bottom].Style);
+                BorderLeftStyle = ParseBorderStyle(border[(int)CellBorderLocation.Left].Style);
+                BorderRightStyle = ParseBorderStyle(border[(int)CellBorderLocation.Right].Style);
 
                 retVal = new Border(); ;
                 retVal.Top.ColorSpecified = TopUsed;
