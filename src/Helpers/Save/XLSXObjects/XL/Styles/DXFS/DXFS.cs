@@ -860,7 +860,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.DXFS
                 BorderLeftStyle = ParseBorderStyle(border[(int)CellBorderLocation.Left].Style);
                 BorderRightStyle = ParseBorderStyle(border[(int)CellBorderLocation.Right].Style);
 
-                retVal = new Border(); ;
+                retVal = new Border();
                 retVal.Top.ColorSpecified = TopUsed;
                 retVal.Top.Color.BorderColor = BorderTopColor;
                 retVal.Top.StyleSpecified = TopUsed;

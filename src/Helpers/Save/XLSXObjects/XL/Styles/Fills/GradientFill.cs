@@ -80,7 +80,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.Fills {
         public bool DegreeSpecified {
             // A Degree of -1 means unset. DegreeSpecified is derived from it and its setter is
             // ignored, and XmlSerializer leaves out the degree attribute while it is false.
-            get { return _degree == -1 ? false : true; }
+            get { return _degree != -1; }
             set { }
         }
         
@@ -99,7 +99,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.Fills {
         [XmlIgnore]
         public bool TypeSpecified {
             // Type is left out of the output while it is null.
-            get { return _type == null ? false : true; }
+            get { return _type != null; }
             set { }
         }
         
@@ -211,8 +211,8 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Styles.Fills {
                 // Stop can be set to null through its setter, so the list is checked before it is
                 // walked.
                 if (_stop != null) {
-                    foreach(Stop Stop in _stop){
-                        Stop.Dispose();
+                    foreach(Stop item in _stop){
+                        item.Dispose();
                     }
                 }
                 GC.ReRegisterForFinalize(this);
