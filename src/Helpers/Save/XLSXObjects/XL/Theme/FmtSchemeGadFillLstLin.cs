@@ -48,7 +48,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Theme
         {
             if (!this._isDisposed)
             {
-                System.GC.ReRegisterForFinalize((object)this);
+                System.GC.ReRegisterForFinalize(this);
                 this._isDisposed = true;
             }
         }

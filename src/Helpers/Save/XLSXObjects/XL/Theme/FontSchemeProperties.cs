@@ -19,7 +19,7 @@ public class FontSchemeProperties : IDisposable {
 		// then. The setter ignores assignments.
 		get
 		{
-			return _script != null ? true : false;
+			return _script != null;
 		}
 		set
 		{
@@ -48,7 +48,7 @@ public class FontSchemeProperties : IDisposable {
 		// property has no effect.
 		get
 		{
-			return _typeface != null ? true : false;
+			return _typeface != null;
 		}
 		set
 		{
