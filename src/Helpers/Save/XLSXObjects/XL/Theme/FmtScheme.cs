@@ -116,7 +116,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Theme
         /// </summary>
         internal void Create()
         {
-            CreateFillStylelst();
+            CreateFillStyleLst();
 
             CreateLnStyleLst();
 
@@ -148,7 +148,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Theme
         /// DrawingML percentages are in thousandths of a percent. For example, 50000 means 50% and
         /// 300000 means 300%. Positions use the same scale from 0 to 100000.
         /// </summary>
-        private void CreateFillStylelst()
+        private void CreateFillStyleLst()
         {
             _fillStyleLst.SolidFill.Add(new FmtSchemeSolidFill());
             // The plain solid fill keeps only the placeholder colour, so every modifier is
