@@ -11,7 +11,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Theme
     {
         private bool _isDisposed = false;
         private List<FmtSchemeSolidFill> _solidFill = null;
-        private List<FmtSchemeGadFill> _gradFill = null;
+        private List<FmtSchemeGradFill> _gradFill = null;
 
         //methods
         public FillStyleLst()
@@ -19,7 +19,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Theme
             // Both lists start empty so Dispose can loop over them. Assigning null through either
             // setter makes Dispose throw.
             _solidFill = new List<FmtSchemeSolidFill>();
-            _gradFill = new List<FmtSchemeGadFill>();
+            _gradFill = new List<FmtSchemeGradFill>();
         }
 
         /// <summary>
@@ -38,7 +38,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Theme
         /// Gradient fills.
         /// </summary>
         [XmlElement("gradFill", Namespace = "http://schemas.openxmlformats.org/drawingml/2006/main")]
-        public List<FmtSchemeGadFill> GradFill
+        public List<FmtSchemeGradFill> GradFill
         {
             get { return _gradFill; }
             set { _gradFill = value; }
@@ -61,7 +61,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Theme
                     solidFill.Dispose();
                 }
 
-                foreach (FmtSchemeGadFill gradFill in _gradFill)
+                foreach (FmtSchemeGradFill gradFill in _gradFill)
                 {
                     gradFill.Dispose();
                 }

@@ -157,10 +157,10 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Theme
             _fillStyleLst.SolidFill[0].SchemeClr.SatModSpecified = false;
             _fillStyleLst.SolidFill[0].SchemeClr.ShadeSpecified = false;
 
-            _fillStyleLst.GradFill.Add(new FmtSchemeGadFill());
+            _fillStyleLst.GradFill.Add(new FmtSchemeGradFill());
             // Three gradient stops are created first so that the indexed writes to Gs[0] to Gs[2]
             // below stay in range.
-            _fillStyleLst.GradFill[0].GsLst.Gs.AddRange(new FmtSchemeGadFillGs[3] { new FmtSchemeGadFillGs(), new FmtSchemeGadFillGs(), new FmtSchemeGadFillGs() });
+            _fillStyleLst.GradFill[0].GsLst.Gs.AddRange(new FmtSchemeGradFillGs[3] { new FmtSchemeGradFillGs(), new FmtSchemeGradFillGs(), new FmtSchemeGradFillGs() });
 
             _fillStyleLst.GradFill[0].GsLst.Gs[0].Position = 0;
             _fillStyleLst.GradFill[0].GsLst.Gs[0].SchemeClr.TINT.Value = "50000";
@@ -187,8 +187,8 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Theme
             // uses 0, so its angle does not scale.
             _fillStyleLst.GradFill[0].Lin.Scaled = 1;
 
-            _fillStyleLst.GradFill.Add(new FmtSchemeGadFill());
-            _fillStyleLst.GradFill[1].GsLst.Gs.AddRange(new FmtSchemeGadFillGs[3] { new FmtSchemeGadFillGs(), new FmtSchemeGadFillGs(), new FmtSchemeGadFillGs() });
+            _fillStyleLst.GradFill.Add(new FmtSchemeGradFill());
+            _fillStyleLst.GradFill[1].GsLst.Gs.AddRange(new FmtSchemeGradFillGs[3] { new FmtSchemeGradFillGs(), new FmtSchemeGradFillGs(), new FmtSchemeGradFillGs() });
 
             _fillStyleLst.GradFill[1].GsLst.Gs[0].Position = 0;
             // This gradient darkens with shade values instead of lightening with tint. Shade 51000
@@ -299,10 +299,10 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Theme
             _bgFillStyleLst.SolidFill.Add(new FmtSchemeSolidFill());
             _bgFillStyleLst.SolidFill[0].SchemeClr.Value = "phClr";
 
-            _bgFillStyleLst.GradFill.Add(new FmtSchemeGadFill());
+            _bgFillStyleLst.GradFill.Add(new FmtSchemeGradFill());
             // RotWithShape = 1 makes these background gradients turn with the shape.
             _bgFillStyleLst.GradFill[0].RotWithShape = 1;
-            _bgFillStyleLst.GradFill[0].GsLst.Gs.AddRange(new FmtSchemeGadFillGs[3] { new FmtSchemeGadFillGs(), new FmtSchemeGadFillGs(), new FmtSchemeGadFillGs() });
+            _bgFillStyleLst.GradFill[0].GsLst.Gs.AddRange(new FmtSchemeGradFillGs[3] { new FmtSchemeGradFillGs(), new FmtSchemeGradFillGs(), new FmtSchemeGradFillGs() });
 
             _bgFillStyleLst.GradFill[0].GsLst.Gs[0].Position = 0;
             _bgFillStyleLst.GradFill[0].GsLst.Gs[0].SchemeClr.Value = "phClr";
@@ -339,10 +339,10 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Theme
             _bgFillStyleLst.GradFill[0].Path.FillToRect.B = 180000;
             _bgFillStyleLst.GradFill[0].PathSpecified = true;
 
-            _bgFillStyleLst.GradFill.Add(new FmtSchemeGadFill());
+            _bgFillStyleLst.GradFill.Add(new FmtSchemeGradFill());
             _bgFillStyleLst.GradFill[1].RotWithShape = 1;
             // This gradient has only two stops, so only Gs[0] and Gs[1] may be indexed.
-            _bgFillStyleLst.GradFill[1].GsLst.Gs.AddRange(new FmtSchemeGadFillGs[2] { new FmtSchemeGadFillGs(), new FmtSchemeGadFillGs() });
+            _bgFillStyleLst.GradFill[1].GsLst.Gs.AddRange(new FmtSchemeGradFillGs[2] { new FmtSchemeGradFillGs(), new FmtSchemeGradFillGs() });
 
             _bgFillStyleLst.GradFill[1].GsLst.Gs[0].Position = 0;
             _bgFillStyleLst.GradFill[1].GsLst.Gs[0].SchemeClr.Value = "phClr";

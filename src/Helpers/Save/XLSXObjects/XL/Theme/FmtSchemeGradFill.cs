@@ -7,7 +7,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Theme
     /// Gradient fill in a theme format scheme. Lin and Path are each written only when their
     /// Specified flag is set to true; both start false, so by default only gsLst is written.
     /// </summary>
-    public class FmtSchemeGadFill : IDisposable
+    public class FmtSchemeGradFill : IDisposable
     {
         private bool _isDisposed = false;
 
@@ -15,17 +15,17 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Theme
         /// Written as rotWithShape="1" unless it is changed.
         /// </summary>
         private int _rotWithShape = 1;
-        private FmtSchemeGadFillLst _gsLst = null;
+        private FmtSchemeGradFillLst _gsLst = null;
         private bool _linSpecified = false;
-        private FmtSchemeGadFillLstLin _lin = null;
+        private FmtSchemeGradFillLstLin _lin = null;
         private bool _pathSpecified = false;
-        private FmtSchemeGadFillLstPath _path = null;
+        private FmtSchemeGradFillLstPath _path = null;
 
-        public FmtSchemeGadFill()
+        public FmtSchemeGradFill()
         {
-            _gsLst = new FmtSchemeGadFillLst();
-            _lin = new FmtSchemeGadFillLstLin();
-            _path = new FmtSchemeGadFillLstPath();
+            _gsLst = new FmtSchemeGradFillLst();
+            _lin = new FmtSchemeGradFillLstLin();
+            _path = new FmtSchemeGradFillLstPath();
         }
 
         [XmlAttribute("rotWithShape")]
@@ -41,7 +41,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Theme
             }
         }
         [XmlElement("gsLst", Namespace = @"http://schemas.openxmlformats.org/drawingml/2006/main")]
-        public FmtSchemeGadFillLst GsLst
+        public FmtSchemeGradFillLst GsLst
         {
             get
             {
@@ -65,7 +65,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Theme
             }
         }
         [XmlElement("lin", Namespace = @"http://schemas.openxmlformats.org/drawingml/2006/main")]
-        public FmtSchemeGadFillLstLin Lin
+        public FmtSchemeGradFillLstLin Lin
         {
             get
             {
@@ -89,7 +89,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Theme
             }
         }
         [XmlElement("path", Namespace = @"http://schemas.openxmlformats.org/drawingml/2006/main")]
-        public FmtSchemeGadFillLstPath Path
+        public FmtSchemeGradFillLstPath Path
         {
             get
             {

@@ -7,7 +7,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Theme
     /// Fill Path.
     /// </summary>
     [XmlRoot("worksheetPath", Namespace = "http://schemas.openxmlformats.org/drawingml/2006/main", IsNullable = false)]
-    public class FmtSchemeGadFillLstPath : IDisposable
+    public class FmtSchemeGradFillLstPath : IDisposable
     {
         /// <summary>
         /// The XmlRoot name applies only when this type is serialized on its own. As a property,
@@ -20,7 +20,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Theme
         private FillToRect _fillToRect = null;
 
         //methods
-        public FmtSchemeGadFillLstPath()
+        public FmtSchemeGradFillLstPath()
         {
             // Created up front so fillToRect is always written and Dispose can call it. Do not set
             // it to null before disposing.

@@ -5,7 +5,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Theme {
 	/// <summary>
 	/// One gradient stop of a theme fill, pairing a position with a scheme colour.
 	/// </summary>
-	public class FmtSchemeGadFillGs:IDisposable {
+	public class FmtSchemeGradFillGs:IDisposable {
 		#region  Declares 
         private bool _isDisposed = false;
 		private int _pos = 0;
@@ -13,7 +13,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Theme {
 		#endregion
 
         #region  Constructors 
-		public FmtSchemeGadFillGs() {
+		public FmtSchemeGradFillGs() {
 			_schemeClr = new SchemeClr();
 		}
 		#endregion

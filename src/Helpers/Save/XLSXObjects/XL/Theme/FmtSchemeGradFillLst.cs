@@ -8,18 +8,18 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Theme
     /// Gradient stop list (gsLst). Each Gs item is written as its own gs element, with no wrapper,
     /// because XmlElement is placed on a list.
     /// </summary>
-    public class FmtSchemeGadFillLst : IDisposable
+    public class FmtSchemeGradFillLst : IDisposable
     {
         private bool _isDisposed = false;
-        private List<FmtSchemeGadFillGs> _gs = null;
+        private List<FmtSchemeGradFillGs> _gs = null;
 
-        public FmtSchemeGadFillLst()
+        public FmtSchemeGradFillLst()
         {
-            _gs = new List<FmtSchemeGadFillGs>();
+            _gs = new List<FmtSchemeGradFillGs>();
         }
 
         [XmlElement("gs", Namespace = "http://schemas.openxmlformats.org/drawingml/2006/main")]
-        public List<FmtSchemeGadFillGs> Gs
+        public List<FmtSchemeGradFillGs> Gs
         {
             get
             {
@@ -47,7 +47,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Theme
         {
             if (!_isDisposed)
             {
-                foreach (FmtSchemeGadFillGs gs in _gs)
+                foreach (FmtSchemeGradFillGs gs in _gs)
                 {
                     gs.Dispose();
                 }

@@ -6,7 +6,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Theme
     /// <summary>
     /// Settings for a linear gradient, written by XmlSerializer as the ang and scaled attributes.
     /// </summary>
-    public class FmtSchemeGadFillLstLin : System.IDisposable
+    public class FmtSchemeGradFillLstLin : System.IDisposable
     {
         #region Private
 
