@@ -11,8 +11,8 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Theme {
         private bool _isDisposed = false;
 		private EffectLst _effectLst=null;
 		/// <summary>
-		/// These flags are ignored by the serializer and nothing shown reads them, so scene3d and
-		/// sp3d are written whenever their objects are non-null.
+		/// XmlSerializer reads these flags by name, so scene3d and sp3d are written only while
+		/// their flag is true.
 		/// </summary>
 		private bool _scene3dSpecified = false;
 		private Scene3d _scene3d=null;
