@@ -291,7 +291,7 @@ namespace MireRex.Library.Spread.Helpers.Save
         {
             CttObjects.ContentTypes _contentTypes = null;
             int _l = 0;
-            int _spreadSheetID = 1;
+            int _drawingID = 1;
             int _commentID = 1;
             bool _proceed = false;
 
@@ -389,8 +389,8 @@ namespace MireRex.Library.Spread.Helpers.Save
                     {
                         if (_spreadSheet.HasImages)
                         {
-                            _contentTypes.Override.Add(new CttObjects.Override() { PartName = string.Format("/xl/drawings/drawing{0}.xml", _spreadSheetID), ContentType = "application/vnd.openxmlformats-officedocument.drawing+xml" });
-                            _spreadSheetID++;
+                            _contentTypes.Override.Add(new CttObjects.Override() { PartName = string.Format("/xl/drawings/drawing{0}.xml", _drawingID), ContentType = "application/vnd.openxmlformats-officedocument.drawing+xml" });
+                            _drawingID++;
                         }
                     }
                 }
@@ -731,7 +731,7 @@ namespace MireRex.Library.Spread.Helpers.Save
                                             // workbook. The zero-based row and column indexes
                                             // place the anchor, and 108 by 59.25 is the fixed box
                                             // size.
-                                            _boxAllocation.AddBoxAllocaiton(_boxAllocationModCount, _commentModCount, j, k, GetCommmentXCoordinate(Spread.Spreadsheets[i], k), GetCommmentYCoordinate(Spread.Spreadsheets[i], j), 108, 59.25M);
+                                            _boxAllocation.AddBoxAllocation(_boxAllocationModCount, _commentModCount, j, k, GetCommentXCoordinate(Spread.Spreadsheets[i], k), GetCommentYCoordinate(Spread.Spreadsheets[i], j), 108, 59.25M);
                                             _boxAllocationModCount++;
                                         }
                                     }
@@ -1018,15 +1018,15 @@ namespace MireRex.Library.Spread.Helpers.Save
         private bool PackPath(out string PackingLocation)
         {
             bool _packed = true;
-            CommonFunctionalities _commomFunc = null;
+            CommonFunctionalities _commonFunc = null;
 
             try
             {
-                _commomFunc = new CommonFunctionalities();
+                _commonFunc = new CommonFunctionalities();
 
                 // Each save gets its own folder under the configured temporary path. Any leftover
                 // folder with the same name is deleted first.
-                PackingLocation = Path.Combine(_temporaryPath, _commomFunc.GetUniqueIdentifier());
+                PackingLocation = Path.Combine(_temporaryPath, _commonFunc.GetUniqueIdentifier());
                 // Forward slashes are used so that the later string replaces in GetRelativePath
                 // match this prefix.
                 PackingLocation = PackingLocation.Replace("\\", "/");
@@ -1037,7 +1037,7 @@ namespace MireRex.Library.Spread.Helpers.Save
                 }
                 Directory.CreateDirectory(PackingLocation);
 
-                _commomFunc.Dispose();
+                _commonFunc.Dispose();
             }
             catch (Exception)
             {
@@ -1164,7 +1164,7 @@ namespace MireRex.Library.Spread.Helpers.Save
         /// <para>PT-BR: A planilha a ser calculada.</para></param>
         /// <param name="ColumnID">EN-US: The column ID to correlate the value.
         /// <para>PT-BR: O ID da coluna a ser correlacionada.</para></param>
-        private decimal GetCommmentXCoordinate(Sheet Spreadsheet, int ColumnID)
+        private decimal GetCommentXCoordinate(Sheet Spreadsheet, int ColumnID)
         {
             decimal _xCoord = 0M;
 
@@ -1200,7 +1200,7 @@ namespace MireRex.Library.Spread.Helpers.Save
         /// <para>PT-BR: A planilha a ser calculada.</para></param>
         /// <param name="RowID">EN-US: The row ID to correlate the value.
         /// <para>PT-BR: O ID da linha a ser correlacionada.</para></param>
-        private decimal GetCommmentYCoordinate(Sheet Spreadsheet, int RowID)
+        private decimal GetCommentYCoordinate(Sheet Spreadsheet, int RowID)
         {
             decimal _yCoord = 0M;
 

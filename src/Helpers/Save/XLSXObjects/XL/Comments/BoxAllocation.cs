@@ -69,7 +69,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Comments
 		/// Adds at most one box per cell. A second call for the same row and column is ignored
 		/// without error. Each call overwrites Idmap with FileID.
 		/// </summary>
-		internal void AddBoxAllocaiton(int CommentID, int FileID, int RowID, int ColumnID, decimal MarginLeft, decimal MarginTop, decimal Width = 108.00M, decimal Height = 59.25M )
+		internal void AddBoxAllocation(int CommentID, int FileID, int RowID, int ColumnID, decimal MarginLeft, decimal MarginTop, decimal Width = 108.00M, decimal Height = 59.25M )
 		{
 			try
 			{
