@@ -1086,9 +1086,9 @@ namespace MireRex.Library.Spread.Helpers.Save
 
             try
             {
-                PackingLocation = PackingLocation.Replace("\\", "/").Replace("\\", "/");
-                DrawingFile = DrawingFile.Replace("\\", "/").Replace("\\", "/");
-                SheetPath = SheetPath.Replace("\\", "/").Replace("\\", "/");
+                PackingLocation = PackingLocation.Replace("\\", "/");
+                DrawingFile = DrawingFile.Replace("\\", "/");
+                SheetPath = SheetPath.Replace("\\", "/");
 
                 // Strips the package root so both paths are relative to it. This works only when
                 // PackingLocation was normalised to forward slashes the same way as the file
@@ -1142,7 +1142,7 @@ namespace MireRex.Library.Spread.Helpers.Save
 
                 _returnValue = _relativePath.ToString();
 
-                // Each entry goes above its line; the split strings are only read locally, so
+                // The split strings are only read locally, so
                 // these calls do not change the returned path.
                 GC.ReRegisterForFinalize(_dataPath);
                 GC.ReRegisterForFinalize(_sheetPath);
