@@ -362,9 +362,9 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Worksheets
                 #endregion
 
                 #region Mapped Conditional Formula Formatings
-                if (_mappedConditionalFormulaFormating!= null)
+                if (_mappedConditionalFormulaFormatting!= null)
                 {
-                    foreach (ConditionalFormaulaFormatingMapper item in _mappedConditionalFormulaFormating)
+                    foreach (ConditionalFormulaFormattingMapper item in _mappedConditionalFormulaFormatting)
                     {
                         item.Dispose();
                     }
@@ -408,7 +408,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Worksheets
             _pageMargins = new WorksheetPageMargins();
             _drawing = new WorksheetDrawing();
             _legacyDrawing = new WorksheetDrawing();
-            _mappedConditionalFormulaFormating = new List<ConditionalFormaulaFormatingMapper>();
+            _mappedConditionalFormulaFormatting = new List<ConditionalFormulaFormattingMapper>();
         }
         #endregion
         #region Private Members
@@ -428,7 +428,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Worksheets
         private WorksheetDrawing _drawing = null;
         private WorksheetDrawing _legacyDrawing = null;
 
-        private List<ConditionalFormaulaFormatingMapper> _mappedConditionalFormulaFormating = null;
+        private List<ConditionalFormulaFormattingMapper> _mappedConditionalFormulaFormatting = null;
         #endregion
         #region Internal Functionality
 
@@ -440,7 +440,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Worksheets
         internal void Parse(MireRex.Library.Spread.Spreadsheet.Sheet Spreadsheet, bool Selected)
         {
             int _rows = 0;
-            string _currentConditionalFormattingSQRF = null;
+            string _currentConditionalFormattingSQREF = null;
             try
             {
                 #region TabSelected
@@ -554,13 +554,13 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Worksheets
                                 if (Spreadsheet.Rows[r].Cells[c].HasConditionalFormulaFormatting)
                                 {
                                     // Get SQFRE
-                                    _currentConditionalFormattingSQRF = GetConditionalFormulaFormatingSQREF(Spreadsheet, r, c);
+                                    _currentConditionalFormattingSQREF = GetConditionalFormulaFormattingSQREF(Spreadsheet, r, c);
 
                                     // Check for existing
-                                    if (!ConditionalFormatting.Exists(item => item.Sqref == _currentConditionalFormattingSQRF))
+                                    if (!ConditionalFormatting.Exists(item => item.Sqref == _currentConditionalFormattingSQREF))
                                     {
                                         ConditionalFormatting.Add(new WorksheetConditionalFormatting());
-                                        ConditionalFormatting[ConditionalFormatting.Count - 1].Sqref = _currentConditionalFormattingSQRF;
+                                        ConditionalFormatting[ConditionalFormatting.Count - 1].Sqref = _currentConditionalFormattingSQREF;
 
                                         for (int p = 0; p < Spreadsheet.Rows[r].Cells[c].ConditionalFormulaFormating.Count; p++)
                                         {
@@ -573,7 +573,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Worksheets
                                         }
                                     }
                                     // reset
-                                    _currentConditionalFormattingSQRF = null;
+                                    _currentConditionalFormattingSQREF = null;
                                 }
                                 #endregion
 
@@ -633,7 +633,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Worksheets
         /// the given 0-based row and cell index. Found ranges are cached so later cells in the
         /// block reuse the same string.
         /// </summary>
-        private string GetConditionalFormulaFormatingSQREF(MireRex.Library.Spread.Spreadsheet.Sheet Spreadsheet, int CurrentRowID, int CurrentCellID)
+        private string GetConditionalFormulaFormattingSQREF(MireRex.Library.Spread.Spreadsheet.Sheet Spreadsheet, int CurrentRowID, int CurrentCellID)
         {
             string _return = null;
             int _currentMappedItem = 0;
@@ -647,13 +647,13 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Worksheets
             try
             {
                 // Can it be found in previous set?
-                if (_mappedConditionalFormulaFormating.Count > 0)
+                if (_mappedConditionalFormulaFormatting.Count > 0)
                 {
-                    _currentMappedItem = _mappedConditionalFormulaFormating.FindIndex(item => item.IsBetween(CurrentRowID, CurrentCellID));
+                    _currentMappedItem = _mappedConditionalFormulaFormatting.FindIndex(item => item.IsBetween(CurrentRowID, CurrentCellID));
 
                     if (_currentMappedItem > -1)
                     {
-                        _return = _mappedConditionalFormulaFormating[_currentMappedItem].CellRange;
+                        _return = _mappedConditionalFormulaFormatting[_currentMappedItem].CellRange;
                     }
                     else
                     {
@@ -679,7 +679,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Worksheets
                     {
                         while (_currentCellID < Spreadsheet.Rows[_currentRowID].Cells.Count && _breakOut == false && (_currentRowID == CurrentRowID || _currentCellID <= _matchingCellID))
                         {
-                            if (Spreadsheet.Rows[_currentRowID].Cells[_currentCellID].HasConditionalFormulaFormatting && !_mappedConditionalFormulaFormating.Exists(item => item.IsBetween(_currentRowID, _currentCellID)))
+                            if (Spreadsheet.Rows[_currentRowID].Cells[_currentCellID].HasConditionalFormulaFormatting && !_mappedConditionalFormulaFormatting.Exists(item => item.IsBetween(_currentRowID, _currentCellID)))
                             {
                                 if (Spreadsheet.Rows[_currentRowID].Cells[_currentCellID].ConditionalFormulaFormattingEquals(Spreadsheet.Rows[CurrentRowID].Cells[CurrentCellID].ConditionalFormulaFormating))
                                 {
@@ -718,8 +718,8 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Worksheets
 
                     // The end defaults to row 0 and cell 0 if nothing matches, but the start cell
                     // always matches itself, so the end is at least the start.
-                    _mappedConditionalFormulaFormating.Add(new ConditionalFormaulaFormatingMapper(CurrentCellID, CurrentRowID, _matchingCellID, _matchingRowID));
-                    _return = _mappedConditionalFormulaFormating[_mappedConditionalFormulaFormating.Count - 1].CellRange;
+                    _mappedConditionalFormulaFormatting.Add(new ConditionalFormulaFormattingMapper(CurrentCellID, CurrentRowID, _matchingCellID, _matchingRowID));
+                    _return = _mappedConditionalFormulaFormatting[_mappedConditionalFormulaFormatting.Count - 1].CellRange;
 
                 }
             }
@@ -736,7 +736,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Worksheets
     /// Holds a rectangular block of 0-based row and cell indexes and renders it as an A1-style
     /// range.
     /// </summary>
-    internal class ConditionalFormaulaFormatingMapper
+    internal class ConditionalFormulaFormattingMapper
         {
             #region Private Vars
             private bool _isDisposed = false;
@@ -756,7 +756,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Worksheets
             /// <param name="MinApplicableRowID"></param>
             /// <param name="MaxApplicableCellID"></param>
             /// <param name="MaxApplicableRowID"></param>
-            public ConditionalFormaulaFormatingMapper(int MinApplicableCellID, int MinApplicableRowID, int MaxApplicableCellID, int MaxApplicableRowID)
+            public ConditionalFormulaFormattingMapper(int MinApplicableCellID, int MinApplicableRowID, int MaxApplicableCellID, int MaxApplicableRowID)
             {
                 _minApplicableCellID = MinApplicableCellID;
                 _minApplicableRowID = MinApplicableRowID;
@@ -900,16 +900,16 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Worksheets
             /// <summary>
             /// Returns the letter mapping to its position in the alphabet
             /// </summary>
-            /// <param name="Posistion"></param>
+            /// <param name="Position"></param>
             /// <returns></returns>
-            private string GetLetterByPosisiton(decimal Posistion)
+            private string GetLetterByPosition(decimal Position)
             {
                 string _return = null;
                 long _number = 0;
 
                 try
                 {
-                    _number = Convert.ToInt64(Posistion);
+                    _number = Convert.ToInt64(Position);
 
                     switch (_number)
                     {
@@ -1098,10 +1098,10 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Worksheets
                                 _d3 = Math.Truncate(_d2 / 26);
                             }
 
-                            _return = GetLetterByPosisiton(_d3);
-                            _return = _return + GetLetterByPosisiton(_d2 - (_d3 * 26));
-                            _return = _return + GetLetterByPosisiton(_d1 - (_d2 * 26));
-                            _return = _return + GetLetterByPosisiton(_number - (_d1 * 26));
+                            _return = GetLetterByPosition(_d3);
+                            _return = _return + GetLetterByPosition(_d2 - (_d3 * 26));
+                            _return = _return + GetLetterByPosition(_d1 - (_d2 * 26));
+                            _return = _return + GetLetterByPosition(_number - (_d1 * 26));
                         }
                         else
                         {
@@ -1120,15 +1120,15 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Worksheets
                                 _d3 = Math.Truncate(_d2 / 26);
                             }
 
-                            _return = GetLetterByPosisiton(_d3);
-                            _return = _return + GetLetterByPosisiton(_d2 - (_d3 * 26));
-                            _return = _return + GetLetterByPosisiton(_d1 - (_d2 * 26));
-                            _return = _return + GetLetterByPosisiton(_number - (_d1 * 26));
+                            _return = GetLetterByPosition(_d3);
+                            _return = _return + GetLetterByPosition(_d2 - (_d3 * 26));
+                            _return = _return + GetLetterByPosition(_d1 - (_d2 * 26));
+                            _return = _return + GetLetterByPosition(_number - (_d1 * 26));
                         }
                     }
                     else
                     {
-                        _return = GetLetterByPosisiton(_number);
+                        _return = GetLetterByPosition(_number);
                     }
                     _return = _return + RowID;
                 }
