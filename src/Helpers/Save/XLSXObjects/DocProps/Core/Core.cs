@@ -65,7 +65,7 @@ public class Core : IDisposable {
 		{
 			// The created element is omitted while its date equals 1900-01-01 00:00:00. That date
 			// is treated as "not set". Assigning to this property has no effect.
-			return _created.Value_DT != Convert.ToDateTime("1900-01-01 00:00:00") ? true : false;
+			return _created.Value_DT != Convert.ToDateTime("1900-01-01 00:00:00");
 		}
 		set
 		{
@@ -93,7 +93,7 @@ public class Core : IDisposable {
 		get
 		{
 			// The same 1900-01-01 sentinel decides whether modified is written.
-			return _modified.Value_DT != Convert.ToDateTime("1900-01-01 00:00:00") ? true : false;
+			return _modified.Value_DT != Convert.ToDateTime("1900-01-01 00:00:00");
 		}
 		set
 		{

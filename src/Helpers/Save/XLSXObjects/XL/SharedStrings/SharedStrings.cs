@@ -20,7 +20,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.SharedStrings
 
         #region Constructors
 
-        public SharedStrings() : base()
+        public SharedStrings()
         {
             _namespaces = new XmlSerializerNamespaces();
             // Mapping the empty prefix to the main namespace makes the root serialize as a
@@ -162,7 +162,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.SharedStrings
 
             serializer = new System.Xml.Serialization.XmlSerializer(this.GetType());
             xmlMemoryStream = new System.IO.MemoryStream();
-            serializer.Serialize((Stream)xmlMemoryStream, this, _namespaces);
+            serializer.Serialize(xmlMemoryStream, this, _namespaces);
             // The bytes are decoded as UTF-8 and returned as the full XML string.
             strXML = Encoding.UTF8.GetString(xmlMemoryStream.ToArray());
 

@@ -55,7 +55,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Worksheets
     /// The default row height is 15 and is whole numbers only, since the type is int.
     /// </summary>
     private int _defaultRowHeight = 15;
-    private decimal _dyDescent = new decimal(0.25);
+    private decimal _dyDescent = 0.25M;
 
     [XmlIgnore()]
     public bool IsDisposed

@@ -16,7 +16,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Worksheets
         private bool _isDisposed = false;
 
         //default
-        private decimal _left = (decimal).7, _right = (decimal).7, _top = (decimal).75, _bottom = (decimal).75, _header = (decimal).3, _footer = (decimal)0.3;
+        private decimal _left = 0.7M, _right = 0.7M, _top = 0.75M, _bottom = 0.75M, _header = 0.3M, _footer = 0.3M;
 
         //attributes
         [XmlAttribute("left")]
