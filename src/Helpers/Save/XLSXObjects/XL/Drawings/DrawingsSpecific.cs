@@ -15,23 +15,23 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Drawings
 	public class DrawingCellLocation : IDisposable
 	{
 		private bool _isDisposed = false;
-		private int _coll = -1;
-		private long _collOff = -1;
+		private int _col = -1;
+		private long _colOff = -1;
 		private int _row = -1;
 		private long _rowOff = -1;
 
 		[XmlElement("col", Namespace="http://schemas.openxmlformats.org/drawingml/2006/spreadsheetDrawing")]
-		public int Coll
+		public int Col
 		{
-			get { return _coll; }
-			set { _coll = value; }
+			get { return _col; }
+			set { _col = value; }
 		}
 
 		[XmlElement("colOff", Namespace="http://schemas.openxmlformats.org/drawingml/2006/spreadsheetDrawing")]
-		public long CollOff
+		public long ColOff
 		{
-			get { return _collOff; }
-			set { _collOff = value; }
+			get { return _colOff; }
+			set { _colOff = value; }
 		}
 		
 		[XmlElement("row", Namespace="http://schemas.openxmlformats.org/drawingml/2006/spreadsheetDrawing")]

@@ -110,10 +110,10 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Drawings {
             try {
                 // Each check only clears the flag while it is still true, so a later check can
                 // never set it back to true.
-                if (_from.Coll != OtherTwoCellAnchor.From.Coll && Equals){
+                if (_from.Col != OtherTwoCellAnchor.From.Col && Equals){
                     Equals = false;
                 }
-                if (_from.CollOff != OtherTwoCellAnchor.From.CollOff && Equals){
+                if (_from.ColOff != OtherTwoCellAnchor.From.ColOff && Equals){
                     Equals = false;
                 }
                 if (_from.Row != OtherTwoCellAnchor.From.Row && Equals){
@@ -122,10 +122,10 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Drawings {
                 if (_from.RowOff != OtherTwoCellAnchor.From.RowOff && Equals){
                     Equals = false;
                 }
-                if (_to.Coll != OtherTwoCellAnchor.To.Coll && Equals){
+                if (_to.Col != OtherTwoCellAnchor.To.Col && Equals){
                     Equals = false;
                 }
-                if (_to.CollOff != OtherTwoCellAnchor.To.CollOff && Equals){
+                if (_to.ColOff != OtherTwoCellAnchor.To.ColOff && Equals){
                     Equals = false;
                 }
                 if (_to.Row != OtherTwoCellAnchor.To.Row && Equals){

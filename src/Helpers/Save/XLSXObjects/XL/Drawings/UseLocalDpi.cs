@@ -60,11 +60,10 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Drawings
         /// </summary>
         public XmlNode ToNode()
         {
-            XmlDocument node = new XmlDocument();
-            node.LoadXml(ToString());
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(ToString());
 
-            XmlNode returnNode = node.DocumentElement;
-            return returnNode;
+            return doc.DocumentElement;
         }
 
         public override string ToString()

@@ -61,12 +61,12 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Drawings
       {
         newImage = new TwoCellAnchor();
 
-        newImage.From.Coll = Image.StartColumnPosition;
-        newImage.From.CollOff = Image.StartColumnOff;
+        newImage.From.Col = Image.StartColumnPosition;
+        newImage.From.ColOff = Image.StartColumnOff;
         newImage.From.Row = Image.StartRowPosition;
         newImage.From.RowOff = Image.StartRowOff;
-        newImage.To.Coll = Image.EndColumnPosition;
-        newImage.To.CollOff = Image.EndColumnOff;
+        newImage.To.Col = Image.EndColumnPosition;
+        newImage.To.ColOff = Image.EndColumnOff;
         newImage.To.Row = Image.EndRowPosition;
         newImage.To.RowOff = Image.EndRowOff;
 
