@@ -59,19 +59,19 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Comments {
         internal bool Equals(T OtherT) {
             // Value is compared with string.Equals, so a Value never set is equal only to another
             // Value never set.
-            bool Equals = true;
+            bool isEqual = true;
             try {
-                if (_space.Equals(OtherT.Space) != true && Equals){
-                    Equals = false;
+                if (_space.Equals(OtherT.Space) != true && isEqual){
+                    isEqual = false;
                 }
-                if (string.Equals(_value, OtherT.Value) != true && Equals){
-                    Equals = false;
+                if (string.Equals(_value, OtherT.Value) != true && isEqual){
+                    isEqual = false;
                 }
             } catch(Exception e) {
                 throw e;
             }
             
-            return Equals;
+            return isEqual;
         }
 
         /// <summary>

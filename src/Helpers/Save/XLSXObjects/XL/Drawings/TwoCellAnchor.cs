@@ -106,72 +106,72 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Drawings {
         internal bool Equals(TwoCellAnchor OtherTwoCellAnchor) {
             // Compares both corners' cells and offsets, the picture id, the picture name and the
             // embed reference. EditAs and ClientData are not compared.
-            bool Equals = true;
+            bool isEqual = true;
             try {
                 // Each check only clears the flag while it is still true, so a later check can
                 // never set it back to true.
-                if (_from.Col != OtherTwoCellAnchor.From.Col && Equals){
-                    Equals = false;
+                if (_from.Col != OtherTwoCellAnchor.From.Col && isEqual){
+                    isEqual = false;
                 }
-                if (_from.ColOff != OtherTwoCellAnchor.From.ColOff && Equals){
-                    Equals = false;
+                if (_from.ColOff != OtherTwoCellAnchor.From.ColOff && isEqual){
+                    isEqual = false;
                 }
-                if (_from.Row != OtherTwoCellAnchor.From.Row && Equals){
-                    Equals = false;
+                if (_from.Row != OtherTwoCellAnchor.From.Row && isEqual){
+                    isEqual = false;
                 }
-                if (_from.RowOff != OtherTwoCellAnchor.From.RowOff && Equals){
-                    Equals = false;
+                if (_from.RowOff != OtherTwoCellAnchor.From.RowOff && isEqual){
+                    isEqual = false;
                 }
-                if (_to.Col != OtherTwoCellAnchor.To.Col && Equals){
-                    Equals = false;
+                if (_to.Col != OtherTwoCellAnchor.To.Col && isEqual){
+                    isEqual = false;
                 }
-                if (_to.ColOff != OtherTwoCellAnchor.To.ColOff && Equals){
-                    Equals = false;
+                if (_to.ColOff != OtherTwoCellAnchor.To.ColOff && isEqual){
+                    isEqual = false;
                 }
-                if (_to.Row != OtherTwoCellAnchor.To.Row && Equals){
-                    Equals = false;
+                if (_to.Row != OtherTwoCellAnchor.To.Row && isEqual){
+                    isEqual = false;
                 }
-                if (_to.RowOff != OtherTwoCellAnchor.To.RowOff && Equals){
-                    Equals = false;
+                if (_to.RowOff != OtherTwoCellAnchor.To.RowOff && isEqual){
+                    isEqual = false;
                 }
-                if (_pic.NvPicPr.CNvPr.Id != OtherTwoCellAnchor.Pic.NvPicPr.CNvPr.Id && Equals){
-                    Equals = false;
+                if (_pic.NvPicPr.CNvPr.Id != OtherTwoCellAnchor.Pic.NvPicPr.CNvPr.Id && isEqual){
+                    isEqual = false;
                 }
                 // Names count as equal when both are null or both hold the same text. One null and
                 // one set counts as different.
-                if(_pic.NvPicPr.CNvPr.Name != null && Equals){
-                    if(OtherTwoCellAnchor.Pic.NvPicPr.CNvPr.Name != null && Equals){
-                        if(_pic.NvPicPr.CNvPr.Name != OtherTwoCellAnchor.Pic.NvPicPr.CNvPr.Name && Equals){
-                            Equals = false;
+                if(_pic.NvPicPr.CNvPr.Name != null && isEqual){
+                    if(OtherTwoCellAnchor.Pic.NvPicPr.CNvPr.Name != null && isEqual){
+                        if(_pic.NvPicPr.CNvPr.Name != OtherTwoCellAnchor.Pic.NvPicPr.CNvPr.Name && isEqual){
+                            isEqual = false;
                         }
                     } else {
-                        Equals = false;
+                        isEqual = false;
                     }
                 } else {
-                    if (OtherTwoCellAnchor.Pic.NvPicPr.CNvPr.Name != null && Equals){
-                        Equals = false;
+                    if (OtherTwoCellAnchor.Pic.NvPicPr.CNvPr.Name != null && isEqual){
+                        isEqual = false;
                     }
                 }
                 // The embed reference follows the same null rule as the name.
-                if(_pic.BlipFill.Blip.Embed != null && Equals){
-                    if(OtherTwoCellAnchor.Pic.BlipFill.Blip.Embed != null && Equals){
-                        if(_pic.BlipFill.Blip.Embed != OtherTwoCellAnchor.Pic.BlipFill.Blip.Embed && Equals){
-                            Equals = false;
+                if(_pic.BlipFill.Blip.Embed != null && isEqual){
+                    if(OtherTwoCellAnchor.Pic.BlipFill.Blip.Embed != null && isEqual){
+                        if(_pic.BlipFill.Blip.Embed != OtherTwoCellAnchor.Pic.BlipFill.Blip.Embed && isEqual){
+                            isEqual = false;
                         }
                     } else {
-                        Equals = false;
+                        isEqual = false;
                     }
                 } else {
-                    if (OtherTwoCellAnchor.Pic.BlipFill.Blip.Embed != null && Equals){
-                        Equals = false;
+                    if (OtherTwoCellAnchor.Pic.BlipFill.Blip.Embed != null && isEqual){
+                        isEqual = false;
                     }
                 }
             } catch(Exception e) {
-                Equals = false;
+                isEqual = false;
                 throw e;
             }
             
-            return Equals;
+            return isEqual;
         }
 
 
