@@ -14,7 +14,7 @@ namespace elroTix.MireRex.Spread.XLSXObjects
         /// <summary>
         /// VML namespace, written with the "v" prefix.
         /// </summary>
-        internal const string XLSXAVMLSchema = "urn:schemas-microsoft-com:vml";
+        internal const string XLSXVMLSchema = "urn:schemas-microsoft-com:vml";
 
         /// <summary>
         /// Office VML namespace, written with the "o" prefix.

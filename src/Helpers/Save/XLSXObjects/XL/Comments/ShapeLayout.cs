@@ -22,7 +22,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Comments
         /// ext is namespace-qualified with the VML schema namespace, so it is written with a
         /// prefix. data, declared below with no namespace, is written unqualified.
         /// </summary>
-        [XmlAttribute("ext", Namespace = elroTix.MireRex.Spread.XLSXObjects.XLSXSchemas.XLSXAVMLSchema)]
+        [XmlAttribute("ext", Namespace = elroTix.MireRex.Spread.XLSXObjects.XLSXSchemas.XLSXVMLSchema)]
         public String Ext
         {
             get {
@@ -80,7 +80,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Comments
     /// connecttype is written in the OfficeVml namespace. It defaults to "none", so it is emitted
     /// unless it is set to null, which XmlSerializer omits.
     /// </summary>
-    [XmlRoot("rootPath", Namespace = elroTix.MireRex.Spread.XLSXObjects.XLSXSchemas.XLSXAVMLSchema, IsNullable = false)]
+    [XmlRoot("rootPath", Namespace = elroTix.MireRex.Spread.XLSXObjects.XLSXSchemas.XLSXVMLSchema, IsNullable = false)]
     public class BoxAllocationShapePath : IDisposable
     {
         bool _isDisposed = false;
@@ -155,7 +155,7 @@ namespace MireRex.Library.Spread.Helpers.Save.XLSXObjects.XL.Comments
 
         #region Public Properties
 
-        [XmlAttribute("ext", Namespace = elroTix.MireRex.Spread.XLSXObjects.XLSXSchemas.XLSXAVMLSchema)]
+        [XmlAttribute("ext", Namespace = elroTix.MireRex.Spread.XLSXObjects.XLSXSchemas.XLSXVMLSchema)]
         public String Ext
         {
             get
