@@ -768,7 +768,7 @@ namespace MireRex.Library.Spread.Helpers.Save
         {
             Rels _xlRels = null;
             string _directory = null;
-            int _modCounter = 1;
+            int _sheetCount = 1;
 
             try
             {
@@ -776,7 +776,7 @@ namespace MireRex.Library.Spread.Helpers.Save
 
                 _xlRels = new Rels();
 
-                _modCounter = Spread.Spreadsheets.Count;
+                _sheetCount = Spread.Spreadsheets.Count;
 
                 // Sheets take rId1..rIdN in reverse order, and the fixed parts take the ids just
                 // after N. For example, with 3 sheets the theme gets rId4, styles rId5 and shared
@@ -791,10 +791,10 @@ namespace MireRex.Library.Spread.Helpers.Save
                 // Otherwise the package would point at a missing part.
                 if (SharedStringsGenerated)
                 {
-                    _xlRels.Relationship.Add(new Relationship() { Id = string.Format("rId{0}", (_modCounter + 3)), Type = "http://schemas.openxmlformats.org/officeDocument/2006/relationships/sharedStrings", Target = "sharedStrings.xml" });
+                    _xlRels.Relationship.Add(new Relationship() { Id = string.Format("rId{0}", (_sheetCount + 3)), Type = "http://schemas.openxmlformats.org/officeDocument/2006/relationships/sharedStrings", Target = "sharedStrings.xml" });
                 }
-                _xlRels.Relationship.Add(new Relationship() { Id = string.Format("rId{0}", (_modCounter + 2)), Type = "http://schemas.openxmlformats.org/officeDocument/2006/relationships/styles", Target = "styles.xml" });
-                _xlRels.Relationship.Add(new Relationship() { Id = string.Format("rId{0}", (_modCounter + 1)), Type = "http://schemas.openxmlformats.org/officeDocument/2006/relationships/theme", Target = "theme/theme1.xml" });
+                _xlRels.Relationship.Add(new Relationship() { Id = string.Format("rId{0}", (_sheetCount + 2)), Type = "http://schemas.openxmlformats.org/officeDocument/2006/relationships/styles", Target = "styles.xml" });
+                _xlRels.Relationship.Add(new Relationship() { Id = string.Format("rId{0}", (_sheetCount + 1)), Type = "http://schemas.openxmlformats.org/officeDocument/2006/relationships/theme", Target = "theme/theme1.xml" });
 
                 if (!Directory.Exists(_directory))
                 {
