@@ -291,7 +291,7 @@ namespace MireRex.Library.Spread.Helpers.Save
         {
             CttObjects.ContentTypes _contentTypes = null;
             int _l = 0;
-            int _spreadSheetID = 1;
+            int _drawingID = 1;
             int _commentID = 1;
             bool _proceed = false;
 
@@ -389,8 +389,8 @@ namespace MireRex.Library.Spread.Helpers.Save
                     {
                         if (_spreadSheet.HasImages)
                         {
-                            _contentTypes.Override.Add(new CttObjects.Override() { PartName = string.Format("/xl/drawings/drawing{0}.xml", _spreadSheetID), ContentType = "application/vnd.openxmlformats-officedocument.drawing+xml" });
-                            _spreadSheetID++;
+                            _contentTypes.Override.Add(new CttObjects.Override() { PartName = string.Format("/xl/drawings/drawing{0}.xml", _drawingID), ContentType = "application/vnd.openxmlformats-officedocument.drawing+xml" });
+                            _drawingID++;
                         }
                     }
                 }
@@ -731,7 +731,7 @@ namespace MireRex.Library.Spread.Helpers.Save
                                             // workbook. The zero-based row and column indexes
                                             // place the anchor, and 108 by 59.25 is the fixed box
                                             // size.
-                                            _boxAllocation.AddBoxAllocaiton(_boxAllocationModCount, _commentModCount, j, k, GetCommmentXCoordinate(Spread.Spreadsheets[i], k), GetCommmentYCoordinate(Spread.Spreadsheets[i], j), 108, 59.25M);
+                                            _boxAllocation.AddBoxAllocation(_boxAllocationModCount, _commentModCount, j, k, GetCommentXCoordinate(Spread.Spreadsheets[i], k), GetCommentYCoordinate(Spread.Spreadsheets[i], j), 108, 59.25M);
                                             _boxAllocationModCount++;
                                         }
                                     }
@@ -768,7 +768,7 @@ namespace MireRex.Library.Spread.Helpers.Save
         {
             Rels _xlRels = null;
             string _directory = null;
-            int _modCounter = 1;
+            int _sheetCount = 1;
 
             try
             {
@@ -776,7 +776,7 @@ namespace MireRex.Library.Spread.Helpers.Save
 
                 _xlRels = new Rels();
 
-                _modCounter = Spread.Spreadsheets.Count;
+                _sheetCount = Spread.Spreadsheets.Count;
 
                 // Sheets take rId1..rIdN in reverse order, and the fixed parts take the ids just
                 // after N. For example, with 3 sheets the theme gets rId4, styles rId5 and shared
@@ -791,10 +791,10 @@ namespace MireRex.Library.Spread.Helpers.Save
                 // Otherwise the package would point at a missing part.
                 if (SharedStringsGenerated)
                 {
-                    _xlRels.Relationship.Add(new Relationship() { Id = string.Format("rId{0}", (_modCounter + 3)), Type = "http://schemas.openxmlformats.org/officeDocument/2006/relationships/sharedStrings", Target = "sharedStrings.xml" });
+                    _xlRels.Relationship.Add(new Relationship() { Id = string.Format("rId{0}", (_sheetCount + 3)), Type = "http://schemas.openxmlformats.org/officeDocument/2006/relationships/sharedStrings", Target = "sharedStrings.xml" });
                 }
-                _xlRels.Relationship.Add(new Relationship() { Id = string.Format("rId{0}", (_modCounter + 2)), Type = "http://schemas.openxmlformats.org/officeDocument/2006/relationships/styles", Target = "styles.xml" });
-                _xlRels.Relationship.Add(new Relationship() { Id = string.Format("rId{0}", (_modCounter + 1)), Type = "http://schemas.openxmlformats.org/officeDocument/2006/relationships/theme", Target = "theme/theme1.xml" });
+                _xlRels.Relationship.Add(new Relationship() { Id = string.Format("rId{0}", (_sheetCount + 2)), Type = "http://schemas.openxmlformats.org/officeDocument/2006/relationships/styles", Target = "styles.xml" });
+                _xlRels.Relationship.Add(new Relationship() { Id = string.Format("rId{0}", (_sheetCount + 1)), Type = "http://schemas.openxmlformats.org/officeDocument/2006/relationships/theme", Target = "theme/theme1.xml" });
 
                 if (!Directory.Exists(_directory))
                 {
@@ -1018,15 +1018,15 @@ namespace MireRex.Library.Spread.Helpers.Save
         private bool PackPath(out string PackingLocation)
         {
             bool _packed = true;
-            CommonFunctionalities _commomFunc = null;
+            CommonFunctionalities _commonFunc = null;
 
             try
             {
-                _commomFunc = new CommonFunctionalities();
+                _commonFunc = new CommonFunctionalities();
 
                 // Each save gets its own folder under the configured temporary path. Any leftover
                 // folder with the same name is deleted first.
-                PackingLocation = Path.Combine(_temporaryPath, _commomFunc.GetUniqueIdentifier());
+                PackingLocation = Path.Combine(_temporaryPath, _commonFunc.GetUniqueIdentifier());
                 // Forward slashes are used so that the later string replaces in GetRelativePath
                 // match this prefix.
                 PackingLocation = PackingLocation.Replace("\\", "/");
@@ -1037,7 +1037,7 @@ namespace MireRex.Library.Spread.Helpers.Save
                 }
                 Directory.CreateDirectory(PackingLocation);
 
-                _commomFunc.Dispose();
+                _commonFunc.Dispose();
             }
             catch (Exception)
             {
@@ -1086,9 +1086,9 @@ namespace MireRex.Library.Spread.Helpers.Save
 
             try
             {
-                PackingLocation = PackingLocation.Replace("\\", "/").Replace("\\", "/");
-                DrawingFile = DrawingFile.Replace("\\", "/").Replace("\\", "/");
-                SheetPath = SheetPath.Replace("\\", "/").Replace("\\", "/");
+                PackingLocation = PackingLocation.Replace("\\", "/");
+                DrawingFile = DrawingFile.Replace("\\", "/");
+                SheetPath = SheetPath.Replace("\\", "/");
 
                 // Strips the package root so both paths are relative to it. This works only when
                 // PackingLocation was normalised to forward slashes the same way as the file
@@ -1142,7 +1142,7 @@ namespace MireRex.Library.Spread.Helpers.Save
 
                 _returnValue = _relativePath.ToString();
 
-                // Each entry goes above its line; the split strings are only read locally, so
+                // The split strings are only read locally, so
                 // these calls do not change the returned path.
                 GC.ReRegisterForFinalize(_dataPath);
                 GC.ReRegisterForFinalize(_sheetPath);
@@ -1164,7 +1164,7 @@ namespace MireRex.Library.Spread.Helpers.Save
         /// <para>PT-BR: A planilha a ser calculada.</para></param>
         /// <param name="ColumnID">EN-US: The column ID to correlate the value.
         /// <para>PT-BR: O ID da coluna a ser correlacionada.</para></param>
-        private decimal GetCommmentXCoordinate(Sheet Spreadsheet, int ColumnID)
+        private decimal GetCommentXCoordinate(Sheet Spreadsheet, int ColumnID)
         {
             decimal _xCoord = 0M;
 
@@ -1200,7 +1200,7 @@ namespace MireRex.Library.Spread.Helpers.Save
         /// <para>PT-BR: A planilha a ser calculada.</para></param>
         /// <param name="RowID">EN-US: The row ID to correlate the value.
         /// <para>PT-BR: O ID da linha a ser correlacionada.</para></param>
-        private decimal GetCommmentYCoordinate(Sheet Spreadsheet, int RowID)
+        private decimal GetCommentYCoordinate(Sheet Spreadsheet, int RowID)
         {
             decimal _yCoord = 0M;
 
