@@ -10,7 +10,7 @@ namespace MireRex.Library.Spread.Helpers.Load
     {
         private string _id = null;
         private bool _isDisposed = false;
-        private string _loacation = null;
+        private string _location = null;
 
         internal string ID
         {
@@ -21,10 +21,10 @@ namespace MireRex.Library.Spread.Helpers.Load
         {
             get { return _isDisposed; }
         }
-        internal string Loacation
+        internal string Location
         {
-            get { return _loacation; }
-            set { _loacation = value; }
+            get { return _location; }
+            set { _location = value; }
         }
         internal void Dispose()
         {

@@ -48,8 +48,8 @@ namespace MireRex.Library.Spread.Helpers.Load {
                 _rootPath = RootPath;
                 foreach (Relationship currentSpreadsheet in Spreadsheets) {
                     cSheet = Spread.Spreadsheets.FindIndex(item => item.RID == currentSpreadsheet.ID);
-                    if (cSheet > -1 && IsInsideFolder(RootPath, Path.Combine(RootPath, "xl", currentSpreadsheet.Loacation))) { //The upper check should always be true - Just for security reason					
-                        currentXSpread = XElement.Load(Path.Combine(RootPath, "xl", currentSpreadsheet.Loacation));
+                    if (cSheet > -1 && IsInsideFolder(RootPath, Path.Combine(RootPath, "xl", currentSpreadsheet.Location))) { //The upper check should always be true - Just for security reason					
+                        currentXSpread = XElement.Load(Path.Combine(RootPath, "xl", currentSpreadsheet.Location));
 
                         DefineSelectedSpreadsheet(ref Spread, cSheet, ref currentXSpread);//Define if spreadsheet is selected
                                                                                           //-----------------------------------------------------------------------------
@@ -78,21 +78,21 @@ namespace MireRex.Library.Spread.Helpers.Load {
                          str	String (on formula cells)	        Formula string
                          */
 
-                        sRelationship = GetSpreadsheetRelationships(Path.Combine(RootPath, "xl", currentSpreadsheet.Loacation));
+                        sRelationship = GetSpreadsheetRelationships(Path.Combine(RootPath, "xl", currentSpreadsheet.Location));
                         FillColorConstants();
 
                         if (sRelationship.Count > 0) {
                             foreach (Relationship sRel in sRelationship) {
-                                if (sRel.Loacation.Contains("/comments")) {
-                                    DefineSpreadsheetComments(Spread.Spreadsheets[cSheet], sRel.Loacation);
+                                if (sRel.Location.Contains("/comments")) {
+                                    DefineSpreadsheetComments(Spread.Spreadsheets[cSheet], sRel.Location);
                                 }
-                                if (sRel.Loacation.Contains("/drawing")) {
+                                if (sRel.Location.Contains("/drawing")) {
                                     XElement dh = currentXSpread.Elements().ToList().Find(item => item.Name.LocalName == "drawing");
                                     if (dh != null) {
                                         var atr = dh.Attributes().ToList().Find(item => item.Name.LocalName == "id");
                                         if (atr != null) {
                                             if (atr.Value == sRel.ID) {
-                                                DefineSpreadsheetDrawings(Spread.Spreadsheets[cSheet], sRel.Loacation);
+                                                DefineSpreadsheetDrawings(Spread.Spreadsheets[cSheet], sRel.Location);
                                             }
                                         }
                                     }
@@ -154,7 +154,7 @@ namespace MireRex.Library.Spread.Helpers.Load {
                             idx = idx.Substring(idx.LastIndexOf("/"));
                             switch (idx) {
                                 case "/image":
-                                    DrawingsRelationship.Add(new Relationship() { ID = xE.Attribute("Id").Value, Loacation = xE.Attribute("Target").Value });
+                                    DrawingsRelationship.Add(new Relationship() { ID = xE.Attribute("Id").Value, Location = xE.Attribute("Target").Value });
                                     break;
                             }
                         }
@@ -163,9 +163,9 @@ namespace MireRex.Library.Spread.Helpers.Load {
 
                 relFile = new FileInfo(FullPath).Directory.FullName;
                 for(Int32 y = 0; y < DrawingsRelationship.Count; y++) {
-                    DrawingsRelationship[y].Loacation = Path.Combine(relFile, DrawingsRelationship[y].Loacation).Replace("\\", "/");
+                    DrawingsRelationship[y].Location = Path.Combine(relFile, DrawingsRelationship[y].Location).Replace("\\", "/");
                 }
-                DrawingsRelationship.RemoveAll(item => !IsInsideFolder(_rootPath, item.Loacation));
+                DrawingsRelationship.RemoveAll(item => !IsInsideFolder(_rootPath, item.Location));
             } catch (Exception ex) {
                 throw ex;
             }
@@ -199,10 +199,10 @@ namespace MireRex.Library.Spread.Helpers.Load {
                             idx = idx.Substring(idx.LastIndexOf("/"));
                             switch (idx) {
                                 case "/comments":
-                                    SSRelationship.Add(new Relationship() { ID = xE.Attribute("Id").Value, Loacation = xE.Attribute("Target").Value });
+                                    SSRelationship.Add(new Relationship() { ID = xE.Attribute("Id").Value, Location = xE.Attribute("Target").Value });
                                     break;
                                 case "/drawing":
-                                    SSRelationship.Add(new Relationship() { ID = xE.Attribute("Id").Value, Loacation = xE.Attribute("Target").Value });
+                                    SSRelationship.Add(new Relationship() { ID = xE.Attribute("Id").Value, Location = xE.Attribute("Target").Value });
                                     break;
                             }
                         }
@@ -211,9 +211,9 @@ namespace MireRex.Library.Spread.Helpers.Load {
 
                 relFile = new FileInfo(FullPath).Directory.FullName;
                 for (Int32 y = 0; y < SSRelationship.Count; y++) {
-                    SSRelationship[y].Loacation = Path.Combine(relFile, SSRelationship[y].Loacation).Replace("\\", "/");
+                    SSRelationship[y].Location = Path.Combine(relFile, SSRelationship[y].Location).Replace("\\", "/");
                 }
-                SSRelationship.RemoveAll(item => !IsInsideFolder(_rootPath, item.Loacation));
+                SSRelationship.RemoveAll(item => !IsInsideFolder(_rootPath, item.Location));
             } catch (Exception ex) {
                 throw ex;
             }
@@ -719,7 +719,7 @@ namespace MireRex.Library.Spread.Helpers.Load {
                         if (picID != null) {
                             pictureRID = drRel.FindIndex(item => item.ID == picID);
                             if (pictureRID > -1) {
-                                ploc = drRel[pictureRID].Loacation;
+                                ploc = drRel[pictureRID].Location;
                                 try {
                                     switch (ploc.Substring(ploc.LastIndexOf(".") + 1).ToLower()) {
                                         case "gif":

@@ -37,17 +37,17 @@ namespace MireRex.Library.Spread.Helpers.Load
                     type = rel.Attribute("Type").Value;
                     if (type.EndsWith("/worksheet"))
                     {
-                        _spreadsheets.Add(new Relationship() { ID = rel.Attribute("Id").Value, Loacation = target });
+                        _spreadsheets.Add(new Relationship() { ID = rel.Attribute("Id").Value, Location = target });
                     }
                     if (type.EndsWith("/styles"))
                     {
                         _styles.ID = rel.Attribute("Id").Value;
-                        _styles.Loacation = Path.Combine(RootPath, "xl", target);
+                        _styles.Location = Path.Combine(RootPath, "xl", target);
                     }
                     if (type.EndsWith("/sharedStrings"))
                     {
                         _sharedStrings.ID = rel.Attribute("Id").Value;
-                        _sharedStrings.Loacation = Path.Combine(RootPath, "xl", target);
+                        _sharedStrings.Location = Path.Combine(RootPath, "xl", target);
                     }
                 }
             }

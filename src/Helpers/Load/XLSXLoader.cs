@@ -118,9 +118,9 @@ namespace MireRex.Library.Spread.Helpers.Load
                     GetContentTypeProperties( location );
                     GetCoreProperties( ref Spread, location );
                     _wk_rels = new WorkbookRelationshipsHelper( location );
-                    _style = new StyleHelper( location, _wk_rels.Styles.Loacation );
+                    _style = new StyleHelper( location, _wk_rels.Styles.Location );
                     GetWorkbookProperties( ref Spread, location );
-                    _sharedStrings = GetSharedStrings( _wk_rels.SharedStrings.Loacation );
+                    _sharedStrings = GetSharedStrings( _wk_rels.SharedStrings.Location );
                     new SpreadsheetHelper( ref Spread, location, _wk_rels.Spreadsheets, ref _style, ref _sharedStrings );
 
                     // The temporary folder is removed only after every part has been read. A
