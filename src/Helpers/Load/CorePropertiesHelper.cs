@@ -13,7 +13,7 @@ namespace MireRex.Library.Spread.Helpers.Load
     {
         #region Class Level Declarations ...
         private string _creator = null;
-        private string _latModifiedBy = null;
+        private string _lastModifiedBy = null;
         private DateTime _created = Convert.ToDateTime("1985-01-31");
         private DateTime _modified = Convert.ToDateTime("1985-01-31");
         private string _rootPath = null;
@@ -45,9 +45,9 @@ namespace MireRex.Library.Spread.Helpers.Load
         {
             get { return _creator; }
         }
-        internal string LatModifiedBy
+        internal string LastModifiedBy
         {
-            get { return _latModifiedBy; }
+            get { return _lastModifiedBy; }
         }
         internal DateTime Created
         {
@@ -92,7 +92,7 @@ namespace MireRex.Library.Spread.Helpers.Load
                 }
                 if (Element.Name.LocalName.ToLower().Contains("lastmodifiedby"))
                 {
-                    _latModifiedBy = Element.Value.Trim();
+                    _lastModifiedBy = Element.Value.Trim();
                 }
                 // "created" is a substring test, while "modified" below must match exactly.
                 // Convert.ToDateTime uses the current culture and throws on text it cannot parse,

@@ -171,7 +171,7 @@ namespace MireRex.Library.Spread.Helpers.Load
             {
                 cPHelper = new CorePropertiesHelper( UnpackedLocation );
                 Spread.Author           = cPHelper.Creator;
-                Spread.LastModified     = cPHelper.LatModifiedBy;
+                Spread.LastModified     = cPHelper.LastModifiedBy;
                 Spread.CreationDate     = cPHelper.Created;
                 Spread.ModificaitonDate = cPHelper.Modified;
                 cPHelper.Dispose();
