@@ -29,7 +29,7 @@ namespace MireRex.Library.Spread.Helpers.Load.Style {
             get { return _isDisposed; }
         }
 
-        internal bool IsInvalidID {
+        internal bool IsPredefinedID {
             get {
                 bool Value = false;
 
@@ -54,7 +54,7 @@ namespace MireRex.Library.Spread.Helpers.Load.Style {
 
         private void ParseById() {
             try {
-                if(IsInvalidID){
+                if(IsPredefinedID){
                     switch (_id) {
                         case 2:
                             _formatCode = "0,00";
