@@ -456,9 +456,8 @@ namespace MireRex.Library.Spread.Helpers.Load.Style
                     // entry.
                     _fonts.Add(new Font());
 
-                    foreach (XElement element in Element.Elements())
+                    foreach (XElement FontElement in Element.Elements())
                     {
-                        XElement FontElement = element;
                         if (FontElement.Name.LocalName.ToLower() == "sz")
                         {
                             // The size is rounded to a whole number, so a fractional size such as
@@ -860,8 +859,7 @@ namespace MireRex.Library.Spread.Helpers.Load.Style
                 {
                     foreach (XElement el in Element.Elements())
                     {
-                        XElement el1 = el;
-                        ParseData(el1);
+                        ParseData(el);
                     }
                 }
             }
