@@ -654,7 +654,6 @@ namespace MireRex.Library.Spread.Helpers.Load {
         private void DefineSpreadsheetDrawings(Spreadsheet.Sheet Spreadsheet, String DrawingsFileLocation) {
             List<Relationship> drRel = null;
             XElement drXEle = null;
-            XNamespace drXNs = "xdr";
             XElement nXCurrent = null;
             List<XElement> xds = null;
             XElement FromEle = null;
