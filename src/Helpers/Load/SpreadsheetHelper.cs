@@ -61,7 +61,7 @@ namespace MireRex.Library.Spread.Helpers.Load {
                                                                                                   //-----------------------------------------------------------------------------
                         DefineSpreadsheetMergedCells(Spread.Spreadsheets[cSheet], ref currentXSpread);//Define the mergeCells of the spreadsheet							
                                                                                                       //-----------------------------------------------------------------------------
-                        DefineSpreadsheetConditionalFormulaFormating(Spread.Spreadsheets[cSheet], ref currentXSpread, ref Styles);//Define spreadsheet Conditional Formatings	
+                        DefineSpreadsheetConditionalFormulaFormatting(Spread.Spreadsheets[cSheet], ref currentXSpread, ref Styles);//Define spreadsheet Conditional Formatings	
                                                                                                                                   //-----------------------------------------------------------------------------
                         DefineSpreadsheetCellValidations(Spread.Spreadsheets[cSheet], ref currentXSpread);//Define spreadsheet Cell validations	           
                                                                                                           //-----------------------------------------------------------------------------
@@ -521,7 +521,7 @@ namespace MireRex.Library.Spread.Helpers.Load {
         /// <param name="Spreadsheet">The spreadsheet</param>
         /// <param name="XSpreadsheet">The spreadsheetXML file</param>
         /// <param name="Styles">Styles (spreadsheet level)</param>
-        private void DefineSpreadsheetConditionalFormulaFormating(Spreadsheet.Sheet Spreadsheet, ref XElement XSpreadsheet, ref StyleHelper Styles) {
+        private void DefineSpreadsheetConditionalFormulaFormatting(Spreadsheet.Sheet Spreadsheet, ref XElement XSpreadsheet, ref StyleHelper Styles) {
             Point? cellPos1 = null;
             Point? cellPos2 = null;
             Int32 dxfID = 0;
