@@ -137,7 +137,7 @@ namespace MireRex.Library.Spread.Helpers.Load {
             List<Relationship> DrawingsRelationship = null;
             String relFile = null;
             XElement xEle = null;
-            String idx = null;
+            String relType = null;
 
             try {
                 DrawingsRelationship = new List<Relationship>();
@@ -148,11 +148,11 @@ namespace MireRex.Library.Spread.Helpers.Load {
                     xEle = XElement.Load(relFile);
 
                     foreach(XElement xE in xEle.Elements()) {
-                        idx = xE.Attribute("Type").Value;
+                        relType = xE.Attribute("Type").Value;
 
-                        if (idx != null) {
-                            idx = idx.Substring(idx.LastIndexOf("/"));
-                            switch (idx) {
+                        if (relType != null) {
+                            relType = relType.Substring(relType.LastIndexOf("/"));
+                            switch (relType) {
                                 case "/image":
                                     DrawingsRelationship.Add(new Relationship() { ID = xE.Attribute("Id").Value, Location = xE.Attribute("Target").Value });
                                     break;
@@ -182,7 +182,7 @@ namespace MireRex.Library.Spread.Helpers.Load {
             List<Relationship> SSRelationship = null;
             String relFile = null;
             XElement xEle = null;
-            String idx = null;
+            String relType = null;
 
             try {
                 SSRelationship = new List<Relationship>();
@@ -193,11 +193,11 @@ namespace MireRex.Library.Spread.Helpers.Load {
                     xEle = XElement.Load(relFile);
 
                     foreach (XElement xE in xEle.Elements()) {
-                        idx = xE.Attribute("Type").Value;
+                        relType = xE.Attribute("Type").Value;
 
-                        if (idx != null) {
-                            idx = idx.Substring(idx.LastIndexOf("/"));
-                            switch (idx) {
+                        if (relType != null) {
+                            relType = relType.Substring(relType.LastIndexOf("/"));
+                            switch (relType) {
                                 case "/comments":
                                     SSRelationship.Add(new Relationship() { ID = xE.Attribute("Id").Value, Location = xE.Attribute("Target").Value });
                                     break;
