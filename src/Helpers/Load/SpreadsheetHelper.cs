@@ -422,7 +422,7 @@ namespace MireRex.Library.Spread.Helpers.Load {
         /// <param name="Spreadsheet">The spreadsheet</param>
         /// <param name="CommentsFileLocation">The spreadsheet comment file path</param>
         private void DefineSpreadsheetComments(Spreadsheet.Sheet Spreadsheet, String CommentsFileLocation) {
-            XElement CS = null;
+            XElement commentsRoot = null;
             XAttribute atr = null;
             Point? currPos = null;
             List<XElement> rs = null;
@@ -433,34 +433,34 @@ namespace MireRex.Library.Spread.Helpers.Load {
             String ff = "Tahoma";
             List<String> authors = null;
             String curAuthor = "Sample Author";
-            XElement Authors = null;
+            XElement authorsElement = null;
             String CmText = null;
             Color cColor = Color.FromArgb(0, 0, 0);
 
             try {
-                CS = XElement.Load(CommentsFileLocation);
+                commentsRoot = XElement.Load(CommentsFileLocation);
                 authors = new List<String>();
-                Authors = CS.Elements().ToArray()[0];
-                if (Authors != null) {
-                    foreach (XElement AuthorX in Authors.Elements()) {
-                        authors.Add(AuthorX.Value);
+                authorsElement = commentsRoot.Elements().ToArray()[0];
+                if (authorsElement != null) {
+                    foreach (XElement authorElement in authorsElement.Elements()) {
+                        authors.Add(authorElement.Value);
                     }
                 }
 
-                foreach (XElement CSeles in CS.Elements()) {
-                    if (CSeles.Name.LocalName.ToLower() == "commentlist") {
-                        foreach (XElement CLx in CSeles.Elements()) {
-                            if (CLx.Name.LocalName.ToLower() == "comment") {
-                                atr = CLx.Attribute("ref");
-                                curAuthor = authors[Convert.ToInt32(CLx.Attribute("authorId").Value)];
+                foreach (XElement commentsChild in commentsRoot.Elements()) {
+                    if (commentsChild.Name.LocalName.ToLower() == "commentlist") {
+                        foreach (XElement commentElement in commentsChild.Elements()) {
+                            if (commentElement.Name.LocalName.ToLower() == "comment") {
+                                atr = commentElement.Attribute("ref");
+                                curAuthor = authors[Convert.ToInt32(commentElement.Attribute("authorId").Value)];
                                 if (atr != null) {
                                     currPos = Cell.ParseCellPosition(atr.Value);
-                                    foreach (XElement CTxTx in CLx.Elements()) {
-                                        if (CTxTx.Name.LocalName == "text") {
-                                            foreach (XElement _r in CTxTx.Elements()) {
-                                                if (_r.Name.LocalName == "r") {
+                                    foreach (XElement textElement in commentElement.Elements()) {
+                                        if (textElement.Name.LocalName == "text") {
+                                            foreach (XElement run in textElement.Elements()) {
+                                                if (run.Name.LocalName == "r") {
                                                     try {
-                                                        rs = _r.Elements().ToList().Find(item => item.Name.LocalName == "rPr").Elements().ToList();
+                                                        rs = run.Elements().ToList().Find(item => item.Name.LocalName == "rPr").Elements().ToList();
                                                     } catch (Exception) { }
                                                     if (rs != null) {
                                                         if (rs.Exists(item => item.Name.LocalName == "b")) {
@@ -479,16 +479,16 @@ namespace MireRex.Library.Spread.Helpers.Load {
                                                             ff = rs.Find(item => item.Name.LocalName == "rFont").Attribute("val").Value;
                                                         }
                                                         if (rs.Exists(item => item.Name.LocalName == "color")) {
-                                                            XElement _color = rs.Find(item => item.Name.LocalName == "color");
-                                                            XAttribute colorTheme = _color.Attribute("theme");
-                                                            XAttribute colorTint = _color.Attribute("tint");
-                                                            XAttribute colorRGB = _color.Attribute("rgb");
+                                                            XElement colorElement = rs.Find(item => item.Name.LocalName == "color");
+                                                            XAttribute colorTheme = colorElement.Attribute("theme");
+                                                            XAttribute colorTint = colorElement.Attribute("tint");
+                                                            XAttribute colorRGB = colorElement.Attribute("rgb");
                                                             cColor = ParseColorAttributes(colorTheme, colorTint, colorRGB);
                                                         }
                                                     }
 
                                                     try {
-                                                        CmText = _r.Elements().ToList().Find(item => item.Name.LocalName == "t").Value;
+                                                        CmText = run.Elements().ToList().Find(item => item.Name.LocalName == "t").Value;
                                                     } catch (Exception) { }
 
                                                     Spreadsheet.Rows[currPos.Value.Y].Cells[currPos.Value.X].Comment.Add(new CellComment() { Bold = fb, FontName = ff, Italic = fi, Size = fs, Underline = fu, Author = curAuthor, Text = CmText, Color = cColor });
