@@ -169,7 +169,7 @@ namespace MireRex.Library.Spread.Helpers.Load.Style
                 XAttribute colorTint;
                 XAttribute colorRGB;
 
-                XElement formatElement = null;
+                XElement borderElement = null;
                 XElement fillingElement = null;
                 XElement fontElement = null;
                 XElement numberElement = null;
@@ -198,16 +198,16 @@ namespace MireRex.Library.Spread.Helpers.Load.Style
                 // If an element name repeats, the last occurrence wins. Names are compared
                 // lower-cased, so "numFmt" matches "numfmt".
                 foreach (XElement el in Element.Elements()) { 
-                    if (el.Name.LocalName.ToLower() == "border") { formatElement = el; }
+                    if (el.Name.LocalName.ToLower() == "border") { borderElement = el; }
                     if (el.Name.LocalName.ToLower() == "fill") { fillingElement = el; }
                     if (el.Name.LocalName.ToLower() == "font") { fontElement = el; }
                     if (el.Name.LocalName.ToLower() == "numfmt") { numberElement = el; }
                 }
 
                 //Borders
-                if (formatElement != null)                
+                if (borderElement != null)                
                 {
-                    foreach (XElement ChildElement in formatElement.Elements())
+                    foreach (XElement ChildElement in borderElement.Elements())
                     {                        
                         borderValue = -1;
                         switch (ChildElement.Name.LocalName)
