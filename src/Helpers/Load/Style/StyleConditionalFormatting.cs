@@ -174,7 +174,7 @@ namespace MireRex.Library.Spread.Helpers.Load.Style
                 XElement fontElement = null;
                 XElement numberElement = null;
 
-                List<string> caseTrue = new List<string>(new string[] { "gray125",
+                List<string> decoratedPatternTypes = new List<string>(new string[] { "gray125",
                                                                      "darkgray",
                                                                      "mediumgray",
                                                                      "lightgray", 
@@ -317,13 +317,13 @@ namespace MireRex.Library.Spread.Helpers.Load.Style
                             }
 
                             //Pattern filling with two colors can not be represented by the API so they will not be taken in count
-                            bool useIf = false;
-                            // Only the named patterns in caseTrue get a decoration type. A pattern
+                            bool isDecoratedPattern = false;
+                            // Only the named patterns in decoratedPatternTypes get a decoration type. A pattern
                             // name outside the list leaves DecorationType unchanged.
-                            if (caseTrue.Exists(item => item == typePattern.ToLower()))
-                                useIf = true;
+                            if (decoratedPatternTypes.Exists(item => item == typePattern.ToLower()))
+                                isDecoratedPattern = true;
 
-                            if (useIf == true)
+                            if (isDecoratedPattern == true)
                             { 
                                 switch (typePattern.ToLower())
                                 {
