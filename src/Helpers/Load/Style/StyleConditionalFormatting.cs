@@ -450,7 +450,7 @@ namespace MireRex.Library.Spread.Helpers.Load.Style
                             // colours have to be swapped afterwards.
                             Interior.FillingType = ParseGradientFillType(degree, gradientType, gradientLeft, gradientRight, gradientTop, gradientBottom, out ColorReverse);
 
-                            bool TreePoint = false;
+                            bool ThreePoint = false;
                             foreach (XElement ChildElement in _fill.Elements())
                             {
                                 // Each stop's first child is expected to be its colour element. A
@@ -483,13 +483,13 @@ namespace MireRex.Library.Spread.Helpers.Load.Style
                                             if (gradientPosition == 0.5)
                                             {
                                                 Interior.BackColorTwo = ParseColorAttributes(colorTheme, colorTint, colorRGB);
-                                                TreePoint = true;
+                                                ThreePoint = true;
                                             }
 
                                             // With only stops at 0 and 1, the end colour goes into
                                             // BackColorTwo. This depends on the 0.5 stop coming
                                             // before the 1 stop in document order.
-                                            if (gradientPosition == 1 && TreePoint == false)
+                                            if (gradientPosition == 1 && ThreePoint == false)
                                             {
                                                 Interior.BackColorTwo = ParseColorAttributes(colorTheme, colorTint, colorRGB);
                                                 Interior.BackColorThreeUsed = false;
