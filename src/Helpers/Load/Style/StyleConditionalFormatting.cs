@@ -65,26 +65,26 @@ namespace MireRex.Library.Spread.Helpers.Load.Style
 
         internal CellBorder BorderBottom
         {
-            get { return _borders[3]; }
-            set { _borders[3] = value; }
+            get { return _borders[(int)CellBorderLocation.Bottom]; }
+            set { _borders[(int)CellBorderLocation.Bottom] = value; }
         }
 
         internal CellBorder BorderLeft
         {
-            get { return _borders[0]; }
-            set { _borders[0] = value; }
+            get { return _borders[(int)CellBorderLocation.Left]; }
+            set { _borders[(int)CellBorderLocation.Left] = value; }
         }
 
         internal CellBorder BorderRight
         {
-            get { return _borders[2]; }
-            set { _borders[2] = value; }
+            get { return _borders[(int)CellBorderLocation.Right]; }
+            set { _borders[(int)CellBorderLocation.Right] = value; }
         }
 
         internal CellBorder BorderTop
         {
-            get { return _borders[1]; }
-            set { _borders[1] = value; }
+            get { return _borders[(int)CellBorderLocation.Top]; }
+            set { _borders[(int)CellBorderLocation.Top] = value; }
         }
 
         internal CellFill Interior
@@ -212,13 +212,13 @@ namespace MireRex.Library.Spread.Helpers.Load.Style
                         borderValue = -1;
                         switch (ChildElement.Name.LocalName)
                         {
-                            case "left" : borderValue = 0;
+                            case "left" : borderValue = (int)CellBorderLocation.Left;
                                 break;
-                            case "top" : borderValue = 1;
+                            case "top" : borderValue = (int)CellBorderLocation.Top;
                                 break;
-                            case "right" : borderValue = 2;
+                            case "right" : borderValue = (int)CellBorderLocation.Right;
                                 break;
-                            case "bottom" : borderValue = 3;
+                            case "bottom" : borderValue = (int)CellBorderLocation.Bottom;
                                 break;
                         }
 

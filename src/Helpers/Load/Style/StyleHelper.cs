@@ -769,10 +769,10 @@ namespace MireRex.Library.Spread.Helpers.Load.Style
                         int BorderIndex = -1;
                         switch (element.Name.LocalName)
                         {
-                            case "left": BorderIndex = 0; break;
-                            case "top": BorderIndex = 1; break;
-                            case "right": BorderIndex = 2; break;
-                            case "bottom": BorderIndex = 3; break;
+                            case "left": BorderIndex = (int)CellBorderLocation.Left; break;
+                            case "top": BorderIndex = (int)CellBorderLocation.Top; break;
+                            case "right": BorderIndex = (int)CellBorderLocation.Right; break;
+                            case "bottom": BorderIndex = (int)CellBorderLocation.Bottom; break;
                         }
                         if (BorderIndex > -1)
                         {
