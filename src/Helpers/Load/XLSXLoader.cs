@@ -72,9 +72,9 @@ namespace MireRex.Library.Spread.Helpers.Load
         {
             bool currentStatus = true;
             string location = null;
-            WorkbookRelationshipsHelper    _wk_rels = null;
-            StyleHelper                 _style = null;
-            List<string>                _sharedStrings = null;
+            WorkbookRelationshipsHelper    workbookRels = null;
+            StyleHelper                 styles = null;
+            List<string>                sharedStrings = null;
 
             try
             {
@@ -117,17 +117,17 @@ namespace MireRex.Library.Spread.Helpers.Load
                     // This sets HasImages and HasComments before the rest of the package is read.
                     GetContentTypeProperties( location );
                     GetCoreProperties( ref Spread, location );
-                    _wk_rels = new WorkbookRelationshipsHelper( location );
-                    _style = new StyleHelper( location, _wk_rels.Styles.Location );
+                    workbookRels = new WorkbookRelationshipsHelper( location );
+                    styles = new StyleHelper( location, workbookRels.Styles.Location );
                     GetWorkbookProperties( ref Spread, location );
-                    _sharedStrings = GetSharedStrings( _wk_rels.SharedStrings.Location );
-                    new SpreadsheetHelper( ref Spread, location, _wk_rels.Spreadsheets, ref _style, ref _sharedStrings );
+                    sharedStrings = GetSharedStrings( workbookRels.SharedStrings.Location );
+                    new SpreadsheetHelper( ref Spread, location, workbookRels.Spreadsheets, ref styles, ref sharedStrings );
 
                     // The temporary folder is removed only after every part has been read. A
                     // failure while deleting it is ignored, so a successful load is not turned
                     // into an error.
-                    _wk_rels.Dispose();
-                    _style.Dispose();
+                    workbookRels.Dispose();
+                    styles.Dispose();
                     try
                     {
                         DirectoryInfo toDelete = new DirectoryInfo( location );
