@@ -84,11 +84,11 @@ namespace MireRex.Library.Spread.Helpers.Load
         /// </summary>
         private void ParseData(XElement Element)
         {
-            List<XElement> l = null;
+            List<XElement> leafElements = null;
             try
             {
-                l = GetAllElements(Element);
-                foreach (XElement e in l)
+                leafElements = GetAllElements(Element);
+                foreach (XElement e in leafElements)
                 {
                     if (e.Name.LocalName.ToLower().Contains("default") || e.Name.LocalName.ToLower().Contains("override"))
                     {

@@ -98,11 +98,11 @@ namespace MireRex.Library.Spread.Helpers.Load
         /// </summary>
         private void ParseData(XElement Element)
         {
-            List<XElement> _list = null;
+            List<XElement> sheetElements = null;
             try
             {
-                _list = GetAllElements(Element);
-                foreach (XElement xEle in _list)
+                sheetElements = GetAllElements(Element);
+                foreach (XElement xEle in sheetElements)
                 {
                     if (xEle.Name.LocalName.ToLower() == "sheet")
                     {
