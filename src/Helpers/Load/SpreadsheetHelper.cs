@@ -246,7 +246,7 @@ namespace MireRex.Library.Spread.Helpers.Load {
             XAttribute atr = null;
             Point? currentPos = null;
             Int32 styleID = -1;
-            Library.Spread.Spreadsheet.CellValueType currentValueType = Library.Spread.Spreadsheet.CellValueType.Numeric;
+            CellValueType currentValueType = CellValueType.Numeric;
             CultureInfo ci = null;
             try {
                 xele = XSpreadsheet.Elements().ToList().Find(item => item.Name.LocalName == "sheetData");
@@ -275,14 +275,14 @@ namespace MireRex.Library.Spread.Helpers.Load {
                                         atr = iEle.Attribute("t");
                                         if (atr != null) {
                                             if (atr.Value == "s" || atr.Value == "str" || atr.Value == "inlineStr") {
-                                                currentValueType = Library.Spread.Spreadsheet.CellValueType.Text;
+                                                currentValueType = CellValueType.Text;
                                             } else {
-                                                currentValueType = Library.Spread.Spreadsheet.CellValueType.Numeric;
+                                                currentValueType = CellValueType.Numeric;
                                             }
                                         }
                                         Spreadsheet.Rows[currentPos.Value.Y].Cells[currentPos.Value.X].ValueType = currentValueType;
                                         if (iEle.HasElements) {
-                                            if (currentValueType == Library.Spread.Spreadsheet.CellValueType.Numeric) {
+                                            if (currentValueType == CellValueType.Numeric) {
                                                 try {
                                                     Spreadsheet.Rows[currentPos.Value.Y].Cells[currentPos.Value.X].Value = Convert.ToDecimal(iEle.Elements().ToList().Find(item => item.Name.LocalName == "v").Value, ci);
                                                 } catch (Exception) { }
@@ -334,7 +334,7 @@ namespace MireRex.Library.Spread.Helpers.Load {
 
                                         //Done :) Lets reload some variables...
                                         atr = null;
-                                        currentValueType = Library.Spread.Spreadsheet.CellValueType.Numeric;
+                                        currentValueType = CellValueType.Numeric;
                                     }
                                 }
                             }
