@@ -669,7 +669,7 @@ namespace MireRex.Library.Spread.Helpers.Load {
             Int64 s_colOff = 0;
             Int64 e_rowOff = 0;
             Int64 s_rowOff = 0;
-            Int32 pictureRID = -1;
+            Int32 pictureRelIndex = -1;
             String ploc = null;
             SheetImageTypes? imgT = null;
 
@@ -716,9 +716,9 @@ namespace MireRex.Library.Spread.Helpers.Load {
                         }
 
                         if (picID != null) {
-                            pictureRID = drRel.FindIndex(item => item.ID == picID);
-                            if (pictureRID > -1) {
-                                ploc = drRel[pictureRID].Location;
+                            pictureRelIndex = drRel.FindIndex(item => item.ID == picID);
+                            if (pictureRelIndex > -1) {
+                                ploc = drRel[pictureRelIndex].Location;
                                 try {
                                     switch (ploc.Substring(ploc.LastIndexOf(".") + 1).ToLower()) {
                                         case "gif":
