@@ -48,8 +48,8 @@ namespace MireRex.Library.Spread.Helpers.Load {
                 _rootPath = RootPath;
                 foreach (Relationship currentSpreadsheet in Spreadsheets) {
                     cSheet = Spread.Spreadsheets.FindIndex(item => item.RID == currentSpreadsheet.ID);
-                    if (cSheet > -1 && IsInsideFolder(RootPath, Path.Combine(RootPath, "xl", currentSpreadsheet.Loacation))) { //The upper check should always be true - Just for security reason					
-                        currentXSpread = XElement.Load(Path.Combine(RootPath, "xl", currentSpreadsheet.Loacation));
+                    if (cSheet > -1 && IsInsideFolder(RootPath, Path.Combine(RootPath, "xl", currentSpreadsheet.Location))) { //The upper check should always be true - Just for security reason					
+                        currentXSpread = XElement.Load(Path.Combine(RootPath, "xl", currentSpreadsheet.Location));
 
                         DefineSelectedSpreadsheet(ref Spread, cSheet, ref currentXSpread);//Define if spreadsheet is selected
                                                                                           //-----------------------------------------------------------------------------
@@ -61,7 +61,7 @@ namespace MireRex.Library.Spread.Helpers.Load {
                                                                                                   //-----------------------------------------------------------------------------
                         DefineSpreadsheetMergedCells(Spread.Spreadsheets[cSheet], ref currentXSpread);//Define the mergeCells of the spreadsheet							
                                                                                                       //-----------------------------------------------------------------------------
-                        DefineSpreadsheetConditionalFormulaFormating(Spread.Spreadsheets[cSheet], ref currentXSpread, ref Styles);//Define spreadsheet Conditional Formatings	
+                        DefineSpreadsheetConditionalFormulaFormatting(Spread.Spreadsheets[cSheet], ref currentXSpread, ref Styles);//Define spreadsheet Conditional Formatings	
                                                                                                                                   //-----------------------------------------------------------------------------
                         DefineSpreadsheetCellValidations(Spread.Spreadsheets[cSheet], ref currentXSpread);//Define spreadsheet Cell validations	           
                                                                                                           //-----------------------------------------------------------------------------
@@ -78,21 +78,21 @@ namespace MireRex.Library.Spread.Helpers.Load {
                          str	String (on formula cells)	        Formula string
                          */
 
-                        sRelationship = GetSpreadsheetRelationships(Path.Combine(RootPath, "xl", currentSpreadsheet.Loacation));
+                        sRelationship = GetSpreadsheetRelationships(Path.Combine(RootPath, "xl", currentSpreadsheet.Location));
                         FillColorConstants();
 
                         if (sRelationship.Count > 0) {
                             foreach (Relationship sRel in sRelationship) {
-                                if (sRel.Loacation.Contains("/comments")) {
-                                    DefineSpreadsheetComments(Spread.Spreadsheets[cSheet], sRel.Loacation);
+                                if (sRel.Location.Contains("/comments")) {
+                                    DefineSpreadsheetComments(Spread.Spreadsheets[cSheet], sRel.Location);
                                 }
-                                if (sRel.Loacation.Contains("/drawing")) {
+                                if (sRel.Location.Contains("/drawing")) {
                                     XElement dh = currentXSpread.Elements().ToList().Find(item => item.Name.LocalName == "drawing");
                                     if (dh != null) {
                                         var atr = dh.Attributes().ToList().Find(item => item.Name.LocalName == "id");
                                         if (atr != null) {
                                             if (atr.Value == sRel.ID) {
-                                                DefineSpreadsheetDrawings(Spread.Spreadsheets[cSheet], sRel.Loacation);
+                                                DefineSpreadsheetDrawings(Spread.Spreadsheets[cSheet], sRel.Location);
                                             }
                                         }
                                     }
@@ -137,7 +137,7 @@ namespace MireRex.Library.Spread.Helpers.Load {
             List<Relationship> DrawingsRelationship = null;
             String relFile = null;
             XElement xEle = null;
-            String idx = null;
+            String relType = null;
 
             try {
                 DrawingsRelationship = new List<Relationship>();
@@ -148,13 +148,13 @@ namespace MireRex.Library.Spread.Helpers.Load {
                     xEle = XElement.Load(relFile);
 
                     foreach(XElement xE in xEle.Elements()) {
-                        idx = xE.Attribute("Type").Value;
+                        relType = xE.Attribute("Type").Value;
 
-                        if (idx != null) {
-                            idx = idx.Substring(idx.LastIndexOf("/"));
-                            switch (idx) {
+                        if (relType != null) {
+                            relType = relType.Substring(relType.LastIndexOf("/"));
+                            switch (relType) {
                                 case "/image":
-                                    DrawingsRelationship.Add(new Relationship() { ID = xE.Attribute("Id").Value, Loacation = xE.Attribute("Target").Value });
+                                    DrawingsRelationship.Add(new Relationship() { ID = xE.Attribute("Id").Value, Location = xE.Attribute("Target").Value });
                                     break;
                             }
                         }
@@ -163,9 +163,9 @@ namespace MireRex.Library.Spread.Helpers.Load {
 
                 relFile = new FileInfo(FullPath).Directory.FullName;
                 for(Int32 y = 0; y < DrawingsRelationship.Count; y++) {
-                    DrawingsRelationship[y].Loacation = Path.Combine(relFile, DrawingsRelationship[y].Loacation).Replace("\\", "/");
+                    DrawingsRelationship[y].Location = Path.Combine(relFile, DrawingsRelationship[y].Location).Replace("\\", "/");
                 }
-                DrawingsRelationship.RemoveAll(item => !IsInsideFolder(_rootPath, item.Loacation));
+                DrawingsRelationship.RemoveAll(item => !IsInsideFolder(_rootPath, item.Location));
             } catch (Exception ex) {
                 throw ex;
             }
@@ -182,7 +182,7 @@ namespace MireRex.Library.Spread.Helpers.Load {
             List<Relationship> SSRelationship = null;
             String relFile = null;
             XElement xEle = null;
-            String idx = null;
+            String relType = null;
 
             try {
                 SSRelationship = new List<Relationship>();
@@ -193,16 +193,16 @@ namespace MireRex.Library.Spread.Helpers.Load {
                     xEle = XElement.Load(relFile);
 
                     foreach (XElement xE in xEle.Elements()) {
-                        idx = xE.Attribute("Type").Value;
+                        relType = xE.Attribute("Type").Value;
 
-                        if (idx != null) {
-                            idx = idx.Substring(idx.LastIndexOf("/"));
-                            switch (idx) {
+                        if (relType != null) {
+                            relType = relType.Substring(relType.LastIndexOf("/"));
+                            switch (relType) {
                                 case "/comments":
-                                    SSRelationship.Add(new Relationship() { ID = xE.Attribute("Id").Value, Loacation = xE.Attribute("Target").Value });
+                                    SSRelationship.Add(new Relationship() { ID = xE.Attribute("Id").Value, Location = xE.Attribute("Target").Value });
                                     break;
                                 case "/drawing":
-                                    SSRelationship.Add(new Relationship() { ID = xE.Attribute("Id").Value, Loacation = xE.Attribute("Target").Value });
+                                    SSRelationship.Add(new Relationship() { ID = xE.Attribute("Id").Value, Location = xE.Attribute("Target").Value });
                                     break;
                             }
                         }
@@ -211,9 +211,9 @@ namespace MireRex.Library.Spread.Helpers.Load {
 
                 relFile = new FileInfo(FullPath).Directory.FullName;
                 for (Int32 y = 0; y < SSRelationship.Count; y++) {
-                    SSRelationship[y].Loacation = Path.Combine(relFile, SSRelationship[y].Loacation).Replace("\\", "/");
+                    SSRelationship[y].Location = Path.Combine(relFile, SSRelationship[y].Location).Replace("\\", "/");
                 }
-                SSRelationship.RemoveAll(item => !IsInsideFolder(_rootPath, item.Loacation));
+                SSRelationship.RemoveAll(item => !IsInsideFolder(_rootPath, item.Location));
             } catch (Exception ex) {
                 throw ex;
             }
@@ -246,7 +246,7 @@ namespace MireRex.Library.Spread.Helpers.Load {
             XAttribute atr = null;
             Point? currentPos = null;
             Int32 styleID = -1;
-            Library.Spread.Spreadsheet.CellValueType currentValueType = Library.Spread.Spreadsheet.CellValueType.Numeric;
+            CellValueType currentValueType = CellValueType.Numeric;
             CultureInfo ci = null;
             try {
                 xele = XSpreadsheet.Elements().ToList().Find(item => item.Name.LocalName == "sheetData");
@@ -275,14 +275,14 @@ namespace MireRex.Library.Spread.Helpers.Load {
                                         atr = iEle.Attribute("t");
                                         if (atr != null) {
                                             if (atr.Value == "s" || atr.Value == "str" || atr.Value == "inlineStr") {
-                                                currentValueType = Library.Spread.Spreadsheet.CellValueType.Text;
+                                                currentValueType = CellValueType.Text;
                                             } else {
-                                                currentValueType = Library.Spread.Spreadsheet.CellValueType.Numeric;
+                                                currentValueType = CellValueType.Numeric;
                                             }
                                         }
                                         Spreadsheet.Rows[currentPos.Value.Y].Cells[currentPos.Value.X].ValueType = currentValueType;
                                         if (iEle.HasElements) {
-                                            if (currentValueType == Library.Spread.Spreadsheet.CellValueType.Numeric) {
+                                            if (currentValueType == CellValueType.Numeric) {
                                                 try {
                                                     Spreadsheet.Rows[currentPos.Value.Y].Cells[currentPos.Value.X].Value = Convert.ToDecimal(iEle.Elements().ToList().Find(item => item.Name.LocalName == "v").Value, ci);
                                                 } catch (Exception) { }
@@ -334,7 +334,7 @@ namespace MireRex.Library.Spread.Helpers.Load {
 
                                         //Done :) Lets reload some variables...
                                         atr = null;
-                                        currentValueType = Library.Spread.Spreadsheet.CellValueType.Numeric;
+                                        currentValueType = CellValueType.Numeric;
                                     }
                                 }
                             }
@@ -422,7 +422,7 @@ namespace MireRex.Library.Spread.Helpers.Load {
         /// <param name="Spreadsheet">The spreadsheet</param>
         /// <param name="CommentsFileLocation">The spreadsheet comment file path</param>
         private void DefineSpreadsheetComments(Spreadsheet.Sheet Spreadsheet, String CommentsFileLocation) {
-            XElement CS = null;
+            XElement commentsRoot = null;
             XAttribute atr = null;
             Point? currPos = null;
             List<XElement> rs = null;
@@ -433,34 +433,34 @@ namespace MireRex.Library.Spread.Helpers.Load {
             String ff = "Tahoma";
             List<String> authors = null;
             String curAuthor = "Sample Author";
-            XElement Authors = null;
+            XElement authorsElement = null;
             String CmText = null;
             Color cColor = Color.FromArgb(0, 0, 0);
 
             try {
-                CS = XElement.Load(CommentsFileLocation);
+                commentsRoot = XElement.Load(CommentsFileLocation);
                 authors = new List<String>();
-                Authors = CS.Elements().ToArray()[0];
-                if (Authors != null) {
-                    foreach (XElement AuthorX in Authors.Elements()) {
-                        authors.Add(AuthorX.Value);
+                authorsElement = commentsRoot.Elements().ToArray()[0];
+                if (authorsElement != null) {
+                    foreach (XElement authorElement in authorsElement.Elements()) {
+                        authors.Add(authorElement.Value);
                     }
                 }
 
-                foreach (XElement CSeles in CS.Elements()) {
-                    if (CSeles.Name.LocalName.ToLower() == "commentlist") {
-                        foreach (XElement CLx in CSeles.Elements()) {
-                            if (CLx.Name.LocalName.ToLower() == "comment") {
-                                atr = CLx.Attribute("ref");
-                                curAuthor = authors[Convert.ToInt32(CLx.Attribute("authorId").Value)];
+                foreach (XElement commentsChild in commentsRoot.Elements()) {
+                    if (commentsChild.Name.LocalName.ToLower() == "commentlist") {
+                        foreach (XElement commentElement in commentsChild.Elements()) {
+                            if (commentElement.Name.LocalName.ToLower() == "comment") {
+                                atr = commentElement.Attribute("ref");
+                                curAuthor = authors[Convert.ToInt32(commentElement.Attribute("authorId").Value)];
                                 if (atr != null) {
                                     currPos = Cell.ParseCellPosition(atr.Value);
-                                    foreach (XElement CTxTx in CLx.Elements()) {
-                                        if (CTxTx.Name.LocalName == "text") {
-                                            foreach (XElement _r in CTxTx.Elements()) {
-                                                if (_r.Name.LocalName == "r") {
+                                    foreach (XElement textElement in commentElement.Elements()) {
+                                        if (textElement.Name.LocalName == "text") {
+                                            foreach (XElement run in textElement.Elements()) {
+                                                if (run.Name.LocalName == "r") {
                                                     try {
-                                                        rs = _r.Elements().ToList().Find(item => item.Name.LocalName == "rPr").Elements().ToList();
+                                                        rs = run.Elements().ToList().Find(item => item.Name.LocalName == "rPr").Elements().ToList();
                                                     } catch (Exception) { }
                                                     if (rs != null) {
                                                         if (rs.Exists(item => item.Name.LocalName == "b")) {
@@ -479,16 +479,16 @@ namespace MireRex.Library.Spread.Helpers.Load {
                                                             ff = rs.Find(item => item.Name.LocalName == "rFont").Attribute("val").Value;
                                                         }
                                                         if (rs.Exists(item => item.Name.LocalName == "color")) {
-                                                            XElement _color = rs.Find(item => item.Name.LocalName == "color");
-                                                            XAttribute colorTheme = _color.Attribute("theme");
-                                                            XAttribute colorTint = _color.Attribute("tint");
-                                                            XAttribute colorRGB = _color.Attribute("rgb");
+                                                            XElement colorElement = rs.Find(item => item.Name.LocalName == "color");
+                                                            XAttribute colorTheme = colorElement.Attribute("theme");
+                                                            XAttribute colorTint = colorElement.Attribute("tint");
+                                                            XAttribute colorRGB = colorElement.Attribute("rgb");
                                                             cColor = ParseColorAttributes(colorTheme, colorTint, colorRGB);
                                                         }
                                                     }
 
                                                     try {
-                                                        CmText = _r.Elements().ToList().Find(item => item.Name.LocalName == "t").Value;
+                                                        CmText = run.Elements().ToList().Find(item => item.Name.LocalName == "t").Value;
                                                     } catch (Exception) { }
 
                                                     Spreadsheet.Rows[currPos.Value.Y].Cells[currPos.Value.X].Comment.Add(new CellComment() { Bold = fb, FontName = ff, Italic = fi, Size = fs, Underline = fu, Author = curAuthor, Text = CmText, Color = cColor });
@@ -521,7 +521,7 @@ namespace MireRex.Library.Spread.Helpers.Load {
         /// <param name="Spreadsheet">The spreadsheet</param>
         /// <param name="XSpreadsheet">The spreadsheetXML file</param>
         /// <param name="Styles">Styles (spreadsheet level)</param>
-        private void DefineSpreadsheetConditionalFormulaFormating(Spreadsheet.Sheet Spreadsheet, ref XElement XSpreadsheet, ref StyleHelper Styles) {
+        private void DefineSpreadsheetConditionalFormulaFormatting(Spreadsheet.Sheet Spreadsheet, ref XElement XSpreadsheet, ref StyleHelper Styles) {
             Point? cellPos1 = null;
             Point? cellPos2 = null;
             Int32 dxfID = 0;
@@ -654,7 +654,6 @@ namespace MireRex.Library.Spread.Helpers.Load {
         private void DefineSpreadsheetDrawings(Spreadsheet.Sheet Spreadsheet, String DrawingsFileLocation) {
             List<Relationship> drRel = null;
             XElement drXEle = null;
-            XNamespace drXNs = "xdr";
             XElement nXCurrent = null;
             List<XElement> xds = null;
             XElement FromEle = null;
@@ -670,7 +669,7 @@ namespace MireRex.Library.Spread.Helpers.Load {
             Int64 s_colOff = 0;
             Int64 e_rowOff = 0;
             Int64 s_rowOff = 0;
-            Int32 pictureRID = -1;
+            Int32 pictureRelIndex = -1;
             String ploc = null;
             SheetImageTypes? imgT = null;
 
@@ -717,9 +716,9 @@ namespace MireRex.Library.Spread.Helpers.Load {
                         }
 
                         if (picID != null) {
-                            pictureRID = drRel.FindIndex(item => item.ID == picID);
-                            if (pictureRID > -1) {
-                                ploc = drRel[pictureRID].Loacation;
+                            pictureRelIndex = drRel.FindIndex(item => item.ID == picID);
+                            if (pictureRelIndex > -1) {
+                                ploc = drRel[pictureRelIndex].Location;
                                 try {
                                     switch (ploc.Substring(ploc.LastIndexOf(".") + 1).ToLower()) {
                                         case "gif":

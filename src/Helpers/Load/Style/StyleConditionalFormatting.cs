@@ -65,26 +65,26 @@ namespace MireRex.Library.Spread.Helpers.Load.Style
 
         internal CellBorder BorderBottom
         {
-            get { return _borders[3]; }
-            set { _borders[3] = value; }
+            get { return _borders[(int)CellBorderLocation.Bottom]; }
+            set { _borders[(int)CellBorderLocation.Bottom] = value; }
         }
 
         internal CellBorder BorderLeft
         {
-            get { return _borders[0]; }
-            set { _borders[0] = value; }
+            get { return _borders[(int)CellBorderLocation.Left]; }
+            set { _borders[(int)CellBorderLocation.Left] = value; }
         }
 
         internal CellBorder BorderRight
         {
-            get { return _borders[2]; }
-            set { _borders[2] = value; }
+            get { return _borders[(int)CellBorderLocation.Right]; }
+            set { _borders[(int)CellBorderLocation.Right] = value; }
         }
 
         internal CellBorder BorderTop
         {
-            get { return _borders[1]; }
-            set { _borders[1] = value; }
+            get { return _borders[(int)CellBorderLocation.Top]; }
+            set { _borders[(int)CellBorderLocation.Top] = value; }
         }
 
         internal CellFill Interior
@@ -169,12 +169,12 @@ namespace MireRex.Library.Spread.Helpers.Load.Style
                 XAttribute colorTint;
                 XAttribute colorRGB;
 
-                XElement formatElement = null;
+                XElement borderElement = null;
                 XElement fillingElement = null;
                 XElement fontElement = null;
                 XElement numberElement = null;
 
-                List<string> caseTrue = new List<string>(new string[] { "gray125",
+                List<string> decoratedPatternTypes = new List<string>(new string[] { "gray125",
                                                                      "darkgray",
                                                                      "mediumgray",
                                                                      "lightgray", 
@@ -198,27 +198,27 @@ namespace MireRex.Library.Spread.Helpers.Load.Style
                 // If an element name repeats, the last occurrence wins. Names are compared
                 // lower-cased, so "numFmt" matches "numfmt".
                 foreach (XElement el in Element.Elements()) { 
-                    if (el.Name.LocalName.ToLower() == "border") { formatElement = el; }
+                    if (el.Name.LocalName.ToLower() == "border") { borderElement = el; }
                     if (el.Name.LocalName.ToLower() == "fill") { fillingElement = el; }
                     if (el.Name.LocalName.ToLower() == "font") { fontElement = el; }
                     if (el.Name.LocalName.ToLower() == "numfmt") { numberElement = el; }
                 }
 
                 //Borders
-                if (formatElement != null)                
+                if (borderElement != null)                
                 {
-                    foreach (XElement ChildElement in formatElement.Elements())
+                    foreach (XElement ChildElement in borderElement.Elements())
                     {                        
                         borderValue = -1;
                         switch (ChildElement.Name.LocalName)
                         {
-                            case "left" : borderValue = 0;
+                            case "left" : borderValue = (int)CellBorderLocation.Left;
                                 break;
-                            case "top" : borderValue = 1;
+                            case "top" : borderValue = (int)CellBorderLocation.Top;
                                 break;
-                            case "right" : borderValue = 2;
+                            case "right" : borderValue = (int)CellBorderLocation.Right;
                                 break;
-                            case "bottom" : borderValue = 3;
+                            case "bottom" : borderValue = (int)CellBorderLocation.Bottom;
                                 break;
                         }
 
@@ -317,13 +317,13 @@ namespace MireRex.Library.Spread.Helpers.Load.Style
                             }
 
                             //Pattern filling with two colors can not be represented by the API so they will not be taken in count
-                            bool useIf = false;
-                            // Only the named patterns in caseTrue get a decoration type. A pattern
+                            bool isDecoratedPattern = false;
+                            // Only the named patterns in decoratedPatternTypes get a decoration type. A pattern
                             // name outside the list leaves DecorationType unchanged.
-                            if (caseTrue.Exists(item => item == typePattern.ToLower()))
-                                useIf = true;
+                            if (decoratedPatternTypes.Exists(item => item == typePattern.ToLower()))
+                                isDecoratedPattern = true;
 
-                            if (useIf == true)
+                            if (isDecoratedPattern == true)
                             { 
                                 switch (typePattern.ToLower())
                                 {
@@ -450,7 +450,7 @@ namespace MireRex.Library.Spread.Helpers.Load.Style
                             // colours have to be swapped afterwards.
                             Interior.FillingType = ParseGradientFillType(degree, gradientType, gradientLeft, gradientRight, gradientTop, gradientBottom, out ColorReverse);
 
-                            bool TreePoint = false;
+                            bool ThreePoint = false;
                             foreach (XElement ChildElement in _fill.Elements())
                             {
                                 // Each stop's first child is expected to be its colour element. A
@@ -483,13 +483,13 @@ namespace MireRex.Library.Spread.Helpers.Load.Style
                                             if (gradientPosition == 0.5)
                                             {
                                                 Interior.BackColorTwo = ParseColorAttributes(colorTheme, colorTint, colorRGB);
-                                                TreePoint = true;
+                                                ThreePoint = true;
                                             }
 
                                             // With only stops at 0 and 1, the end colour goes into
                                             // BackColorTwo. This depends on the 0.5 stop coming
                                             // before the 1 stop in document order.
-                                            if (gradientPosition == 1 && TreePoint == false)
+                                            if (gradientPosition == 1 && ThreePoint == false)
                                             {
                                                 Interior.BackColorTwo = ParseColorAttributes(colorTheme, colorTint, colorRGB);
                                                 Interior.BackColorThreeUsed = false;

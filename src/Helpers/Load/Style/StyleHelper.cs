@@ -456,9 +456,8 @@ namespace MireRex.Library.Spread.Helpers.Load.Style
                     // entry.
                     _fonts.Add(new Font());
 
-                    foreach (XElement element in Element.Elements())
+                    foreach (XElement FontElement in Element.Elements())
                     {
-                        XElement FontElement = element;
                         if (FontElement.Name.LocalName.ToLower() == "sz")
                         {
                             // The size is rounded to a whole number, so a fractional size such as
@@ -770,10 +769,10 @@ namespace MireRex.Library.Spread.Helpers.Load.Style
                         int BorderIndex = -1;
                         switch (element.Name.LocalName)
                         {
-                            case "left": BorderIndex = 0; break;
-                            case "top": BorderIndex = 1; break;
-                            case "right": BorderIndex = 2; break;
-                            case "bottom": BorderIndex = 3; break;
+                            case "left": BorderIndex = (int)CellBorderLocation.Left; break;
+                            case "top": BorderIndex = (int)CellBorderLocation.Top; break;
+                            case "right": BorderIndex = (int)CellBorderLocation.Right; break;
+                            case "bottom": BorderIndex = (int)CellBorderLocation.Bottom; break;
                         }
                         if (BorderIndex > -1)
                         {
@@ -860,8 +859,7 @@ namespace MireRex.Library.Spread.Helpers.Load.Style
                 {
                     foreach (XElement el in Element.Elements())
                     {
-                        XElement el1 = el;
-                        ParseData(el1);
+                        ParseData(el);
                     }
                 }
             }
