@@ -12,9 +12,9 @@ namespace MireRex.Library.Spread.Helpers.Compression
     internal class Compressor : IDisposable
     {
         private bool _isDisposed = false;
-        private CompressoionLevel _level = CompressoionLevel.Normal;
+        private CompressionLevel _level = CompressionLevel.Normal;
 
-        internal CompressoionLevel Level
+        internal CompressionLevel Level
         {
             get
             {

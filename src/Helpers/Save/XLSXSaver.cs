@@ -244,7 +244,7 @@ namespace MireRex.Library.Spread.Helpers.Save
                     
                     // Compact the file!
                     _compressor = new Compression.Compressor();
-                    _compressor.Level = Compression.CompressoionLevel.UltraCompression;
+                    _compressor.Level = Compression.CompressionLevel.UltraCompression;
                     // The archive is written next to the temporary folder with ".xlsx" added. The
                     // file is then copied or read from that path.
                     _compressor.Compress(_packingLocation, string.Format("{0}.xlsx", _packingLocation), true, true);

@@ -8,7 +8,7 @@ namespace MireRex.Library.Spread.Helpers.Compression
     /// <summary>
     /// The numeric value is the level. Store (0) means no compression and 9 is the strongest.
     /// </summary>
-    internal enum CompressoionLevel
+    internal enum CompressionLevel
     {
         Store = 0,
         Fastest = 1,
