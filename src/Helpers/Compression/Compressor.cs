@@ -28,7 +28,7 @@ namespace MireRex.Library.Spread.Helpers.Compression
 
         internal void Compress(string SourceFolder, string TargetFile, bool Recursive, bool Overwrite)
         {
-            FastZip __zip = null;
+            FastZip fastZip = null;
             try
             {
                 if (!Overwrite && File.Exists(TargetFile))
@@ -36,9 +36,9 @@ namespace MireRex.Library.Spread.Helpers.Compression
                     throw new Exception(string.Format("EN-US: The file \"{0}\" already exists.\r\n" +
                         "PT-BR: O arquivo \"{0}\" já existe.", TargetFile));
                 }
-                __zip = new FastZip();
-                __zip.CompressionLevel = (Deflater.CompressionLevel)(int)_level;
-                __zip.CreateZip(TargetFile, SourceFolder, Recursive, null);
+                fastZip = new FastZip();
+                fastZip.CompressionLevel = (Deflater.CompressionLevel)_level;
+                fastZip.CreateZip(TargetFile, SourceFolder, Recursive, null);
             }
             catch (Exception ex)
             {
