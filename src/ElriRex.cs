@@ -25,7 +25,7 @@ namespace MireRex.Library.Spread
         private DateTime _creationDate = DateTime.Now;
         private bool _isDisposed = false;
         private string _lastModified = "Sample Author";
-        private DateTime _modificaitonDate = DateTime.Now;
+        private DateTime _modificationDate = DateTime.Now;
         private List<Sheet> _spreadsheets = null;
         private string _temporaryPath = null;
 
@@ -187,11 +187,11 @@ namespace MireRex.Library.Spread
         {
             get
             {
-                return _modificaitonDate;
+                return _modificationDate;
             }
             set
             {
-                _modificaitonDate = value;
+                _modificationDate = value;
             }
         }
 
