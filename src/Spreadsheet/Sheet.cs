@@ -26,7 +26,7 @@ namespace MireRex.Library.Spread.Spreadsheet
         private string _imagesFile = null;
         private List<bool> _isColumnHidden = null;
         private bool _isDisposed = false;
-        private decimal[] _magins = null;
+        private decimal[] _margins = null;
         /// <summary>
         /// Represents the separated merged cells
         /// </summary>
@@ -59,13 +59,13 @@ namespace MireRex.Library.Spread.Spreadsheet
 
                 // Margin slots: 0 left, 1 top, 2 right, 3 bottom, 4 header, 5 footer. The Margin
                 // properties read and write these fixed indexes, so the order must not change.
-                this._magins = new decimal[6];
-                this._magins[0] = 0.7M;
-                this._magins[1] = 0.75M;
-                this._magins[2] = 0.7M;
-                this._magins[3] = 0.75M;
-                this._magins[4] = 0.3M;
-                this._magins[5] = 0.3M;
+                this._margins = new decimal[6];
+                this._margins[0] = 0.7M;
+                this._margins[1] = 0.75M;
+                this._margins[2] = 0.7M;
+                this._margins[3] = 0.75M;
+                this._margins[4] = 0.3M;
+                this._margins[5] = 0.3M;
 
                 this._images = new List<SheetImage>();
 
@@ -249,66 +249,66 @@ namespace MireRex.Library.Spread.Spreadsheet
         {
             get
             {
-                return this._magins[3];
+                return this._margins[3];
             }
             set
             {
-                this._magins[3] = value;
+                this._margins[3] = value;
             }
         }
         public decimal MarginFooter
         {
             get
             {
-                return this._magins[5];
+                return this._margins[5];
             }
             set
             {
-                this._magins[5] = value;
+                this._margins[5] = value;
             }
         }
         public decimal MarginHeader
         {
             get
             {
-                return this._magins[4];
+                return this._margins[4];
             }
             set
             {
-                this._magins[4] = value;
+                this._margins[4] = value;
             }
         }
         public decimal MarginLeft
         {
             get
             {
-                return this._magins[0];
+                return this._margins[0];
             }
             set
             {
-                this._magins[0] = value;
+                this._margins[0] = value;
             }
         }
         public decimal MarginRight
         {
             get
             {
-                return this._magins[2];
+                return this._margins[2];
             }
             set
             {
-                this._magins[2] = value;
+                this._margins[2] = value;
             }
         }
         public decimal MarginTop
         {
             get
             {
-                return this._magins[1];
+                return this._margins[1];
             }
             set
             {
-                this._magins[1] = value;
+                this._margins[1] = value;
             }
         }
         public string Name
@@ -418,15 +418,15 @@ namespace MireRex.Library.Spread.Spreadsheet
             }
         }
 
-        internal decimal[] Magins
+        internal decimal[] Margins
         {
             get
             {
-                return this._magins;
+                return this._margins;
             }
             set
             {
-                this._magins = value;
+                this._margins = value;
             }
         }
         internal string SaveName
