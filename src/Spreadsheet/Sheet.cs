@@ -60,12 +60,12 @@ namespace MireRex.Library.Spread.Spreadsheet
                 // Margin slots: 0 left, 1 top, 2 right, 3 bottom, 4 header, 5 footer. The Margin
                 // properties read and write these fixed indexes, so the order must not change.
                 this._margins = new decimal[6];
-                this._margins[0] = 0.7M;
-                this._margins[1] = 0.75M;
-                this._margins[2] = 0.7M;
-                this._margins[3] = 0.75M;
-                this._margins[4] = 0.3M;
-                this._margins[5] = 0.3M;
+                this._margins[(int)SheetMarginLocation.Left] = 0.7M;
+                this._margins[(int)SheetMarginLocation.Top] = 0.75M;
+                this._margins[(int)SheetMarginLocation.Right] = 0.7M;
+                this._margins[(int)SheetMarginLocation.Bottom] = 0.75M;
+                this._margins[(int)SheetMarginLocation.Header] = 0.3M;
+                this._margins[(int)SheetMarginLocation.Footer] = 0.3M;
 
                 this._images = new List<SheetImage>();
 
@@ -249,66 +249,66 @@ namespace MireRex.Library.Spread.Spreadsheet
         {
             get
             {
-                return this._margins[3];
+                return this._margins[(int)SheetMarginLocation.Bottom];
             }
             set
             {
-                this._margins[3] = value;
+                this._margins[(int)SheetMarginLocation.Bottom] = value;
             }
         }
         public decimal MarginFooter
         {
             get
             {
-                return this._margins[5];
+                return this._margins[(int)SheetMarginLocation.Footer];
             }
             set
             {
-                this._margins[5] = value;
+                this._margins[(int)SheetMarginLocation.Footer] = value;
             }
         }
         public decimal MarginHeader
         {
             get
             {
-                return this._margins[4];
+                return this._margins[(int)SheetMarginLocation.Header];
             }
             set
             {
-                this._margins[4] = value;
+                this._margins[(int)SheetMarginLocation.Header] = value;
             }
         }
         public decimal MarginLeft
         {
             get
             {
-                return this._margins[0];
+                return this._margins[(int)SheetMarginLocation.Left];
             }
             set
             {
-                this._margins[0] = value;
+                this._margins[(int)SheetMarginLocation.Left] = value;
             }
         }
         public decimal MarginRight
         {
             get
             {
-                return this._margins[2];
+                return this._margins[(int)SheetMarginLocation.Right];
             }
             set
             {
-                this._margins[2] = value;
+                this._margins[(int)SheetMarginLocation.Right] = value;
             }
         }
         public decimal MarginTop
         {
             get
             {
-                return this._margins[1];
+                return this._margins[(int)SheetMarginLocation.Top];
             }
             set
             {
-                this._margins[1] = value;
+                this._margins[(int)SheetMarginLocation.Top] = value;
             }
         }
         public string Name
