@@ -43,10 +43,10 @@ namespace MireRex.Library.Spread.Spreadsheet
             // Dispose and GetAllColors read all four without null checks.
             this._borders = new CellBorder[4];
 
-            this._borders[0] = new CellBorder();
-            this._borders[1] = new CellBorder();
-            this._borders[2] = new CellBorder();
-            this._borders[3] = new CellBorder();
+            this._borders[(int)CellBorderLocation.Left] = new CellBorder();
+            this._borders[(int)CellBorderLocation.Top] = new CellBorder();
+            this._borders[(int)CellBorderLocation.Right] = new CellBorder();
+            this._borders[(int)CellBorderLocation.Bottom] = new CellBorder();
 
             // These lists start empty rather than null. The Has properties, IsOriginalState and
             // GetAllColors read them directly, so setting one to null makes those members throw.
@@ -469,7 +469,7 @@ namespace MireRex.Library.Spread.Spreadsheet
 
                 try
                 {
-                    if (ret == true && this._borders[0] != new CellBorder() || this._borders[1] != new CellBorder() || this._borders[2] != new CellBorder() || this._borders[3] != new CellBorder())
+                    if (ret == true && this._borders[(int)CellBorderLocation.Left] != new CellBorder() || this._borders[(int)CellBorderLocation.Top] != new CellBorder() || this._borders[(int)CellBorderLocation.Right] != new CellBorder() || this._borders[(int)CellBorderLocation.Bottom] != new CellBorder())
                     {
                         ret = false;
                     }

@@ -27,10 +27,10 @@ namespace MireRex.Library.Spread.Spreadsheet {
 			// Border slots are fixed: 0 left, 1 top, 2 right, 3 bottom; the Border properties
 			// below index by this order.
 			_borders = new CellBorder[4];
-			_borders[0] = new CellBorder();
-			_borders[1] = new CellBorder();
-			_borders[2] = new CellBorder();
-			_borders[3] = new CellBorder();
+			_borders[(int)CellBorderLocation.Left] = new CellBorder();
+			_borders[(int)CellBorderLocation.Top] = new CellBorder();
+			_borders[(int)CellBorderLocation.Right] = new CellBorder();
+			_borders[(int)CellBorderLocation.Bottom] = new CellBorder();
 		}
     #endregion
 
@@ -51,37 +51,37 @@ namespace MireRex.Library.Spread.Spreadsheet {
 
 		public CellBorder BorderBottom {
 			get {
-				return _borders[3];
+				return _borders[(int)CellBorderLocation.Bottom];
 			}
 			set {
-				_borders[3] = value;
+				_borders[(int)CellBorderLocation.Bottom] = value;
 			}
 		}
 
 		public CellBorder BorderLeft {
 			get {
-				return _borders[0];
+				return _borders[(int)CellBorderLocation.Left];
 			}
 			set {
-				_borders[0] = value;
+				_borders[(int)CellBorderLocation.Left] = value;
 			}
 		}
 
 		public CellBorder BorderRight {
 			get {
-				return _borders[2];
+				return _borders[(int)CellBorderLocation.Right];
 			}
 			set {
-				_borders[2] = value;
+				_borders[(int)CellBorderLocation.Right] = value;
 			}
 		}
 
 		public CellBorder BorderTop {
 			get {
-				return _borders[1];
+				return _borders[(int)CellBorderLocation.Top];
 			}
 			set {
-				_borders[1] = value;
+				_borders[(int)CellBorderLocation.Top] = value;
 			}
 		}
 
