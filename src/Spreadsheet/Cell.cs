@@ -901,7 +901,7 @@ namespace MireRex.Library.Spread.Spreadsheet
         /// Maps 1 to 26 onto "A" to "Z". Any other value, including 0 and negative numbers, gives
         /// an empty string. ParseCellName relies on this to drop leading zero digits.
         /// </summary>
-        private String GetLetterByPosisiton(Decimal Posistion)
+        private String GetLetterByPosition(Decimal Position)
         {
             String ret = null;
             long lon = 0;
@@ -910,7 +910,7 @@ namespace MireRex.Library.Spread.Spreadsheet
             {
                 // Convert.ToInt64 rounds a fractional Decimal to the nearest whole number, with
                 // halves going to the even neighbour, so callers pass whole values.
-                lon = Convert.ToInt64(Posistion);
+                lon = Convert.ToInt64(Position);
 
                 switch (lon)
                 {
@@ -1175,12 +1175,12 @@ namespace MireRex.Library.Spread.Spreadsheet
                             get_char_exp3 = Math.Truncate(get_char_exp2 / 26);
                         }
 
-                        // Higher digits that are not needed stay at 0. GetLetterByPosisiton maps 0
+                        // Higher digits that are not needed stay at 0. GetLetterByPosition maps 0
                         // to an empty string, so those digits add no letter.
-                        ret = this.GetLetterByPosisiton(get_char_exp3);
-                        ret += this.GetLetterByPosisiton(get_char_exp2 - (get_char_exp3 * 26));
-                        ret += this.GetLetterByPosisiton(get_char_exp1 - (get_char_exp2 * 26));
-                        ret += this.GetLetterByPosisiton(get_char_exp4 - (get_char_exp1 * 26));
+                        ret = this.GetLetterByPosition(get_char_exp3);
+                        ret += this.GetLetterByPosition(get_char_exp2 - (get_char_exp3 * 26));
+                        ret += this.GetLetterByPosition(get_char_exp1 - (get_char_exp2 * 26));
+                        ret += this.GetLetterByPosition(get_char_exp4 - (get_char_exp1 * 26));
                     }
                     else
                     {
@@ -1200,15 +1200,15 @@ namespace MireRex.Library.Spread.Spreadsheet
                             get_char_exp3 = Math.Truncate(get_char_exp2 / 26);
                         }
 
-                        ret = this.GetLetterByPosisiton(get_char_exp3);
-                        ret += this.GetLetterByPosisiton(get_char_exp2 - (get_char_exp3 * 26));
-                        ret += this.GetLetterByPosisiton(get_char_exp1 - (get_char_exp2 * 26));
-                        ret += this.GetLetterByPosisiton(get_char_exp4 - (get_char_exp1 * 26));
+                        ret = this.GetLetterByPosition(get_char_exp3);
+                        ret += this.GetLetterByPosition(get_char_exp2 - (get_char_exp3 * 26));
+                        ret += this.GetLetterByPosition(get_char_exp1 - (get_char_exp2 * 26));
+                        ret += this.GetLetterByPosition(get_char_exp4 - (get_char_exp1 * 26));
                     }
                 }
                 else
                 {
-                    ret = this.GetLetterByPosisiton(get_char_exp4);
+                    ret = this.GetLetterByPosition(get_char_exp4);
                 }
 
                 // The one-based row number is appended as plain decimal digits.

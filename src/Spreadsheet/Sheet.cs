@@ -1267,12 +1267,12 @@ namespace MireRex.Library.Spread.Spreadsheet
                         {
                             _I3 = System.Math.Truncate(_I2 / 26);
                         }
-                        // Higher digits that are zero map to "" in GetLetterByPosisiton, so they
+                        // Higher digits that are zero map to "" in GetLetterByPosition, so they
                         // add nothing to the name.
-                        _Out = GetLetterByPosisiton(_I3);
-                        _Out += GetLetterByPosisiton(_I2 - (_I3 * 26));
-                        _Out += GetLetterByPosisiton(_I1 - (_I2 * 26));
-                        _Out += GetLetterByPosisiton(_I4 - (_I1 * 26));
+                        _Out = GetLetterByPosition(_I3);
+                        _Out += GetLetterByPosition(_I2 - (_I3 * 26));
+                        _Out += GetLetterByPosition(_I1 - (_I2 * 26));
+                        _Out += GetLetterByPosition(_I4 - (_I1 * 26));
                     }
                     else
                     {
@@ -1285,15 +1285,15 @@ namespace MireRex.Library.Spread.Spreadsheet
                         {
                             _I3 = System.Math.Truncate(_I2 / 26);
                         }
-                        _Out = GetLetterByPosisiton(_I3);
-                        _Out += GetLetterByPosisiton(_I2 - (_I3 * 26));
-                        _Out += GetLetterByPosisiton(_I1 - (_I2 * 26));
-                        _Out += GetLetterByPosisiton(_I4 - (_I1 * 26));
+                        _Out = GetLetterByPosition(_I3);
+                        _Out += GetLetterByPosition(_I2 - (_I3 * 26));
+                        _Out += GetLetterByPosition(_I1 - (_I2 * 26));
+                        _Out += GetLetterByPosition(_I4 - (_I1 * 26));
                     }
                 }
                 else
                 {
-                    _Out = GetLetterByPosisiton(_I4);
+                    _Out = GetLetterByPosition(_I4);
                 }
             }
             catch (Exception Ex)
@@ -1306,13 +1306,13 @@ namespace MireRex.Library.Spread.Spreadsheet
         /// Maps 1 to 26 onto A to Z. Any other value, including 0, gives an empty string, which
         /// lets unused leading digits drop out of GetColumnName.
         /// </summary>
-        private string GetLetterByPosisiton(decimal Posistion)
+        private string GetLetterByPosition(decimal Position)
         {
             string _Out = null;
             long _InvalidIndex = 0;
             try
             {
-                _InvalidIndex = Convert.ToInt64(Posistion);
+                _InvalidIndex = Convert.ToInt64(Position);
                 switch (_InvalidIndex)
                 {
                     case 1:

@@ -78,7 +78,7 @@ namespace MireRex.Library.Spread.Spreadsheet
         /// <summary>
         /// Turns a zero-based row and column into a cell name, e.g. (0,0) gives "A1" and (0,27)
         /// gives "AB1". Up to four column letters are built. A leading place worth zero adds
-        /// nothing because GetLetterByPosisiton returns an empty string for zero.
+        /// nothing because GetLetterByPosition returns an empty string for zero.
         /// </summary>
         private string ParseCellName(int RowID, int ColumnID)
         {
@@ -115,10 +115,10 @@ namespace MireRex.Library.Spread.Spreadsheet
                             remindWholeNumberAccumulated2 = Math.Truncate(remindWholeNumberAccumulated / 26);
                         }
 
-                        parsedCellName = GetLetterByPosisiton(remindWholeNumberAccumulated2);
-                        parsedCellName = parsedCellName + GetLetterByPosisiton(remindWholeNumberAccumulated - (remindWholeNumberAccumulated2 * 26));
-                        parsedCellName = parsedCellName + GetLetterByPosisiton(remindWholeNumber - (remindWholeNumberAccumulated * 26));
-                        parsedCellName = parsedCellName + GetLetterByPosisiton(remaindColumnID - (remindWholeNumber * 26));
+                        parsedCellName = GetLetterByPosition(remindWholeNumberAccumulated2);
+                        parsedCellName = parsedCellName + GetLetterByPosition(remindWholeNumberAccumulated - (remindWholeNumberAccumulated2 * 26));
+                        parsedCellName = parsedCellName + GetLetterByPosition(remindWholeNumber - (remindWholeNumberAccumulated * 26));
+                        parsedCellName = parsedCellName + GetLetterByPosition(remaindColumnID - (remindWholeNumber * 26));
 
                     }
                     else
@@ -134,17 +134,17 @@ namespace MireRex.Library.Spread.Spreadsheet
                             remindWholeNumberAccumulated2 = Math.Truncate(remindWholeNumberAccumulated / 26);
                         }
 
-                        parsedCellName = GetLetterByPosisiton(remindWholeNumberAccumulated2);
-                        parsedCellName = parsedCellName + GetLetterByPosisiton(remindWholeNumberAccumulated - (remindWholeNumberAccumulated2 * 26));
-                        parsedCellName = parsedCellName + GetLetterByPosisiton(remindWholeNumber - (remindWholeNumberAccumulated * 26));
-                        parsedCellName = parsedCellName + GetLetterByPosisiton(remaindColumnID - (remindWholeNumber * 26));
+                        parsedCellName = GetLetterByPosition(remindWholeNumberAccumulated2);
+                        parsedCellName = parsedCellName + GetLetterByPosition(remindWholeNumberAccumulated - (remindWholeNumberAccumulated2 * 26));
+                        parsedCellName = parsedCellName + GetLetterByPosition(remindWholeNumber - (remindWholeNumberAccumulated * 26));
+                        parsedCellName = parsedCellName + GetLetterByPosition(remaindColumnID - (remindWholeNumber * 26));
                     }
                 }
                 else
                 {
                     // Columns 1 to 26 need one letter. Zero or below (a negative index) maps to an
                     // empty string, so only the row number is left.
-                    parsedCellName = GetLetterByPosisiton(remaindColumnID);
+                    parsedCellName = GetLetterByPosition(remaindColumnID);
                 }
 
                 parsedCellName = parsedCellName + RowID;
@@ -161,13 +161,13 @@ namespace MireRex.Library.Spread.Spreadsheet
         /// Maps 1 to 26 onto A to Z. Any other value gives an empty string, never null. Callers
         /// rely on that when they join the letters together.
         /// </summary>
-        private string GetLetterByPosisiton(decimal Posistion)
+        private string GetLetterByPosition(decimal Position)
         {
             string returnValue = null;
             long value = 0;
             try
             {
-                value = Convert.ToInt64(Posistion);
+                value = Convert.ToInt64(Position);
                 switch (value)
                 {
                     case 1:
