@@ -904,15 +904,15 @@ namespace MireRex.Library.Spread.Spreadsheet
         private String GetLetterByPosition(Decimal Position)
         {
             String ret = null;
-            long lon = 0;
+            long index = 0;
 
             try
             {
                 // Convert.ToInt64 rounds a fractional Decimal to the nearest whole number, with
                 // halves going to the even neighbour, so callers pass whole values.
-                lon = Convert.ToInt64(Position);
+                index = Convert.ToInt64(Position);
 
-                switch (lon)
+                switch (index)
                 {
                     case 1:
                         ret = "A";

@@ -1309,11 +1309,11 @@ namespace MireRex.Library.Spread.Spreadsheet
         private string GetLetterByPosition(decimal Position)
         {
             string _Out = null;
-            long _InvalidIndex = 0;
+            long _Index = 0;
             try
             {
-                _InvalidIndex = Convert.ToInt64(Position);
-                switch (_InvalidIndex)
+                _Index = Convert.ToInt64(Position);
+                switch (_Index)
                 {
                     case 1:
                         _Out = "A";
