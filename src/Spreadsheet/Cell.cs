@@ -1232,7 +1232,7 @@ namespace MireRex.Library.Spread.Spreadsheet
             Point? ret = null;
             Int32 row_id = 0;
             Int32 column_id = 0;
-            Char[] Latters = null;
+            Char[] letters = null;
 
             // An address without digits makes Convert.ToInt32 throw a FormatException. A row of 0
             // becomes -1. A digit string above Int32.MaxValue throws an OverflowException.
@@ -1241,14 +1241,14 @@ namespace MireRex.Library.Spread.Spreadsheet
                 // Remove '$' symbol.
                 CellID = CellID.Replace("$", "");
 
-                // Parse Latters.
-                Latters = CellID.Where(Char.IsLetter).ToArray();
+                // Parse Letters.
+                letters = CellID.Where(Char.IsLetter).ToArray();
 
                 // Parse Numbers.
                 row_id = Convert.ToInt32(new String(CellID.Where(Char.IsNumber).ToArray())) - 1;
 
                 // Parse Column.
-                column_id = ParseColumnPosition(Latters);
+                column_id = ParseColumnPosition(letters);
 
                 // Point takes the column first, so X is the column and Y is the row everywhere in
                 // this class.
@@ -1286,19 +1286,19 @@ namespace MireRex.Library.Spread.Spreadsheet
         internal static int ParseColumnPosition(String Letter)
         {
             Int32 ret = 0;
-            char[] Latters = null;
+            char[] letters = null;
 
             try
             {
-                // Parse Latters.
-                Latters = Letter.Where(Char.IsLetter).ToArray();
+                // Parse Letters.
+                letters = Letter.Where(Char.IsLetter).ToArray();
 
-                for (Int32 i = 0; i < Latters.Length; i++)
+                for (Int32 i = 0; i < letters.Length; i++)
                 {
                     ret *= 26;
                     // Letters must be uppercase. The offset is taken from 'A', so a lowercase 'a'
                     // counts as 33 instead of 1.
-                    ret += (Latters[i] - 'A' + 1);
+                    ret += (letters[i] - 'A' + 1);
                 }
 
                 // If there are no letters at all, the result is -1.
