@@ -1010,7 +1010,7 @@ namespace MireRex.Library.Spread.Spreadsheet
         /// 4). The method either returns true or throws. A string with no ':' is rejected with an
         /// exception.
         /// </summary>
-        internal static Boolean OutputReange(String RangeIDs, out Point? StartPosition, out Point? EndPosition)
+        internal static Boolean OutputRange(String RangeIDs, out Point? StartPosition, out Point? EndPosition)
         {
             Boolean ret = false;
             Boolean error = true;

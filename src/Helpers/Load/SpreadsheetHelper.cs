@@ -368,12 +368,12 @@ namespace MireRex.Library.Spread.Helpers.Load {
                             sPos = Cell.ParseCellPosition(range);
                             ePos = sPos;
                         } else {
-                            Cell.OutputReange(range, out sPos, out ePos);
+                            Cell.OutputRange(range, out sPos, out ePos);
                         }
                         for (int y = sPos.Value.Y; y <= ePos.Value.Y; y++) {
                             for (int x = sPos.Value.X; x <= ePos.Value.X; x++) {
                                 if (iEle.Elements().Count() > 0) {
-                                    if (Cell.OutputReange(iEle.Elements().First().Value, out cPos1, out cPos2)) {
+                                    if (Cell.OutputRange(iEle.Elements().First().Value, out cPos1, out cPos2)) {
                                         for (int y2 = cPos1.Value.Y; y2 <= cPos2.Value.Y; y2++) {
                                             for (int x2 = cPos1.Value.X; x2 <= cPos2.Value.X; x2++) {
                                                 Spreadsheet.Rows[y].Cells[x].AddToValidationList(y2, x2);
@@ -534,7 +534,7 @@ namespace MireRex.Library.Spread.Helpers.Load {
                     foreach (XElement cf in cfs) {
                         range = cf.Attribute("sqref").Value;
                         if (range.Contains(":")) {
-                            Cell.OutputReange(range, out cellPos1, out cellPos2);
+                            Cell.OutputRange(range, out cellPos1, out cellPos2);
                         } else {
                             cellPos1 = Cell.ParseCellPosition(cf.Attribute("sqref").Value);
                             cellPos2 = cellPos1;
