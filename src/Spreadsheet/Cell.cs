@@ -182,7 +182,7 @@ namespace MireRex.Library.Spread.Spreadsheet
         {
             get
             {
-                return (((_comment.Count > 0) == true) ? true : false);
+                return _comment.Count > 0;
             }
         }
 
@@ -194,7 +194,7 @@ namespace MireRex.Library.Spread.Spreadsheet
         {
             get
             {
-                return (((_conditionalFormulaFormating.Count > 0) == true) ? true : false);
+                return _conditionalFormulaFormating.Count > 0;
             }
         }
 
@@ -206,7 +206,7 @@ namespace MireRex.Library.Spread.Spreadsheet
         {
             get
             {
-                return (((_validationList.Count > 0) == true) ? true : false);
+                return _validationList.Count > 0;
             }
         }
 
@@ -237,7 +237,7 @@ namespace MireRex.Library.Spread.Spreadsheet
             {
                 // RowID and ColumnID are zero-based, and ParseCellName adds 1 to each. A cell
                 // whose IDs are still -1 gets the ID "0".
-                return this.ParseCellName((int)this.RowID, (int)this.ColumnID);
+                return this.ParseCellName(this.RowID, this.ColumnID);
             }
         }
 
@@ -1151,7 +1151,7 @@ namespace MireRex.Library.Spread.Spreadsheet
                 RowID++;
                 ColumnID++;
 
-                get_char_exp4 = (Decimal)ColumnID;
+                get_char_exp4 = ColumnID;
 
                 // One-based columns 1 to 26 need a single letter. Above that, the number is split
                 // into base-26 digits, from exp1 (the second-to-last letter) up to exp3.

@@ -77,7 +77,7 @@ namespace MireRex.Library.Spread.Spreadsheet
             {
               // True when no cell has left its original state; a row without cells also counts as
               // original.
-              return !(_cells.Exists(item => item.IsOriginalState == false)) ? true : false;
+              return !(_cells.Exists(item => item.IsOriginalState == false));
             }
         }
 
