@@ -265,11 +265,8 @@ namespace MireRex.Library.Spread.Spreadsheet
         {
             get
             {
-                string merge_java = null;
                 // Gives "start:end", e.g. start (0,0) and end (2,1) produce "A1:B3".
-                merge_java = string.Format("{0}:{1}", ParseCellName(_startRow, _startColumn), ParseCellName(_endRow, _endColumn));
-
-                return merge_java;
+                return string.Format("{0}:{1}", ParseCellName(_startRow, _startColumn), ParseCellName(_endRow, _endColumn));
             }
         }
         #endregion
