@@ -211,16 +211,16 @@ namespace MireRex.Library.Spread.Spreadsheet
         {
             get
             {
-                string _rID = null;
+                string _Out = null;
                 if (String.IsNullOrEmpty(this._rID))
                 {
-                    _rID = String.Format("rId{0}", this._id);
+                    _Out = String.Format("rId{0}", this._id);
                 }
                 else
                 {
-                    _rID = this._rID;
+                    _Out = this._rID;
                 }
-                return _rID;
+                return _Out;
             }
             set
             {
@@ -717,7 +717,7 @@ namespace MireRex.Library.Spread.Spreadsheet
         public bool GetColumnHidden(int ColumnID)
         {
             Boolean _Continue = true;
-            Boolean _isColumHidden = false;
+            Boolean _isHidden = false;
             try
             {
                 // Only the upper bound is checked here. The list indexer handles indexes below
@@ -729,14 +729,14 @@ namespace MireRex.Library.Spread.Spreadsheet
                 }
                 if (_Continue)
                 {
-                    _isColumHidden = this._isColumnHidden[ColumnID];
+                    _isHidden = this._isColumnHidden[ColumnID];
                 }
             }
             catch (Exception Ex)
             {
                 throw Ex;
             }
-            return _isColumHidden;
+            return _isHidden;
         }
         public decimal GetColumnWidth(string ColumnName)
         {
