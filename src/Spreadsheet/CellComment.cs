@@ -98,21 +98,21 @@ namespace MireRex.Library.Spread.Spreadsheet
                 // The match ignores case, and the installed spelling is stored, so "arial" is
                 // stored as "Arial". A null value fails inside the lookup and throws. An unknown
                 // name throws with a bilingual message, and the previous name is kept.
-                List<FontFamily> l = null;
-                FontFamily f = null;
+                List<FontFamily> families = null;
+                FontFamily family = null;
 
                 try
                 {
-                    l = new List<FontFamily>();
-                    l.AddRange(FontFamily.Families);
-                    f = l.Find(item => item.Name.ToLower() == value.ToLower());
-                    if(f == null)
+                    families = new List<FontFamily>();
+                    families.AddRange(FontFamily.Families);
+                    family = families.Find(item => item.Name.ToLower() == value.ToLower());
+                    if(family == null)
                     {
                         throw new Exception(string.Format("EN-US: \"{0}\" is not a valid font name or is not installed in this computer.\r\nPT-BR: \"{0}\" não é um nome válido de fonte, ou a mesma não está installada neste computador", value));
                     }
                     else
                     {
-                        this._fontName = f.Name;
+                        this._fontName = family.Name;
                     }
                 }
                 catch (Exception e)
@@ -122,7 +122,7 @@ namespace MireRex.Library.Spread.Spreadsheet
                 finally
                 {
                     // The families are copies made for this lookup, so each one is released.
-                    l.ForEach(item => item.Dispose());
+                    families.ForEach(item => item.Dispose());
                 }
             }
         }

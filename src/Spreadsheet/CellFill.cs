@@ -108,43 +108,43 @@ namespace MireRex.Library.Spread.Spreadsheet
 		/// </summary>
 		public bool Equals (CellFill obj)
 		{
-			bool b = true;
+			bool isEqual = true;
 			try
 			{
-				if(!_backColorOne.Equals(obj.BackColorOne) && b)
+				if(!_backColorOne.Equals(obj.BackColorOne) && isEqual)
 				{
-					b = false;
+					isEqual = false;
 				}
-				if(!_backColorThree.Equals(obj.BackColorThree) && b)
+				if(!_backColorThree.Equals(obj.BackColorThree) && isEqual)
 				{
-					b = false;
+					isEqual = false;
 				}
-				if(!_backColorTwo.Equals(obj.BackColorTwo) && b)
+				if(!_backColorTwo.Equals(obj.BackColorTwo) && isEqual)
 				{
-					b = false;
+					isEqual = false;
 				}
-				if(_backColorThreeUsed != obj.BackColorThreeUsed && b)
+				if(_backColorThreeUsed != obj.BackColorThreeUsed && isEqual)
 				{
-					b = false;
+					isEqual = false;
 				}
-				if(_decorationType != obj.DecorationType && b)
+				if(_decorationType != obj.DecorationType && isEqual)
 				{
-					b = false;
+					isEqual = false;
 				}
-				if(_fillingType != obj.FillingType && b)
+				if(_fillingType != obj.FillingType && isEqual)
 				{
-					b = false;
+					isEqual = false;
 				}
-				if(!_overColorDecoration.Equals(obj.OverColorDecoration) && b)
+				if(!_overColorDecoration.Equals(obj.OverColorDecoration) && isEqual)
 				{
-					b = false;
+					isEqual = false;
 				}
 			}
 			catch (Exception e)
 			{
 				throw e;
 			}
-			return b;
+			return isEqual;
 		}
 		#endregion // Generated Properties
 		#region Actual Properties
