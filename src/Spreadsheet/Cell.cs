@@ -43,10 +43,10 @@ namespace MireRex.Library.Spread.Spreadsheet
             // Dispose and GetAllColors read all four without null checks.
             this._borders = new CellBorder[4];
 
-            this._borders[0] = new CellBorder();
-            this._borders[1] = new CellBorder();
-            this._borders[2] = new CellBorder();
-            this._borders[3] = new CellBorder();
+            this._borders[(int)CellBorderLocation.Left] = new CellBorder();
+            this._borders[(int)CellBorderLocation.Top] = new CellBorder();
+            this._borders[(int)CellBorderLocation.Right] = new CellBorder();
+            this._borders[(int)CellBorderLocation.Bottom] = new CellBorder();
 
             // These lists start empty rather than null. The Has properties, IsOriginalState and
             // GetAllColors read them directly, so setting one to null makes those members throw.
@@ -182,7 +182,7 @@ namespace MireRex.Library.Spread.Spreadsheet
         {
             get
             {
-                return (((_comment.Count > 0) == true) ? true : false);
+                return _comment.Count > 0;
             }
         }
 
@@ -194,7 +194,7 @@ namespace MireRex.Library.Spread.Spreadsheet
         {
             get
             {
-                return (((_conditionalFormulaFormating.Count > 0) == true) ? true : false);
+                return _conditionalFormulaFormating.Count > 0;
             }
         }
 
@@ -206,7 +206,7 @@ namespace MireRex.Library.Spread.Spreadsheet
         {
             get
             {
-                return (((_validationList.Count > 0) == true) ? true : false);
+                return _validationList.Count > 0;
             }
         }
 
@@ -237,7 +237,7 @@ namespace MireRex.Library.Spread.Spreadsheet
             {
                 // RowID and ColumnID are zero-based, and ParseCellName adds 1 to each. A cell
                 // whose IDs are still -1 gets the ID "0".
-                return this.ParseCellName((int)this.RowID, (int)this.ColumnID);
+                return this.ParseCellName(this.RowID, this.ColumnID);
             }
         }
 
@@ -469,7 +469,7 @@ namespace MireRex.Library.Spread.Spreadsheet
 
                 try
                 {
-                    if (ret == true && this._borders[0] != new CellBorder() || this._borders[1] != new CellBorder() || this._borders[2] != new CellBorder() || this._borders[3] != new CellBorder())
+                    if (ret == true && this._borders[(int)CellBorderLocation.Left] != new CellBorder() || this._borders[(int)CellBorderLocation.Top] != new CellBorder() || this._borders[(int)CellBorderLocation.Right] != new CellBorder() || this._borders[(int)CellBorderLocation.Bottom] != new CellBorder())
                     {
                         ret = false;
                     }
@@ -901,18 +901,18 @@ namespace MireRex.Library.Spread.Spreadsheet
         /// Maps 1 to 26 onto "A" to "Z". Any other value, including 0 and negative numbers, gives
         /// an empty string. ParseCellName relies on this to drop leading zero digits.
         /// </summary>
-        private String GetLetterByPosisiton(Decimal Posistion)
+        private String GetLetterByPosition(Decimal Position)
         {
             String ret = null;
-            long lon = 0;
+            long index = 0;
 
             try
             {
                 // Convert.ToInt64 rounds a fractional Decimal to the nearest whole number, with
                 // halves going to the even neighbour, so callers pass whole values.
-                lon = Convert.ToInt64(Posistion);
+                index = Convert.ToInt64(Position);
 
-                switch (lon)
+                switch (index)
                 {
                     case 1:
                         ret = "A";
@@ -1010,7 +1010,7 @@ namespace MireRex.Library.Spread.Spreadsheet
         /// 4). The method either returns true or throws. A string with no ':' is rejected with an
         /// exception.
         /// </summary>
-        internal static Boolean OutputReange(String RangeIDs, out Point? StartPosition, out Point? EndPosition)
+        internal static Boolean OutputRange(String RangeIDs, out Point? StartPosition, out Point? EndPosition)
         {
             Boolean ret = false;
             Boolean error = true;
@@ -1151,7 +1151,7 @@ namespace MireRex.Library.Spread.Spreadsheet
                 RowID++;
                 ColumnID++;
 
-                get_char_exp4 = (Decimal)ColumnID;
+                get_char_exp4 = ColumnID;
 
                 // One-based columns 1 to 26 need a single letter. Above that, the number is split
                 // into base-26 digits, from exp1 (the second-to-last letter) up to exp3.
@@ -1175,12 +1175,12 @@ namespace MireRex.Library.Spread.Spreadsheet
                             get_char_exp3 = Math.Truncate(get_char_exp2 / 26);
                         }
 
-                        // Higher digits that are not needed stay at 0. GetLetterByPosisiton maps 0
+                        // Higher digits that are not needed stay at 0. GetLetterByPosition maps 0
                         // to an empty string, so those digits add no letter.
-                        ret = this.GetLetterByPosisiton(get_char_exp3);
-                        ret += this.GetLetterByPosisiton(get_char_exp2 - (get_char_exp3 * 26));
-                        ret += this.GetLetterByPosisiton(get_char_exp1 - (get_char_exp2 * 26));
-                        ret += this.GetLetterByPosisiton(get_char_exp4 - (get_char_exp1 * 26));
+                        ret = this.GetLetterByPosition(get_char_exp3);
+                        ret += this.GetLetterByPosition(get_char_exp2 - (get_char_exp3 * 26));
+                        ret += this.GetLetterByPosition(get_char_exp1 - (get_char_exp2 * 26));
+                        ret += this.GetLetterByPosition(get_char_exp4 - (get_char_exp1 * 26));
                     }
                     else
                     {
@@ -1200,15 +1200,15 @@ namespace MireRex.Library.Spread.Spreadsheet
                             get_char_exp3 = Math.Truncate(get_char_exp2 / 26);
                         }
 
-                        ret = this.GetLetterByPosisiton(get_char_exp3);
-                        ret += this.GetLetterByPosisiton(get_char_exp2 - (get_char_exp3 * 26));
-                        ret += this.GetLetterByPosisiton(get_char_exp1 - (get_char_exp2 * 26));
-                        ret += this.GetLetterByPosisiton(get_char_exp4 - (get_char_exp1 * 26));
+                        ret = this.GetLetterByPosition(get_char_exp3);
+                        ret += this.GetLetterByPosition(get_char_exp2 - (get_char_exp3 * 26));
+                        ret += this.GetLetterByPosition(get_char_exp1 - (get_char_exp2 * 26));
+                        ret += this.GetLetterByPosition(get_char_exp4 - (get_char_exp1 * 26));
                     }
                 }
                 else
                 {
-                    ret = this.GetLetterByPosisiton(get_char_exp4);
+                    ret = this.GetLetterByPosition(get_char_exp4);
                 }
 
                 // The one-based row number is appended as plain decimal digits.
@@ -1232,7 +1232,7 @@ namespace MireRex.Library.Spread.Spreadsheet
             Point? ret = null;
             Int32 row_id = 0;
             Int32 column_id = 0;
-            Char[] Latters = null;
+            Char[] letters = null;
 
             // An address without digits makes Convert.ToInt32 throw a FormatException. A row of 0
             // becomes -1. A digit string above Int32.MaxValue throws an OverflowException.
@@ -1241,14 +1241,14 @@ namespace MireRex.Library.Spread.Spreadsheet
                 // Remove '$' symbol.
                 CellID = CellID.Replace("$", "");
 
-                // Parse Latters.
-                Latters = CellID.Where(Char.IsLetter).ToArray();
+                // Parse Letters.
+                letters = CellID.Where(Char.IsLetter).ToArray();
 
                 // Parse Numbers.
                 row_id = Convert.ToInt32(new String(CellID.Where(Char.IsNumber).ToArray())) - 1;
 
                 // Parse Column.
-                column_id = ParseColumnPosition(Latters);
+                column_id = ParseColumnPosition(letters);
 
                 // Point takes the column first, so X is the column and Y is the row everywhere in
                 // this class.
@@ -1286,19 +1286,19 @@ namespace MireRex.Library.Spread.Spreadsheet
         internal static int ParseColumnPosition(String Letter)
         {
             Int32 ret = 0;
-            char[] Latters = null;
+            char[] letters = null;
 
             try
             {
-                // Parse Latters.
-                Latters = Letter.Where(Char.IsLetter).ToArray();
+                // Parse Letters.
+                letters = Letter.Where(Char.IsLetter).ToArray();
 
-                for (Int32 i = 0; i < Latters.Length; i++)
+                for (Int32 i = 0; i < letters.Length; i++)
                 {
                     ret *= 26;
                     // Letters must be uppercase. The offset is taken from 'A', so a lowercase 'a'
                     // counts as 33 instead of 1.
-                    ret += (Latters[i] - 'A' + 1);
+                    ret += (letters[i] - 'A' + 1);
                 }
 
                 // If there are no letters at all, the result is -1.

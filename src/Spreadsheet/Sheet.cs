@@ -26,7 +26,7 @@ namespace MireRex.Library.Spread.Spreadsheet
         private string _imagesFile = null;
         private List<bool> _isColumnHidden = null;
         private bool _isDisposed = false;
-        private decimal[] _magins = null;
+        private decimal[] _margins = null;
         /// <summary>
         /// Represents the separated merged cells
         /// </summary>
@@ -59,13 +59,13 @@ namespace MireRex.Library.Spread.Spreadsheet
 
                 // Margin slots: 0 left, 1 top, 2 right, 3 bottom, 4 header, 5 footer. The Margin
                 // properties read and write these fixed indexes, so the order must not change.
-                this._magins = new decimal[6];
-                this._magins[0] = 0.7M;
-                this._magins[1] = 0.75M;
-                this._magins[2] = 0.7M;
-                this._magins[3] = 0.75M;
-                this._magins[4] = 0.3M;
-                this._magins[5] = 0.3M;
+                this._margins = new decimal[6];
+                this._margins[(int)SheetMarginLocation.Left] = 0.7M;
+                this._margins[(int)SheetMarginLocation.Top] = 0.75M;
+                this._margins[(int)SheetMarginLocation.Right] = 0.7M;
+                this._margins[(int)SheetMarginLocation.Bottom] = 0.75M;
+                this._margins[(int)SheetMarginLocation.Header] = 0.3M;
+                this._margins[(int)SheetMarginLocation.Footer] = 0.3M;
 
                 this._images = new List<SheetImage>();
 
@@ -211,16 +211,16 @@ namespace MireRex.Library.Spread.Spreadsheet
         {
             get
             {
-                string _rID = null;
+                string _Out = null;
                 if (String.IsNullOrEmpty(this._rID))
                 {
-                    _rID = String.Format("rId{0}", this._id);
+                    _Out = String.Format("rId{0}", this._id);
                 }
                 else
                 {
-                    _rID = this._rID;
+                    _Out = this._rID;
                 }
-                return _rID;
+                return _Out;
             }
             set
             {
@@ -249,66 +249,66 @@ namespace MireRex.Library.Spread.Spreadsheet
         {
             get
             {
-                return this._magins[3];
+                return this._margins[(int)SheetMarginLocation.Bottom];
             }
             set
             {
-                this._magins[3] = value;
+                this._margins[(int)SheetMarginLocation.Bottom] = value;
             }
         }
         public decimal MarginFooter
         {
             get
             {
-                return this._magins[5];
+                return this._margins[(int)SheetMarginLocation.Footer];
             }
             set
             {
-                this._magins[5] = value;
+                this._margins[(int)SheetMarginLocation.Footer] = value;
             }
         }
         public decimal MarginHeader
         {
             get
             {
-                return this._magins[4];
+                return this._margins[(int)SheetMarginLocation.Header];
             }
             set
             {
-                this._magins[4] = value;
+                this._margins[(int)SheetMarginLocation.Header] = value;
             }
         }
         public decimal MarginLeft
         {
             get
             {
-                return this._magins[0];
+                return this._margins[(int)SheetMarginLocation.Left];
             }
             set
             {
-                this._magins[0] = value;
+                this._margins[(int)SheetMarginLocation.Left] = value;
             }
         }
         public decimal MarginRight
         {
             get
             {
-                return this._magins[2];
+                return this._margins[(int)SheetMarginLocation.Right];
             }
             set
             {
-                this._magins[2] = value;
+                this._margins[(int)SheetMarginLocation.Right] = value;
             }
         }
         public decimal MarginTop
         {
             get
             {
-                return this._magins[1];
+                return this._margins[(int)SheetMarginLocation.Top];
             }
             set
             {
-                this._magins[1] = value;
+                this._margins[(int)SheetMarginLocation.Top] = value;
             }
         }
         public string Name
@@ -418,15 +418,15 @@ namespace MireRex.Library.Spread.Spreadsheet
             }
         }
 
-        internal decimal[] Magins
+        internal decimal[] Margins
         {
             get
             {
-                return this._magins;
+                return this._margins;
             }
             set
             {
-                this._magins = value;
+                this._margins = value;
             }
         }
         internal string SaveName
@@ -717,7 +717,7 @@ namespace MireRex.Library.Spread.Spreadsheet
         public bool GetColumnHidden(int ColumnID)
         {
             Boolean _Continue = true;
-            Boolean _isColumHidden = false;
+            Boolean _isHidden = false;
             try
             {
                 // Only the upper bound is checked here. The list indexer handles indexes below
@@ -729,14 +729,14 @@ namespace MireRex.Library.Spread.Spreadsheet
                 }
                 if (_Continue)
                 {
-                    _isColumHidden = this._isColumnHidden[ColumnID];
+                    _isHidden = this._isColumnHidden[ColumnID];
                 }
             }
             catch (Exception Ex)
             {
                 throw Ex;
             }
-            return _isColumHidden;
+            return _isHidden;
         }
         public decimal GetColumnWidth(string ColumnName)
         {
@@ -1267,12 +1267,12 @@ namespace MireRex.Library.Spread.Spreadsheet
                         {
                             _I3 = System.Math.Truncate(_I2 / 26);
                         }
-                        // Higher digits that are zero map to "" in GetLetterByPosisiton, so they
+                        // Higher digits that are zero map to "" in GetLetterByPosition, so they
                         // add nothing to the name.
-                        _Out = GetLetterByPosisiton(_I3);
-                        _Out += GetLetterByPosisiton(_I2 - (_I3 * 26));
-                        _Out += GetLetterByPosisiton(_I1 - (_I2 * 26));
-                        _Out += GetLetterByPosisiton(_I4 - (_I1 * 26));
+                        _Out = GetLetterByPosition(_I3);
+                        _Out += GetLetterByPosition(_I2 - (_I3 * 26));
+                        _Out += GetLetterByPosition(_I1 - (_I2 * 26));
+                        _Out += GetLetterByPosition(_I4 - (_I1 * 26));
                     }
                     else
                     {
@@ -1285,15 +1285,15 @@ namespace MireRex.Library.Spread.Spreadsheet
                         {
                             _I3 = System.Math.Truncate(_I2 / 26);
                         }
-                        _Out = GetLetterByPosisiton(_I3);
-                        _Out += GetLetterByPosisiton(_I2 - (_I3 * 26));
-                        _Out += GetLetterByPosisiton(_I1 - (_I2 * 26));
-                        _Out += GetLetterByPosisiton(_I4 - (_I1 * 26));
+                        _Out = GetLetterByPosition(_I3);
+                        _Out += GetLetterByPosition(_I2 - (_I3 * 26));
+                        _Out += GetLetterByPosition(_I1 - (_I2 * 26));
+                        _Out += GetLetterByPosition(_I4 - (_I1 * 26));
                     }
                 }
                 else
                 {
-                    _Out = GetLetterByPosisiton(_I4);
+                    _Out = GetLetterByPosition(_I4);
                 }
             }
             catch (Exception Ex)
@@ -1306,14 +1306,14 @@ namespace MireRex.Library.Spread.Spreadsheet
         /// Maps 1 to 26 onto A to Z. Any other value, including 0, gives an empty string, which
         /// lets unused leading digits drop out of GetColumnName.
         /// </summary>
-        private string GetLetterByPosisiton(decimal Posistion)
+        private string GetLetterByPosition(decimal Position)
         {
             string _Out = null;
-            long _InvalidIndex = 0;
+            long _Index = 0;
             try
             {
-                _InvalidIndex = Convert.ToInt64(Posistion);
-                switch (_InvalidIndex)
+                _Index = Convert.ToInt64(Position);
+                switch (_Index)
                 {
                     case 1:
                         _Out = "A";
